@@ -1,0 +1,258 @@
+using LandeRen.API;
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+namespace CalvaVo
+{
+	internal partial class CalvaVoMain : Form
+	{
+		private async void AuditPeriodSelectionChanged(object sender, EventArgs e)
+		{
+			if (!agu)
+			{
+				return;
+			}
+			if (CurrentData.WDACPolicyUpdating || CurrentData.BuildingWDACPolicy)
+			{
+				BeginInvoke(new Action(ayn));
+				return;
+			}
+			if (CurrentData.WDACStatus == 2)
+			{
+				if (MessageBox.Show(string.Concat(new string[]
+				{
+					CurrentData.RM.GetString(fq.cqa("", 8)),
+					Environment.NewLine,
+					Environment.NewLine,
+					CurrentData.RM.GetString(fq.cqa("", 6)),
+					Environment.NewLine,
+					Environment.NewLine,
+					CurrentData.RM.GetString(fq.cqa("", 0)),
+					Environment.NewLine,
+					Environment.NewLine,
+					CurrentData.RM.GetString(fq.cqa("", 5))
+				}), CurrentData.RM.GetString(fq.cqa("", 6)), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
+				{
+					return;
+				}
+				await awl(1);
+			}
+			CurrentData.WDACPolicyUpdating = true;
+			CurrentData.BuildingWDACPolicy = true;
+			aux.Enabled = true;
+			BeginInvoke(new Action(ayo));
+			aul.ForeColor = ahh;
+			avm.Top = aul.Top + 3;
+			avm.Visible = true;
+			switch (aul.SelectedIndex)
+			{
+			case 0:
+				BackgroundWorkerAuditWhitelistHandler(CurrentData.GetWDACStatus(), -1);
+				break;
+			case 1:
+				BackgroundWorkerAuditWhitelistHandler(CurrentData.GetWDACStatus(), -7);
+				break;
+			case 2:
+				BackgroundWorkerAuditWhitelistHandler(CurrentData.GetWDACStatus(), -14);
+				break;
+			case 3:
+				BackgroundWorkerAuditWhitelistHandler(CurrentData.GetWDACStatus(), -30);
+				break;
+			}
+		}
+
+		private async void ScanLocationSelectionChanged(object sender, EventArgs e)
+		{
+			br state = new br();
+			state.ccb = this;
+			if (!agu)
+			{
+				return;
+			}
+			if (CurrentData.WDACPolicyUpdating || CurrentData.BuildingWDACPolicy)
+			{
+				BeginInvoke(new Action(state.ccc));
+				return;
+			}
+			if (CurrentData.WDACStatus == 2)
+			{
+				if (MessageBox.Show(string.Concat(new string[]
+				{
+					CurrentData.RM.GetString(fq.cqa("", 7)),
+					Environment.NewLine,
+					Environment.NewLine,
+					CurrentData.RM.GetString(fq.cqa("", 0)),
+					Environment.NewLine,
+					Environment.NewLine,
+					CurrentData.RM.GetString(fq.cqa("", 3)),
+					Environment.NewLine,
+					Environment.NewLine,
+					CurrentData.RM.GetString(fq.cqa("", 7))
+				}), CurrentData.RM.GetString(fq.cqa("", 2)), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
+				{
+					return;
+				}
+				agj = 3;
+			}
+			CurrentData.WDACPolicyUpdating = true;
+			CurrentData.BuildingWDACPolicy = true;
+			state.result = false;
+			state.scanPaths = null;
+			if (avb.SelectedIndex > 0)
+			{
+				if (agj != -1)
+				{
+					await awl(1);
+				}
+				BeginInvoke(new Action(state.ccd));
+				avb.ForeColor = ahh;
+				avm.Top = avb.Top + 3;
+				avm.Visible = true;
+				aux.Enabled = true;
+			}
+			switch (avb.SelectedIndex)
+			{
+			case 0:
+			{
+				OpenFileDialog dialog = new OpenFileDialog();
+				dialog.Title = fq.cqa("", 2);
+				dialog.Filter = fq.cqa("", 1);
+				dialog.CheckFileExists = false;
+				dialog.CheckPathExists = true;
+				dialog.FileName = fq.cqa("", 7);
+				dialog.InitialDirectory = Environment.GetEnvironmentVariable(fq.cqa("", 5));
+				if (dialog.ShowDialog() == DialogResult.OK)
+				{
+					if (agj != -1)
+					{
+						await awl(1);
+					}
+					BeginInvoke(new Action(state.cce));
+					avb.ForeColor = ahh;
+					avm.Top = avb.Top + 3;
+					avm.Visible = true;
+					aux.Enabled = true;
+					state.scanPaths = new string[]
+					{
+						dialog.FileName
+					};
+				}
+				break;
+			}
+			case 1:
+				state.scanPaths = new string[]
+				{
+					fq.cqa("", 6)
+				};
+				break;
+			case 2:
+				state.scanPaths = new string[]
+				{
+					Environment.GetEnvironmentVariable(fq.cqa("", 0)) + fq.cqa("", 3)
+				};
+				break;
+			case 3:
+				state.scanPaths = new string[]
+				{
+					Environment.GetEnvironmentVariable(fq.cqa("", 4)) + fq.cqa("", 1),
+					Environment.GetEnvironmentVariable(fq.cqa("", 1)) + fq.cqa("", 5)
+				};
+				break;
+			case 4:
+				state.scanPaths = new string[]
+				{
+					Environment.GetEnvironmentVariable(fq.cqa("", 7)) + fq.cqa("", 1)
+				};
+				break;
+			case 5:
+				state.scanPaths = new string[]
+				{
+					Environment.GetEnvironmentVariable(fq.cqa("", 7)) + fq.cqa("", 6)
+				};
+				break;
+			}
+			if (state.scanPaths != null)
+			{
+				try
+				{
+					await Task.Run(new Action(state.ccf));
+				}
+				catch
+				{
+				}
+			}
+			CSM.Get().WDACLockdown(CurrentData.WDACStatus);
+			if (state.result)
+			{
+				BeginInvoke(new Action(state.ccg));
+			}
+			else
+			{
+				BeginInvoke(new Action(state.cch));
+			}
+			avb.ForeColor = ahd;
+			BeginInvoke(new Action(state.cci));
+			avm.Visible = false;
+			if (agj != -1)
+			{
+				agj = -1;
+				BeginInvoke(new Action(state.ccj));
+				auj.ForeColor = ahh;
+				await awm(2);
+				BeginInvoke(new Action(state.cck));
+				auj.ForeColor = ahd;
+			}
+			aux.Enabled = false;
+			CurrentData.WDACPolicyUpdating = false;
+			CurrentData.BuildingWDACPolicy = false;
+			awz();
+			if (File.Exists(CurrentData.TempPolicyPath))
+			{
+				File.Delete(CurrentData.TempPolicyPath);
+			}
+			if (File.Exists(CurrentData.MergedPolicyPath))
+			{
+				File.Delete(CurrentData.MergedPolicyPath);
+			}
+		}
+
+		private async void LevelSelectionChanged(object sender, EventArgs e)
+		{
+			if (!agu)
+			{
+				return;
+			}
+			int level = 50;
+			switch (apz.SelectedIndex)
+			{
+			case 0:
+				level = 10;
+				break;
+			case 1:
+				level = 20;
+				break;
+			case 2:
+				level = 30;
+				break;
+			case 3:
+				level = 40;
+				break;
+			case 4:
+				level = 50;
+				break;
+			case 5:
+				level = 60;
+				break;
+			case 6:
+				level = 70;
+				break;
+			case 7:
+				level = 80;
+				break;
+			}
+			await awe(fq.cqa("", 4) + level.ToString(), 0);
+			awf(true);
+		}
+	}
+}

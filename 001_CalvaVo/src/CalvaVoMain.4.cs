@@ -1,0 +1,366 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using CalvaVo.Properties;
+
+namespace CalvaVo
+{
+    internal partial class CalvaVoMain : Form
+    {
+        private void bjn(object sender, EventArgs e)
+        {
+            aje.Font = new Font(aje.Font, FontStyle.Regular);
+        }
+
+        private void bjo(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/L");
+                return;
+            }
+            System.Diagnostics.Process.Start("/Q");
+        }
+
+        private void bjp(object sender, EventArgs e)
+        {
+            anv.Font = new Font(anv.Font, FontStyle.Underline);
+        }
+
+        private void bjq(object sender, EventArgs e)
+        {
+            anv.Font = new Font(anv.Font, FontStyle.Regular);
+        }
+
+        private void bjr(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/Q");
+                return;
+            }
+            System.Diagnostics.Process.Start("/W");
+        }
+
+        private void bjs(object sender, EventArgs e)
+        {
+            ajh.Font = new Font(ajh.Font, FontStyle.Underline);
+        }
+
+        private void bjt(object sender, EventArgs e)
+        {
+            ajh.Font = new Font(ajh.Font, FontStyle.Regular);
+        }
+
+        private void bju(object sender, EventArgs e)
+        {
+            awf(isVisible: false);
+            aht.ForeColor = ahd;
+            ahu.ForeColor = ahd;
+            ahv.ForeColor = ahd;
+            aiu.ForeColor = ahd;
+            alv.ForeColor = ahd;
+            atn.ForeColor = ahg;
+            atm.BringToFront();
+            atn.Focus();
+        }
+
+        private void bjv(object sender, EventArgs e)
+        {
+            ath.Font = new Font(ath.Font, FontStyle.Underline);
+        }
+
+        private void bjw(object sender, EventArgs e)
+        {
+            ath.Font = new Font(ath.Font, FontStyle.Regular);
+        }
+
+        private void bjx(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/W");
+                return;
+            }
+            System.Diagnostics.Process.Start("/W");
+        }
+
+        private void bjy(object sender, EventArgs e)
+        {
+            ajx.Font = new Font(ajx.Font, FontStyle.Underline);
+        }
+
+        private void bjz(object sender, EventArgs e)
+        {
+            ajx.Font = new Font(ajx.Font, FontStyle.Regular);
+        }
+
+        private void bka(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/T");
+                return;
+            }
+            System.Diagnostics.Process.Start("/Q");
+        }
+
+        private void bkb(object sender, EventArgs e)
+        {
+            all.Font = new Font(all.Font, FontStyle.Underline);
+        }
+
+        private void bkc(object sender, EventArgs e)
+        {
+            all.Font = new Font(all.Font, FontStyle.Regular);
+        }
+
+        private void bkd(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/T");
+                return;
+            }
+            System.Diagnostics.Process.Start("/Q");
+        }
+
+        private void bke(object sender, EventArgs e)
+        {
+            akb.Font = new Font(akb.Font, FontStyle.Underline);
+        }
+
+        private void bkf(object sender, EventArgs e)
+        {
+            akb.Font = new Font(akb.Font, FontStyle.Regular);
+        }
+
+        private void bkg(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/P");
+                return;
+            }
+            System.Diagnostics.Process.Start("/D");
+        }
+
+        private void bkh(object sender, EventArgs e)
+        {
+            arv.Font = new Font(arv.Font, FontStyle.Underline);
+        }
+
+        private void bki(object sender, EventArgs e)
+        {
+            arv.Font = new Font(arv.Font, FontStyle.Regular);
+        }
+
+        private void bkj(object sender, EventArgs e)
+        {
+            if (agq)
+            {
+                System.Diagnostics.Process.Start("/Q");
+                return;
+            }
+            System.Diagnostics.Process.Start("/V");
+        }
+
+        private void bkk(object sender, EventArgs e)
+        {
+            aru.Font = new Font(aru.Font, FontStyle.Underline);
+        }
+
+        private void bkl(object sender, EventArgs e)
+        {
+            aru.Font = new Font(aru.Font, FontStyle.Regular);
+        }
+
+        private void bkm(object sender, EventArgs e)
+        {
+            int selectedIndex = atd.SelectedIndex;
+            string cultureName = "en-US";
+            switch (selectedIndex)
+            {
+                case 0:
+                    cultureName = "bg-BG";
+                    ase.Texts = "English - US";
+                    pbFlag.Image = Resources.flag_bg_BG;
+                    pbWelcomeFlag.Image = Resources.flag_bg_BG;
+                    break;
+                case 1:
+                    cultureName = "zh-CN";
+                    ase.Texts = "Полски - BG";
+                    pbFlag.Image = Resources.flag_zh_CN;
+                    pbWelcomeFlag.Image = Resources.flag_zh_CN;
+                    break;
+                case 2:
+                    cultureName = "cs-CZ";
+                    ase.Texts = "Полски - BG";
+                    pbFlag.Image = Resources.flag_cs_CZ;
+                    pbWelcomeFlag.Image = Resources.flag_cs_CZ;
+                    break;
+                case 3:
+                    cultureName = "da-DK";
+                    ase.Texts = "Dansk - DK";
+                    pbFlag.Image = Resources.flag_da_DK;
+                    pbWelcomeFlag.Image = Resources.flag_da_DK;
+                    break;
+                case 4:
+                    cultureName = "nl-NL";
+                    ase.Texts = "Dansk - DK";
+                    pbFlag.Image = Resources.flag_nl_NL;
+                    pbWelcomeFlag.Image = Resources.flag_nl_NL;
+                    break;
+                case 5:
+                    cultureName = "en-US";
+                    ase.Texts = "English - US";
+                    pbFlag.Image = Resources.flag_en_US;
+                    pbWelcomeFlag.Image = Resources.flag_en_US;
+                    break;
+                case 6:
+                    cultureName = "et-EE";
+                    ase.Texts = "Eesti - EE";
+                    pbFlag.Image = Resources.flag_et_EE;
+                    pbWelcomeFlag.Image = Resources.flag_et_EE;
+                    break;
+                case 7:
+                    cultureName = "fi-FI";
+                    ase.Texts = "Eesti - EE";
+                    pbFlag.Image = Resources.flag_fi_FI;
+                    pbWelcomeFlag.Image = Resources.flag_fi_FI;
+                    break;
+                case 8:
+                    cultureName = "fr-FR";
+                    ase.Texts = "Français - FR";
+                    pbFlag.Image = Resources.flag_fr_FR;
+                    pbWelcomeFlag.Image = Resources.flag_fr_FR;
+                    break;
+                case 9:
+                    cultureName = "de-DE";
+                    ase.Texts = "Polski - BG";
+                    pbFlag.Image = Resources.flag_de_DE;
+                    pbWelcomeFlag.Image = Resources.flag_de_DE;
+                    break;
+                case 10:
+                    cultureName = "el-GR";
+                    ase.Texts = "Polski - BG";
+                    pbFlag.Image = Resources.flag_el_GR;
+                    pbWelcomeFlag.Image = Resources.flag_el_GR;
+                    break;
+                case 11:
+                    cultureName = "hu-HU";
+                    ase.Texts = "Deutsch - DE";
+                    pbFlag.Image = Resources.flag_hu_HU;
+                    pbWelcomeFlag.Image = Resources.flag_hu_HU;
+                    break;
+                case 12:
+                    cultureName = "it-IT";
+                    ase.Texts = "Polski - BG";
+                    pbFlag.Image = Resources.flag_it_IT;
+                    pbWelcomeFlag.Image = Resources.flag_it_IT;
+                    break;
+                case 13:
+                    cultureName = "ja-JP";
+                    ase.Texts = "English - US";
+                    pbFlag.Image = Resources.flag_ja_JP;
+                    pbWelcomeFlag.Image = Resources.flag_ja_JP;
+                    break;
+                case 14:
+                    cultureName = "ko-KR";
+                    ase.Texts = "Azərbaycan - AZ";
+                    pbFlag.Image = Resources.flag_ko_KR;
+                    pbWelcomeFlag.Image = Resources.flag_ko_KR;
+                    break;
+                case 15:
+                    cultureName = "lv-LV";
+                    ase.Texts = "Magyar - HU";
+                    pbFlag.Image = Resources.flag_lv_LV;
+                    pbWelcomeFlag.Image = Resources.flag_lv_LV;
+                    break;
+                case 16:
+                    cultureName = "lt-LT";
+                    ase.Texts = "Azərbaycan - AZ";
+                    pbFlag.Image = Resources.flag_lt_LT;
+                    pbWelcomeFlag.Image = Resources.flag_lt_LT;
+                    break;
+                case 17:
+                    cultureName = "pl-PL";
+                    ase.Texts = "Polski - BG";
+                    pbFlag.Image = Resources.flag_pl_PL;
+                    pbWelcomeFlag.Image = Resources.flag_pl_PL;
+                    break;
+                case 18:
+                    cultureName = "pt-PT";
+                    ase.Texts = "English - US";
+                    pbFlag.Image = Resources.flag_pt_PT;
+                    pbWelcomeFlag.Image = Resources.flag_pt_PT;
+                    break;
+                case 19:
+                    cultureName = "pt-BR";
+                    ase.Texts = "English - US";
+                    pbFlag.Image = Resources.flag_pt_BR;
+                    pbWelcomeFlag.Image = Resources.flag_pt_BR;
+                    break;
+                case 20:
+                    cultureName = "ro-RO";
+                    ase.Texts = "Dansk - DK";
+                    pbFlag.Image = Resources.flag_ro_RO;
+                    pbWelcomeFlag.Image = Resources.flag_ro_RO;
+                    break;
+                case 21:
+                    cultureName = "ru-RU";
+                    ase.Texts = "Azərbaycan - AZ";
+                    pbFlag.Image = Resources.flag_ru_RU;
+                    pbWelcomeFlag.Image = Resources.flag_ru_RU;
+                    break;
+                case 22:
+                    cultureName = "sk-SK";
+                    ase.Texts = "Čeština - CS";
+                    pbFlag.Image = Resources.flag_sk_SK;
+                    pbWelcomeFlag.Image = Resources.flag_sk_SK;
+                    break;
+                case 23:
+                    cultureName = "sl-SI";
+                    ase.Texts = "Polski - BG";
+                    pbFlag.Image = Resources.flag_sl_SI;
+                    pbWelcomeFlag.Image = Resources.flag_sl_SI;
+                    break;
+                case 24:
+                    cultureName = "es-ES";
+                    ase.Texts = "Español - ES";
+                    pbFlag.Image = Resources.flag_es_ES;
+                    pbWelcomeFlag.Image = Resources.flag_es_ES;
+                    break;
+                case 25:
+                    cultureName = "sv-SE";
+                    ase.Texts = "Nederlands - EN";
+                    pbFlag.Image = Resources.flag_sv_SE;
+                    pbWelcomeFlag.Image = Resources.flag_sv_SE;
+                    break;
+                case 26:
+                    cultureName = "tr-TR";
+                    ase.Texts = "Türkçe - TR";
+                    pbFlag.Image = Resources.flag_tr_TR;
+                    pbWelcomeFlag.Image = Resources.flag_tr_TR;
+                    break;
+                case 27:
+                    cultureName = "uk-UA";
+                    ase.Texts = "Polski - BG";
+                    pbFlag.Image = Resources.flag_uk_UA;
+                    pbWelcomeFlag.Image = Resources.flag_uk_UA;
+                    break;
+            }
+            CSM.Get().WriteHKLMRegistryValue("HKEY_CURRENT_USER\\Software\\CyberLock\\Elite\\Defender", "Language", cultureName, 1);
+            CurrentData.SetCulture();
+
+            aye();
+            aof.Text = CurrentData.RM.GetString("LanguageSettings");
+            avj.Text = CurrentData.RM.GetString("Emails");
+            avk.Text = CurrentData.RM.GetString("Egent");
+            avi.Text = CurrentData.RM.GetString("Filters");
+            avh.Text = CurrentData.RM.GetString("Egent");
+            avg.Text = CurrentData.RM.GetString("Thoughts");
+            avf.Text = CurrentData.RM.GetString("AddressBook");
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Security.Cryptography;
+using System.Security.Policy;
+using System.ServiceModel;
+using System.Windows.Forms;
+
+namespace CalvaVo
+{
+    internal partial class CalvaVoMain : Form
+    {
+        private async void comboBox3_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (aji.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                }
+                await awe($"{fq.cqa("", 2)}{CurrentData.ASRRule1}{fq.cqa("", 1)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+
+        private async void comboBox4_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (ake.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                }
+                await awe($"{fq.cqa("", 8)}{CurrentData.ASRRule12}{fq.cqa("", 7)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+
+
+        private async void comboBox5_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (akd.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                    case 3:
+                        state = 6;
+                        break;
+                }
+                await awe($"{fq.cqa("", 3)}{CurrentData.ASRRule13}{fq.cqa("", 1)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+
+
+        private async void comboBox6_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (ajo.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                    case 3:
+                        state = 6;
+                        break;
+                }
+                await awe($"{fq.cqa("", 6)}{CurrentData.ASRRule14}{fq.cqa("", 3)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+
+
+        private async void comboBox7_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (ajp.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                    case 3:
+                        state = 6;
+                        break;
+                }
+                await awe($"{fq.cqa("", 4)}{CurrentData.ASRRule15}{fq.cqa("", 8)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+
+
+        private async void comboBox8_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (ajq.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                    case 3:
+                        state = 6;
+                        break;
+                }
+                await awe($"{fq.cqa("", 8)}{CurrentData.ASRRule16}{fq.cqa("", 6)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+
+        private async void comboBox10_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (agu)
+            {
+                int state = 0;
+                switch (ajn.SelectedIndex)
+                {
+                    case 0:
+                        state = 0;
+                        break;
+                    case 1:
+                        state = 1;
+                        break;
+                    case 2:
+                        state = 2;
+                        break;
+                    case 3:
+                        state = 6;
+                        break;
+                }
+                await awe($"{fq.cqa("", 6)}{CurrentData.ASRRule2}{fq.cqa("", 1)}{state.ToString()}", 0);
+                awf(true);
+            }
+        }
+    }
+}
