@@ -277,6 +277,55 @@ namespace CalvaVo.CalvaVoService {
 namespace CalvaVo.DriverCommService {
     
     
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ProcessCreationCtx", Namespace="http://schemas.datacontract.org/2004/07/CalvaVo.DriverCommService")]
+    public partial class ProcessCreationCtx : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ulong Id { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public CalvaVo.DriverCommService.ProcessCreationInfo Info { get; set; }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ProcessCreationInfo", Namespace="http://schemas.datacontract.org/2004/07/CalvaVo.DriverCommService")]
+    public partial class ProcessCreationInfo : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int FileType { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public uint ProcessID { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ProcessName { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ProcessPath { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ProcessHash { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ProcessPublisher { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string CommandLine { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long FileSize { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public uint ParentProcessID { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ParentProcessName { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ParentProcessPath { get; set; }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="DriverCommService.IDriverCommunicationService", CallbackContract=typeof(CalvaVo.DriverCommService.IDriverCommunicationServiceCallback), SessionMode=System.ServiceModel.SessionMode.Required)]
     public interface IDriverCommunicationService {
