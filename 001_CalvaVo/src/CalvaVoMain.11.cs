@@ -9,7 +9,7 @@ namespace CalvaVo
 {
     internal partial class CalvaVoMain : System.Windows.Forms.Form
     {
-        private async void ajz(object sender, EventArgs e)
+        private async void ajzChanged(object sender, EventArgs e)
         {
             if (!agu)
             {
@@ -32,7 +32,7 @@ namespace CalvaVo
             awf(true);
         }
 
-        private async void aka(object sender, EventArgs e)
+        private async void akaChanged(object sender, EventArgs e)
         {
             if (!agu)
             {
@@ -75,7 +75,7 @@ namespace CalvaVo
             awf(true);
         }
 
-        private async void ake(object sender, EventArgs e)
+        private async void akeChanged(object sender, EventArgs e)
         {
             if (!agu)
             {
@@ -98,7 +98,7 @@ namespace CalvaVo
             awf(true);
         }
 
-        private async void akg(object sender, EventArgs e)
+        private async void akgChanged(object sender, EventArgs e)
         {
             if (!agu)
             {
@@ -144,7 +144,7 @@ namespace CalvaVo
             awf(true);
         }
 
-        private async void akj(object sender, EventArgs e)
+        private async void akjChanged(object sender, EventArgs e)
         {
             if (!agu)
             {
