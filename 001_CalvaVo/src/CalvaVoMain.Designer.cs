@@ -315,7 +315,6 @@ namespace CalvaVo
             this.avs.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.avs.ReadOnly = true;
             this.avs.AllowUserToAddRows = false;
-            this.avs.ContextMenuStrip = null;
             this.lstFolders.Size = new Size(300, 100);
             this.restoreFileMenuItem.Text = "Restore";
             this.deleteFileMenuItem.Text = "Delete";
