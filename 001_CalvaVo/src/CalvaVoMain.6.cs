@@ -37,7 +37,7 @@ namespace CalvaVo
 			{
 				string fileName = Path.GetFileName(text);
 				string value = this.avs.SelectedRows[0].Cells[1].Value?.ToString();
-				string text2 = CurrentData.QuarantinePath + Path.GetFileName(text) + ".set";
+				string text2 = CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
 				if (File.Exists(text2))
 				{
 					CSM.Get().RestoreQuarantineFile(text2, text);
@@ -63,7 +63,7 @@ namespace CalvaVo
 			{
 				string fileName = Path.GetFileName(text);
 				string value = this.avs.SelectedRows[0].Cells[1].Value?.ToString();
-				string text2 = CurrentData.QuarantinePath + Path.GetFileName(text) + ".dat";
+				string text2 = CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
 				if (File.Exists(text2))
 				{
 					File.Delete(text2);
@@ -87,7 +87,7 @@ namespace CalvaVo
 			{
 				if (Directory.Exists(CurrentData.QuarantinePath))
 				{
-					string[] files = Directory.GetFiles(CurrentData.QuarantinePath, "*.dat", SearchOption.AllDirectories);
+					string[] files = Directory.GetFiles(CurrentData.QuarantinePath, "*.quarantine", SearchOption.AllDirectories);
 					int i = 0;
 					while (i < files.Length)
 					{
