@@ -9,7 +9,7 @@ namespace CalvaVo
     using System.IO;
     using System.Linq;
 
-    internal class CommandLineStorage
+    internal partial class CommandLineStorage
     {
         internal static readonly string CreateTable =
             string.Format(CultureInfo.InvariantCulture, StorageSql.CreateCommandLineTableSql,
@@ -38,6 +38,7 @@ namespace CalvaVo
         internal CommandLineStorage(string filePath)
         {
             this._filePath = filePath;
+            Storage.SetFileSchema(filePath, CreateTable);
         }
 
         #region CommandLines

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 using static System.Net.Mime.MediaTypeNames;
-using static CalvaVo.ModernBlockForm;
 
 namespace CalvaVo
 {

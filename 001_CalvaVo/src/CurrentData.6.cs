@@ -18,27 +18,9 @@ namespace CalvaVo
     {
         public static Theme CurrentUITheme;
         public static byte[] CurrentSignersBytes;
-        public static string NewSigThumbprint = "";
-        public static string OldSigThumbprint = "";
-        public static string SystemArchitecture = Utilities.GetSystemArchitecture();
-        public static string CurrentVersionNumber = Utilities.GetProductVersion();
-        public static string CalvaVoPath = Process.GetCurrentProcess().MainModule.FileName;
-        public static string MachineName = System.Environment.MachineName;
-        public static string MachineId = Utilities.GetMachineGUID();
-        public static AccountData AccountInfo = new AccountData();
-        public static string CurrentUser = System.Environment.UserName;
-        public static string WinDrive = Path.GetPathRoot(System.Environment.SystemDirectory).ToLower() + "";
-        public static bool DarkMode = true;
         public static bool NotificationOpen;
 
-        public static int PromptMode = 1;
-        public static int Assistant = 0;
-        public static int UserSkillLevel = 1;
-        public static int AnalysisType = 1;
-        public static int ScheduledScan = 2;
-        public static int VerdictType = 1;
         public static int CurrentTab;
-        public static string BasePolicy = "";
         public static string CurrentPowerShellVersion;
         public static string CurrentCmdVersion;
         public static string CurrentShellVersion;
@@ -50,60 +32,16 @@ namespace CalvaVo
 
         public static bool RemovingExpiredPolicy = false;
 
-        public static bool WDACPolicyUpdating = false;
-        public static bool BuildingWDACPolicy = false;
 
-        public static string SupplementalPolicy = "";
 
         public static IntPtr CurrentWindowHandle = IntPtr.Zero;
         public static string CurrentTaskList;
         public static string CurrentCommandOutput;
 
-        public static string CodeIntegrityActiveFolder = "";
-        public static string AuditFolder = "";
-        public static string EnforcedFolder = "";
 
-        public static string UserPoliciesFolder = "";
-        public static string UserAuditFolder = "";
-        public static string UserEnforcedFolder = "";
-        public static string TempPolicyPath = Path.Combine(UserEnforcedFolder, "");
-        public static string MergedPolicyPath = Path.Combine(UserEnforcedFolder, "");
-        public static string QuarantinePath = Path.GetFullPath(Path.Combine(Paths.UtilityPath, "") + Path.DirectorySeparatorChar);
 
-        public static string allUsersProfile = System.Environment.GetEnvironmentVariable("").ToLower();
-        public static string userProfileAppData = System.Environment.GetEnvironmentVariable("").ToLower() + "";
-        public static string userLocalApplicationData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData).ToLower();
-        public static string UserDesktop = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
-        public static string UserDocuments = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-        public static string UserFavorites = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Favorites);
-        public static string UserMusic = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyMusic);
-        public static string UserPictures = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures);
-        public static string UserVideos = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyVideos);
-        public static string PublicDocuments = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments);
-        public static string PublicMusic = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonMusic);
-        public static string PublicPictures = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonPictures);
-        public static string PublicVideos = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonVideos);
 
-        public static string ASRRule1 = "";
-        public static string ASRRule2 = "";
-        public static string ASRRule3 = "";
-        public static string ASRRule4 = "";
-        public static string ASRRule5 = "";
-        public static string ASRRule6 = "";
-        public static string ASRRule7 = "";
-        public static string ASRRule8 = "";
-        public static string ASRRule9 = "";
-        public static string ASRRule10 = "";
-        public static string ASRRule11 = "";
-        public static string ASRRule12 = "";
-        public static string ASRRule13 = "";
-        public static string ASRRule14 = "";
-        public static string ASRRule15 = "";
-        public static string ASRRule16 = "";
         
-        public static List<string> WebAppsList = new List<string>();
-        public static List<string> VulnerableAppsList = new List<string>();
-        public static List<string> WindowsExludedVulnerableAppsList = new List<string>();
 
         public static HashSet<string> OfficeApplications;
 
@@ -150,18 +88,7 @@ namespace CalvaVo
         public static string DalrilinRMMFileName;
 
         public static string _resxFile;
-        public static string _whitelistFileName = Paths.WhitelistPath;
-        public static string _commandlineFileName = Paths.CommandLinePath;
-        public static string _signersFileName = Paths.SignersPath;
-        public static string _quarantineFileName = Paths.QuarantinePath;
-        public static string _eventviewerFileName = Paths.EventViewerPath;
-        public static ResourceManager RM = new ResourceManager("", Assembly.GetExecutingAssembly());
 
-        static WhitelistStorage _whitelistStorage = new WhitelistStorage(_whitelistFileName);
-        static CommandLineStorage _commandlineStorage = new CommandLineStorage(_commandlineFileName);
-        static SignersStorage _signersStorage = new SignersStorage(_signersFileName);
-        static QuarantineStorage _quarantineStorage = new QuarantineStorage(_quarantineFileName);
-        static EventViewerStorage _eventviewerStorage = new EventViewerStorage(_eventviewerFileName);
 
         static string[] highlyVulnerableApps = {
             "UltraVNC.exe", "msiexec.exe", "rundll32.exe", "regsvr32.exe", "cmstp.exe", "cscript.exe", "wscript.exe", "mshta.exe", "forfiles.exe", 
@@ -215,17 +142,13 @@ namespace CalvaVo
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
         };
 
-        public static string SQLConnectionString = "";
         public static string SQLConnectionInsights;
 
-        public static int CommandTimeout = 5;
 
-        public static string CyberLockURL = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String("aHR0cHM6Ly9hdXRoLnN1cGFiYXNlLmNvLw=="));
         public static string DalrilinGPTURL = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String("aHR0cHM6Ly9zaXJpdXNyZWNvdmVyeS5jb20vYXBpLw=="));
 
         public static string VirusTotalURL;
 
-        public static bool InternetIsActive = false;
         public static HttpHelper CyberLockHelper;
         
         public static CyberLock.API.Helpers.HttpHelper Helper;
@@ -236,24 +159,13 @@ namespace CalvaVo
         
         public static bool LocalMonitoringMode;
         
-        public static string TrialTableName = "";
-        public static string QuadaTecProductsTableName = "";
         public static string DalrilinAnalysisTableName = "";
         public static string DalrilinCommandLinesTableName = "";
-        public static string SignersVerifiedTableName = "";
-        public static string CustomProfileTableName = "";
-        public static sbyte LLMResultThreshold = 90;
-        public static sbyte LLMResultNegativeThreshold = -70;
         public static int FilesUploaded = 0;
 
-        public static int CurrentTokens = 0;
 
-        public static int AggressivePostureThreshold = 90;
-        public static int ModeratePostureThreshold = 80;
-        public static int RelaxedPostureThreshold = 70;
 
         
-        public static bool WindowsSandboxIsInstalled = false;
 
         
         public static bool LogginOut;
@@ -282,9 +194,7 @@ namespace CalvaVo
 
         public static string[] BlackListedApplications;
 
-        public static ConcurrentDictionary<string, ProcessNode> AttackChainNodes = new ConcurrentDictionary<string, ProcessNode>();
 
-        public static TimeSpan AttackChainIdleWindow { get; } = TimeSpan.FromMinutes(60);
 
 
         public static HashSet<string> ExtensionSet;

@@ -5,12 +5,13 @@ using Microsoft.Win32;
 using NetFwTypeLib;
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Resources;
 using System.Threading;
-using con = CalvaVo.ControlsMethods;
 
 namespace CalvaVo
 {
@@ -19,35 +20,35 @@ namespace CalvaVo
         // provides information about the current state of the CalvaVo application.
 
         // sigthumprints of vlatest calvavo exe
-        internal static string NewSigThumbprint;
-        internal static string OldSigThumbprint;
-        internal static string CalvaVoPath;
+        internal static string NewSigThumbprint = "";
+        internal static string OldSigThumbprint = "";
+        internal static string CalvaVoPath = Process.GetCurrentProcess().MainModule.FileName;
 
-        internal static int SystemArchitecture;
-        internal static string CurrentVersionNumber;
+        internal static int SystemArchitecture = Utilities.GetSystemArchitecture();
+        internal static string CurrentVersionNumber = Utilities.GetProductVersion();
 
         internal static int WindowsCurrentBuild;
-        internal static string MachineName;
-        internal static Guid MachineId;
-        internal static AccountData AccountInfo;
+        internal static string MachineName = System.Environment.MachineName;
+        internal static Guid MachineId = Utilities.GetMachineGUID();
+        internal static AccountData AccountInfo = new AccountData();
         internal static DateTime RegExpires;
-        internal static string CurrentUser;
-        internal static string WinDrive;
+        internal static string CurrentUser = System.Environment.UserName;
+        internal static string WinDrive = Path.GetPathRoot(System.Environment.SystemDirectory).ToLower() + "";
 
         // ui settings
-        internal static bool DarkMode;
+        internal static bool DarkMode = true;
 
         // local storage
-        internal static string _whitelistFileName;
-        internal static WhitelistStorage _whitelistStorage;
-        internal static string _commandlineFileName;
-        internal static CommandLineStorage _commandlineStorage;
-        internal static string _signersFileName;
-        internal static SignersStorage _signersStorage;
-        internal static string _quarantineFileName;
-        internal static QuarantineStorage _quarantineStorage;
-        internal static string _eventviewerFileName;
-        internal static EventViewerStorage _eventviewerStorage;
+        internal static string _whitelistFileName = Paths.WhitelistPath;
+        internal static WhitelistStorage _whitelistStorage = new WhitelistStorage(_whitelistFileName);
+        internal static string _commandlineFileName = Paths.CommandLinePath;
+        internal static CommandLineStorage _commandlineStorage = new CommandLineStorage(_commandlineFileName);
+        internal static string _signersFileName = Paths.SignersPath;
+        internal static SignersStorage _signersStorage = new SignersStorage(_signersFileName);
+        internal static string _quarantineFileName = Paths.QuarantinePath;
+        internal static QuarantineStorage _quarantineStorage = new QuarantineStorage(_quarantineFileName);
+        internal static string _eventviewerFileName = Paths.EventViewerPath;
+        internal static EventViewerStorage _eventviewerStorage = new EventViewerStorage(_eventviewerFileName);
 
         // operational security policies and/or postures
         internal static bool KernelLockdown;
@@ -57,52 +58,52 @@ namespace CalvaVo
         internal static bool DynamicSecurityPostures;
         internal static int EmailClientLinks; // Scan and Allow, Always Prompt. Always Allow, Always Block
         internal static int PreferRule; // bool user rules are preferred over AI rules
-        internal static int Assistant; // Manual = 0, Automatic = 1
-        internal static int UserSkillLevel; // Standard = 0, Advanced = 1, Pro = 2, Hardcore = 3, Expert = 4
-        internal static int AnalysisType; // Contextual = 0, Static = 1, Dynamic = 2
-        internal static int PromptMode; // Application = 0, System = 1, All = 2
-        internal static int VerdictType;// Local = 0, Cloud = 1 LLM = 2
-        internal static int ScheduledScan;
+        internal static int Assistant = 0; // Manual = 0, Automatic = 1
+        internal static int UserSkillLevel = 1; // Standard = 0, Advanced = 1, Pro = 2, Hardcore = 3, Expert = 4
+        internal static int AnalysisType = 1; // Contextual = 0, Static = 1, Dynamic = 2
+        internal static int PromptMode = 1; // Application = 0, System = 1, All = 2
+        internal static int VerdictType = 1;// Local = 0, Cloud = 1 LLM = 2
+        internal static int ScheduledScan = 2;
         internal static bool EnableWDACUserPrompts;
 
         // wdac operational status
         internal static int WDACStatus; // 0 - Not Enforced, 1- Enforced, 2 - Audit Mode, 3 - Audit Mode & Enforced
 
         // wdac status
-        internal static bool WDACPolicyUpdating;
-        internal static bool BuildingWDACPolicy;
-        internal static string BasePolicy;
-        internal static string SupplementalPolicy;
+        internal static bool WDACPolicyUpdating = false;
+        internal static bool BuildingWDACPolicy = false;
+        internal static string BasePolicy = "";
+        internal static string SupplementalPolicy = "";
 
         // wdac paths
-        internal static string CodeIntegrityActiveFolder;
-        internal static string AuditFolder;
-        internal static string EnforcedFolder;
+        internal static string CodeIntegrityActiveFolder = "";
+        internal static string AuditFolder = "";
+        internal static string EnforcedFolder = "";
 
         // user storage
-        internal static string UserPoliciesFolder;
-        internal static string UserAuditFolder;
-        internal static string UserEnforcedFolder;
+        internal static string UserPoliciesFolder = "";
+        internal static string UserAuditFolder = "";
+        internal static string UserEnforcedFolder = "";
 
         // binaries
-        internal static string TempPolicyPath;
-        internal static string MergedPolicyPath;
-        internal static string QuarantinePath;
+        internal static string TempPolicyPath = Path.Combine(UserEnforcedFolder, "");
+        internal static string MergedPolicyPath = Path.Combine(UserEnforcedFolder, "");
+        internal static string QuarantinePath = Path.GetFullPath(Path.Combine(Paths.UtilityPath, "") + Path.DirectorySeparatorChar);
 
         // known folders
         internal static string allUsersProfile;
-        internal static string userLocalApplicationData;
+        internal static string userLocalApplicationData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData).ToLower();
         internal static string userProfileAppData;
-        internal static string UserDesktop;
-        internal static string UserDocuments;
-        internal static string UserFavorites;
-        internal static string UserMusic;
-        internal static string UserPictures;
-        internal static string UserVideos;
-        internal static string PublicDocuments;
-        internal static string PublicMusic;
-        internal static string PublicPictures;
-        internal static string PublicVideos;
+        internal static string UserDesktop = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
+        internal static string UserDocuments = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+        internal static string UserFavorites = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Favorites);
+        internal static string UserMusic = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyMusic);
+        internal static string UserPictures = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures);
+        internal static string UserVideos = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyVideos);
+        internal static string PublicDocuments = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments);
+        internal static string PublicMusic = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonMusic);
+        internal static string PublicPictures = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonPictures);
+        internal static string PublicVideos = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonVideos);
 
         // version number, last updated
         internal static string VersionCreatedOnValue;
@@ -111,30 +112,30 @@ namespace CalvaVo
         internal static string SecurityIntelligenceVersionValue;
 
         // attack surface reduction rules  
-        internal static string ASRRule1;
-        internal static string ASRRule2;
-        internal static string ASRRule3;
-        internal static string ASRRule4;
-        internal static string ASRRule5;
-        internal static string ASRRule6;
-        internal static string ASRRule7;
-        internal static string ASRRule8;
-        internal static string ASRRule9;
-        internal static string ASRRule10;
-        internal static string ASRRule11;
-        internal static string ASRRule12;
-        internal static string ASRRule13;
-        internal static string ASRRule14;
-        internal static string ASRRule15;
-        internal static string ASRRule16;
+        internal static string ASRRule1 = "";
+        internal static string ASRRule2 = "";
+        internal static string ASRRule3 = "";
+        internal static string ASRRule4 = "";
+        internal static string ASRRule5 = "";
+        internal static string ASRRule6 = "";
+        internal static string ASRRule7 = "";
+        internal static string ASRRule8 = "";
+        internal static string ASRRule9 = "";
+        internal static string ASRRule10 = "";
+        internal static string ASRRule11 = "";
+        internal static string ASRRule12 = "";
+        internal static string ASRRule13 = "";
+        internal static string ASRRule14 = "";
+        internal static string ASRRule15 = "";
+        internal static string ASRRule16 = "";
 
 
         // list of web applications
-        internal static List<string> WebAppsList;
+        internal static List<string> WebAppsList = new List<string>();
         // list of known, vulnerable apps
-        internal static List<string> VulnerableAppsList;
+        internal static List<string> VulnerableAppsList = new List<string>();
         // known, vulnerable windows apps excluded from the VulnerableAppsList which begin with this criteria
-        internal static List<string> WindowsExludedVulnerableAppsList;
+        internal static List<string> WindowsExludedVulnerableAppsList = new List<string>();
 
         // list of common web application
         private readonly static string[] WebApps =new string[] { "nfmsvc.exe","httpd", "tomcat", "certlsrv", "privilegedproxyservice", "w3wp", "iis", "ngiflib", "nginx", "apache", "samp", "whm", "lighttpd", "mono", "nodejs", "ruby", "perl", "php", "python", "java", "wildfly", "caddy", "resin", "zend", "ngiflib", "uwsgi", "gunicorn", "passenger", "unicorn", "puma", "thin", "yaws", "webfs", "winstone" };
@@ -183,33 +184,33 @@ namespace CalvaVo
         // How long after a verdict a node gets to produce a child before its
         // chain is considered complete. Process creation events arrive seconds
         // after the verdict, so this must be generous but finite.
-        internal static readonly TimeSpan AttackChainIdleWindow = TimeSpan.FromMinutes(2);
+        internal static readonly TimeSpan AttackChainIdleWindow = TimeSpan.FromMinutes(60);
 
         // cyberlock cloud
-        internal static string CyberLockURL;
+        internal static string CyberLockURL = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String("aHR0cHM6Ly9hdXRoLnN1cGFiYXNlLmNvLw=="));
         internal static string SiriusGPTURL;
-        internal static bool InternetIsActive;
+        internal static bool InternetIsActive = false;
 
         // mySql
-        internal static string SQLConnectionString;
-        internal static int CommandTimeout;
-        internal static string TrialTableName;
-        internal static string QuadaTecProductsTableName;
+        internal static string SQLConnectionString = "";
+        internal static int CommandTimeout = 5;
+        internal static string TrialTableName = "";
+        internal static string QuadaTecProductsTableName = "";
         internal static string SiriusAnalysisTableName;
         internal static string SiriusCommandLinesTableName;
-        internal static string SignersVerifiedTableName;
-        internal static string CustomProfileTableName;
+        internal static string SignersVerifiedTableName = "";
+        internal static string CustomProfileTableName = "";
 
         // thresholds
-        internal static int LLMResultThreshold;
-        internal static int LLMResultNegativeThreshold;
-        internal static int CurrentTokens;
-        internal static int AggressivePostureThreshold;
-        internal static int ModeratePostureThreshold;
-        internal static int RelaxedPostureThreshold;
+        internal static int LLMResultThreshold = 90;
+        internal static int LLMResultNegativeThreshold = -70;
+        internal static int CurrentTokens = 0;
+        internal static int AggressivePostureThreshold = 90;
+        internal static int ModeratePostureThreshold = 80;
+        internal static int RelaxedPostureThreshold = 70;
 
-        internal static bool WindowsSandboxIsInstalled;
-        internal static ResourceManager RM;
+        internal static bool WindowsSandboxIsInstalled = false;
+        internal static ResourceManager RM = new ResourceManager("", System.Reflection.Assembly.GetExecutingAssembly());
 
         // pwsh.exe -NonInteractive -ExecutionPolicy Bypass -WindowStyle Hidden -StandardInput file.ps1
         // "OneDriveStandaloneUpdater.exe" /BACKGROUND

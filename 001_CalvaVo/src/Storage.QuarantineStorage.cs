@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace CalvaVo
 {
-    internal class QuarantineStorage
+    internal partial class QuarantineStorage
     {
         private readonly string _filePath;
 
@@ -91,6 +91,7 @@ namespace CalvaVo
         internal QuarantineStorage(string filePath)
         {
             _filePath = filePath;
+            Storage.SetFileSchema(filePath, CreateTable);
         }
 
         internal bool AddQuarantineLog(ProcessItem item)

@@ -38,6 +38,7 @@ namespace CalvaVo
         internal WhitelistStorage(string filePath)
         {
             this.FilePath = filePath;
+            Storage.SetFileSchema(filePath, CreateTable);
         }
 
         internal bool DoesProcessExists(ProcessItem item)
@@ -65,7 +66,7 @@ namespace CalvaVo
                             {
                                 commandLine = reader.IsDBNull(reader.GetOrdinal(TableProcessColumnCommandLine)) ? string.Empty : reader.GetString(reader.GetOrdinal(TableProcessColumnCommandLine));
 
-                                if (!string.IsNullOrEmpty(commandLine) && ((Brilavia.Features.WinCmd)commandLine).Process.ToString() == item.CommandLine.Process.ToString())
+                                if (!string.IsNullOrEmpty(commandLine) && ((WinCmd)commandLine).Process.ToString() == item.CommandLine.Process.ToString())
                                 {
                                     found = true;
                                     break;

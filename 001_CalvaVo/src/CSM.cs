@@ -1,0 +1,40 @@
+using System.ServiceModel;
+using CalvaVo.CalvaVoService;
+
+namespace CalvaVo
+{
+    // Service manager: hands out the client of CalvaVo's privileged service and names the registry keys it reads and writes.
+    internal static class CSM
+    {
+        internal static readonly string registryFolder = @"SOFTWARE\CalvaVo";
+        internal static readonly string x64_CalvaVo_RegPath = @"SOFTWARE\WOW6432Node\CalvaVo";
+        internal static readonly string generalRegPath = @"SOFTWARE\CalvaVo\General";
+        internal static readonly string SysKeyFolder = @"SOFTWARE\CalvaVo\System";
+        internal static readonly string SysKeyName = "CustomProfile";
+        internal static readonly string TrialKeyFolder = @"SOFTWARE\CalvaVo\Registration";
+        internal static readonly string VersionNumberName = "VersionNumber";
+        internal static readonly string StartupRegistryKeyFolder = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run";
+        internal static readonly string StartupRegistryKeyName = "CalvaVo";
+        internal static readonly string windowsNTCurrentVersionPath = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion";
+
+        private static readonly object _lock = new object();
+        private static CalvaVoClient _client;
+
+        // One client for the whole program; a faulted or closed one is replaced by a new one.
+        internal static CalvaVoClient Get()
+        {
+            lock (_lock)
+            {
+                if (_client == null || _client.State == CommunicationState.Faulted || _client.State == CommunicationState.Closed || _client.State == CommunicationState.Closing)
+                {
+                    if (_client != null && _client.State == CommunicationState.Faulted)
+                    {
+                        _client.Abort();
+                    }
+                    _client = new CalvaVoClient();
+                }
+                return _client;
+            }
+        }
+    }
+}
