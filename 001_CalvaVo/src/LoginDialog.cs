@@ -409,6 +409,13 @@ namespace CalvaVo
             isDragging = false;
         }
 
+        private void LoginDialog_Paint(object c, PaintEventArgs e)
+        {
+            // The borderless window draws its own frame.
+            using (Pen pen = new Pen(Color.FromArgb(119, 121, 138), 1f))
+                e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
+        }
+
         private void lbProRegistration_MouseDown(object c, MouseEventArgs e)
         {
             isDragging = true;

@@ -1081,6 +1081,13 @@ namespace CalvaVo
             return result;
         }
 
+        private void MiniPromptForm_Paint(object sender, PaintEventArgs e)
+        {
+            // The borderless prompt draws its own frame.
+            using (Pen pen = new Pen(CurrentData.DarkMode ? Colors.BlueTextColor : Colors.GreyTextColor, 1f))
+                e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
+        }
+
         private void MiniPrompt_MouseEnter(object sender, EventArgs e)
         {
             MouseInside = true;
