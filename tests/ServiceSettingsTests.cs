@@ -1,5 +1,5 @@
-using System.ServiceModel;
-using CalvaVo.CalvaVoService;
+using CalvaVo;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Tests
@@ -13,11 +13,10 @@ namespace Tests
         [Fact]
         public void SettingWrittenThroughClientReadsBackAfterServiceRestart()
         {
-            using (var factory = new ChannelFactory<ICalvaVo>("NetTcpBinding_ICalvaVo"))
-                Assert.True(factory.CreateChannel().WriteHKLMRegistryValue(@"SOFTWARE\Spynet", "SpynetReporting", "2", 4));
+            Assert.True(CSM.Get().WriteHKLMRegistryValue(CSM.x64_CalvaVo_RegPath, "KernelLockdown", "0", 1));
+            CSM.Get().Close(); // as the main window does when it is disposed
             service.Restart();
-            using (var factory = new ChannelFactory<ICalvaVo>("NetTcpBinding_ICalvaVo"))
-                Assert.Equal(2, factory.CreateChannel().ReadHKLMRegistryValue(@"SOFTWARE\Spynet", "SpynetReporting", 4));
+            Assert.Equal("0", CSM.Get().ReadHKLMRegistryValue(CSM.x64_CalvaVo_RegPath, "KernelLockdown", RegistryValueKind.String));
         }
     }
 }
