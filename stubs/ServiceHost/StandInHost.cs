@@ -48,8 +48,16 @@ namespace ServiceStandIn
             }
             driverHost = new ServiceHost(Driver);
             driverHost.AddServiceEndpoint(typeof(IDriverCommunicationService), binding, driverAddress);
-            serviceHost.Open();
-            driverHost.Open();
+            try
+            {
+                serviceHost.Open();
+                driverHost.Open();
+            }
+            catch (Exception)
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public static Uri ServiceAddress(int port) => new Uri("net.tcp://127.0.0.1:" + port + "/CalvaVo");
