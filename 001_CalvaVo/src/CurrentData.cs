@@ -33,7 +33,7 @@ namespace CalvaVo
         internal static AccountData AccountInfo = new AccountData();
         internal static DateTime RegExpires;
         internal static string CurrentUser = System.Environment.UserName;
-        internal static string WinDrive = Path.GetPathRoot(System.Environment.SystemDirectory).ToLower() + "";
+        internal static string WinDrive;
 
         // ui settings
         internal static bool DarkMode = true;

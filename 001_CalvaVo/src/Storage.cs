@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace CalvaVo
 {
@@ -36,6 +37,11 @@ namespace CalvaVo
             {
                 using (SQLiteCommand command = new SQLiteCommand(createTableSql, connection))
                 {
+                    // a lookup formatted into the table script runs harmlessly, its parameters unset
+                    foreach (Match parameter in Regex.Matches(createTableSql, @"@\w+"))
+                    {
+                        SetParameter(command, parameter.Value, DbType.String, DBNull.Value);
+                    }
                     command.ExecuteNonQuery();
                 }
             }

@@ -29,12 +29,13 @@ namespace CalvaVo
             "CREATE INDEX IF NOT EXISTS IX_{0}_Bucket ON {0} ({7});";
 
 
+        // The old row by its command line, or, when a hash predicate (" OR <hash column> = @oldHash ") is given, by that alone.
         internal static string UpdateCommandLineWithHashPredicate(string hashPredicate)
         {
             return "UPDATE " + CmdTable + " SET " + CmdCommandLine + " = @newCommandLine, " + CmdAction + " = @newAction, " + CmdProcessPath + " = @newProcessPath, " +
                 CmdParentProcessPath + " = @newParentProcessPath, " + CmdSiriusLLMResult + " = @newSiriusLLMResult, " + CmdNormalizedCommandLine + " = @newNormalizedCommandLine, " +
                 CmdBucketKey + " = @newBucketKey, " + CmdCanonicalHash + " = @newCanonicalHash" +
-                " WHERE (" + CmdCommandLine + " = @oldCommandLine" + hashPredicate + ") AND " + CmdAction + " = @oldAction AND " + CmdProcessPath + " = @oldProcessPath AND " +
+                " WHERE (" + (string.IsNullOrEmpty(hashPredicate) ? CmdCommandLine + " = @oldCommandLine" : "0" + hashPredicate) + ") AND " + CmdAction + " = @oldAction AND " + CmdProcessPath + " = @oldProcessPath AND " +
                 CmdParentProcessPath + " = @oldParentProcessPath";
         }
 
@@ -70,7 +71,7 @@ namespace CalvaVo
 
         internal const string SelectAllCommandLines = "SELECT " + AllColumns + " FROM " + CmdTable;
 
-        internal const string SelectAllowCommandLines = "SELECT " + CmdCommandLine + " FROM " + CmdTable + " WHERE " + CmdAction + " = 'Allow'";
+        internal const string SelectAllowCommandLines = "SELECT " + CmdCommandLine + " FROM " + CmdTable + " WHERE " + CmdAction + " LIKE 'Allow%'";
 
         // {0} table
         internal const string SelectCommandLinesProjection = "SELECT " + CurCommandLinePaneColumnIndex + ", " + CurActionPaneColumnIndex + ", " + CurProcessPanelPaneColumnIndex + ", " +
