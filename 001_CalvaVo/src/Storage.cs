@@ -30,7 +30,7 @@ namespace CalvaVo
                 }
             }
 
-            SQLiteConnection connection = new SQLiteConnection("Data Source=" + fileName + ";");
+            SQLiteConnection connection = new SQLiteConnection("Data Source=" + fileName + ";Enlist=False;");
             connection.Open();
 
             if (isNew && Schemas.TryGetValue(fileName, out string createTableSql))
