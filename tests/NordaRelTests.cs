@@ -93,6 +93,7 @@ namespace Tests
         {
             Host(Sandbox);
             Host(CalvaVo);
+            Assert.Empty(Process.GetProcessesByName("CalvaVo")); // a CalvaVo running on this machine would skip the question
             var (question, error) = Run(DialogResult.Yes);
             Assert.Contains("start CalvaVo now?", question);
             // Mono starts C:\Program Files\... as /Program Files/..., which is missing: the failure is swallowed.
