@@ -120,6 +120,7 @@ namespace CalvaVo
                             confirmRequired = true;
 
                             CompleteProcessRequest(ctx, allow, ref complete);
+                            _processHandler.HandleProcess(container); // lockdown off: the handler learns the process it allowed
 
                             if (_processHandler.UpdateRequested)
                             {
