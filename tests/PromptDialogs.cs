@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    // The prompts' tests share the static stores and the service stand-in, so they run alone, after the parallel tests.
+    [CollectionDefinition("Prompts", DisableParallelization = true)]
+    public class PromptsCollection : ICollectionFixture<PromptsFixture> { }
+
+    // A service stand-in of their own; the program's client, still bound to an earlier one, is dropped so that CSM.Get() opens a new one.
+    public class PromptsFixture : ServiceFixture
+    {
+        public PromptsFixture() => CalvaVo.CSM.Get().Abort();
+    }
+
+    // Drives a form's own handlers on the test thread and answers the message boxes they open.
+    internal static class PromptDialogs
+    {
+        internal static object Call(object form, string handler, params object[] args) =>
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+
+        internal static object Field(object form, string name) =>
+            form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+        // Runs action; each message box it opens is answered with answer. Returns the texts of the boxes.
+        internal static List<string> Answering(DialogResult answer, Action action)
+        {
+            var boxes = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        // Mono's MessageBox is a form keeping its text in msgbox_text.
+                        boxes.Add((string)Field(box, "msgbox_text"));
+                        box.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return boxes;
+        }
+
+        // Pumps the form's messages until condition holds (or ten seconds pass).
+        internal static bool Until(Func<bool> condition)
+        {
+            for (var end = DateTime.Now.AddSeconds(10); !condition(); Thread.Sleep(20))
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+            }
+            return true;
+        }
+    }
+}

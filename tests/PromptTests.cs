@@ -1,0 +1,156 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalvaVo;
+using Xunit;
+using static Tests.PromptDialogs;
+
+namespace Tests
+{
+    // The prompts' jobs through their own handlers, on shown forms, with stores of their own and the service stand-in.
+    [Collection("Prompts")]
+    public class PromptTests : IDisposable
+    {
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "CalvaVoPrompt" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string file;
+
+        public PromptTests()
+        {
+            CurrentData._whitelistStorage = new WhitelistStorage(Path.Combine(folder, "Whitelist.db"));
+            CurrentData._commandlineStorage = new CommandLineStorage(Path.Combine(folder, "CommandLine.db"));
+            CurrentData._quarantineStorage = new QuarantineStorage(Path.Combine(folder, "Quarantine.db"));
+            CurrentData.QuarantinePath = Path.Combine(folder, "Quarantine") + Path.DirectorySeparatorChar;
+            file = Path.Combine(folder, "tool.exe");
+            File.WriteAllText(file, "not a program");
+        }
+
+        public void Dispose()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Directory.Delete(folder, true);
+        }
+
+        private static string RM(string key) => CurrentData.RM.GetString(key);
+
+        private ProcessContainer Container(int fileType = 0, string commandLine = null, string path = null) => new ProcessContainer
+        {
+            RuleID = "R1",
+            newProcess = new ProcessItem(DateTime.Now, CurrentData.CurrentUser, "", fileType, 4242, "tool.exe", path ?? file, "AB12", "", commandLine ?? "\"" + (path ?? file) + "\"",
+                13, 1, "explorer.exe", @"c:\windows\explorer.exe", 0, 0, -1, -1, -1, 0, 0, "", -1, -1, -1, -1)
+        };
+
+        private static SimpleMiniPrompt Shown(ProcessContainer vc)
+        {
+            var prompt = new SimpleMiniPrompt(vc);
+            prompt.Show();
+            Assert.True(Until(() => prompt.Opacity > 0)); // Load has run to its end
+            return prompt;
+        }
+
+        [Fact]
+        public void AllowRemembersTheFileOrTheCommandLine()
+        {
+            const string path = @"c:\tools\tool.exe"; // the whitelist keeps Windows paths
+            using (SimpleMiniPrompt prompt = Shown(Container(path: path)))
+            {
+                // not analysed: the prompt asks first
+                Assert.Single(Answering(DialogResult.Yes, () => Call(prompt, "lbAllow_Click", null, EventArgs.Empty)));
+                Assert.Equal(DialogResult.OK, prompt.DialogResult);
+                Assert.True(prompt.AllowsValue);
+            }
+            Assert.True(CurrentData._whitelistStorage.DoesProcessExists(Container(path: path).newProcess));
+
+            const string commandLine = "cmd.exe /c tool.exe --all";
+            using (SimpleMiniPrompt prompt = Shown(Container(2, commandLine)))
+                Answering(DialogResult.Yes, () => Call(prompt, "lbAllow_Click", null, EventArgs.Empty));
+            Assert.Equal(new[] { commandLine }, CurrentData.GetAllowCommandLinesOnly());
+        }
+
+        [Fact]
+        public void BlockAndTheFadedOutCountdownBlock()
+        {
+            ProcessContainer blocked = Container(), faded = Container();
+            using (SimpleMiniPrompt prompt = Shown(blocked))
+            {
+                Call(prompt, "lbBlock_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.Cancel, prompt.DialogResult);
+            }
+            using (SimpleMiniPrompt prompt = Shown(faded))
+            {
+                prompt.Opacity = 0d;
+                Call(prompt, "SimpleMiniPromCount_Tick", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.Cancel, prompt.DialogResult);
+            }
+            Assert.Equal(RM("Blocked"), blocked.newProcess.Action);
+            Assert.Equal(RM("AutoBlocked"), faded.newProcess.Action);
+            Assert.False(CurrentData._whitelistStorage.DoesProcessExists(blocked.newProcess));
+        }
+
+        [Fact]
+        public void QuarantineLogsTheFileAndTheServiceMovesIt()
+        {
+            using (SimpleMiniPrompt prompt = Shown(Container()))
+                Call(prompt, "lbQuarantine_Click", null, EventArgs.Empty);
+
+            DataRow row = CurrentData._quarantineStorage.GetQuarantineLogTable().Rows.Cast<DataRow>().Single();
+            Assert.Equal(file, (string)row["ProcessPath"]);
+            Assert.True(Until(() => File.Exists(Path.Combine(CurrentData.QuarantinePath, "tool.exe.quarantine")) && !File.Exists(file)));
+        }
+
+        [Fact]
+        public void SandboxWritesTheConfigurationAndCopiesTheFile()
+        {
+            Environment.SetEnvironmentVariable("USERPROFILE", folder);
+            CurrentData.WindowsSandboxIsInstalled = true;
+            ProcessContainer vc = Container();
+            using (SimpleMiniPrompt prompt = Shown(vc))
+                Call(prompt, "pbSandbox_Click", null, EventArgs.Empty);
+
+            string sandbox = Path.Combine(folder, "Documents", "Sandbox");
+            Assert.Contains(@"\Sandbox\tool.exe</Command>", File.ReadAllText(Directory.GetFiles(sandbox, "*.wsb").Single()));
+            Assert.True(File.Exists(Path.Combine(sandbox, "tool.exe")));
+            Assert.Equal(RM("Sandboxed"), vc.newProcess.Action);
+        }
+
+        [Fact]
+        public void DetailsToggle()
+        {
+            using (SimpleMiniPrompt prompt = Shown(Container()))
+            {
+                Call(prompt, "lbMoreInfo_Click", null, EventArgs.Empty);
+                Assert.Equal(370, prompt.Height);
+                Assert.Equal(RM("Less"), prompt.lbMoreInfo.Text);
+                Call(prompt, "lbMoreInfo_Click", null, EventArgs.Empty);
+                Assert.Equal(105, prompt.Height);
+            }
+        }
+
+        [Fact]
+        public void AnalysisComesBackUnavailable()
+        {
+            ProcessContainer vc = Container();
+            vc.InternetIsActive = true;
+            vc.SiriusFileType = true;
+            using (SimpleMiniPrompt prompt = Shown(vc))
+                Assert.True(Until(() => prompt.lbVerdict.Text == RM("AnalysisUnavailable")));
+            Assert.Equal(-2500, vc.newProcess.SiriusLLMResult);
+        }
+
+        [Fact]
+        public void MicroPromptReturnsTheChoice()
+        {
+            foreach (var (handler, allow, sandbox) in new[] { ("PnAllow_Click", true, false), ("PnBlock_Click", false, true), ("BtnClose_Click", false, false) })
+                using (var micro = new MicroPrompt(new ProcessContainer()))
+                {
+                    micro.Show();
+                    Call(micro, handler, null, EventArgs.Empty);
+                    Assert.Equal(allow, micro.allowsValue);
+                    Assert.Equal(sandbox, micro.runinsandboxValue);
+                    Assert.False(micro.Visible);
+                }
+        }
+    }
+}
