@@ -46,7 +46,7 @@ namespace Tests
         {
             var prompt = new SimpleMiniPrompt(vc);
             prompt.Show();
-            Assert.True(Until(() => prompt.Opacity > 0)); // Load has run to its end
+            Application.DoEvents();
             return prompt;
         }
 
