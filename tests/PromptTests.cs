@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,11 +14,13 @@ namespace Tests
     [Collection("Prompts")]
     public class PromptTests : IDisposable
     {
-        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "CalvaVoPrompt" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly PromptsFixture service;
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "calvavoprompt" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string file;
 
-        public PromptTests()
+        public PromptTests(PromptsFixture service)
         {
+            this.service = service;
             CurrentData._whitelistStorage = new WhitelistStorage(Path.Combine(folder, "Whitelist.db"));
             CurrentData._commandlineStorage = new CommandLineStorage(Path.Combine(folder, "CommandLine.db"));
             CurrentData._quarantineStorage = new QuarantineStorage(Path.Combine(folder, "Quarantine.db"));
@@ -137,6 +140,42 @@ namespace Tests
             using (SimpleMiniPrompt prompt = Shown(vc))
                 Assert.True(Until(() => prompt.lbVerdict.Text == RM("AnalysisUnavailable")));
             Assert.Equal(-2500, vc.newProcess.SiriusLLMResult);
+        }
+
+        // The driver stand-in reports a program; the verdict comes back through the dispatcher and the handler.
+        private bool? Reported(string path) => service.Host.Driver.Report(path, "", TimeSpan.FromSeconds(30));
+
+        [Fact]
+        public void VerdictFollowsLockdownWhitelistAndExclusions()
+        {
+            string script = Path.Combine(folder, "tool.sh");
+            File.WriteAllText(script, "#!/bin/sh\n");
+            Process.Start("chmod", "+x " + script).WaitForExit();
+            SrvRequestDispatcher.GetInstance();
+            try
+            {
+                CurrentData.KernelLockdown = false;
+                Assert.True(Reported(script));
+                // the handler learns what it allowed (the whitelist keeps Windows paths)
+                SrvRequestDispatcher.GetInstance().HandleProcess(new CalvaVo.DriverCommService.ProcessCreationCtx { Id = 99, Info = new CalvaVo.DriverCommService.ProcessCreationInfo
+                    { ProcessName = "tool.exe", ProcessPath = @"c:\tools\tool.exe", ProcessHash = "AB12", ProcessPublisher = "", CommandLine = @"c:\tools\tool.exe", FileSize = 13, ParentProcessName = "explorer.exe", ParentProcessPath = @"c:\windows\explorer.exe" } });
+                Assert.True(CurrentData._whitelistStorage.DoesProcessExists(Container(path: @"c:\tools\tool.exe").newProcess));
+
+                CurrentData.KernelLockdown = true;
+                Assert.False(Reported(script));
+                Assert.Contains("Process: " + script, File.ReadAllText(Path.Combine(service.DataFolder, "eventlog.txt")));
+
+                service.Host.Service.Registry.Write(@"SOFTWARE\Microsoft\Windows Defender\Exclusions\Paths", folder, 0, 4);
+                Assert.True(Reported(script));
+                service.Host.Service.Registry.Delete(@"SOFTWARE\Microsoft\Windows Defender\Exclusions\Paths", folder);
+
+                CurrentData._whitelistStorage.AddProcess(new ProcessItem(DateTime.Now, "", "Allowed", 0, 1, "tool.sh", script, CSM.Get().GetGUIProcessHash(script), "", "\"" + script + "\"", 10, 1, "mono", Process.GetCurrentProcess().MainModule.FileName, 0, 0, -1, -1, -1, 0, 0, "", -1, -1, -1, -1));
+                Assert.True(Reported(script));
+            }
+            finally
+            {
+                CurrentData.KernelLockdown = false;
+            }
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace CalvaVo
         internal bool SuspiciousCommandLine;
         internal bool WebAppIsRunning;
         internal string title = string.Empty;
-        internal string RuleID = string.Empty;
+        internal string RuleID = "00"; // no rule matched yet: the prompt and the event-log entry read its first two characters
         internal string BlockedFileType = string.Empty;
         internal string ExecutablePath = string.Empty;
         internal string CounterSignerName = string.Empty;
