@@ -1,5 +1,4 @@
 using CalvaVo;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests
@@ -13,10 +12,10 @@ namespace Tests
         [Fact]
         public void SettingWrittenThroughClientReadsBackAfterServiceRestart()
         {
-            Assert.True(CSM.Get().WriteHKLMRegistryValue(CSM.x64_CalvaVo_RegPath, "KernelLockdown", "0", 1));
+            Assert.True(CSM.Get().WriteHKLMRegistryValue(CSM.x64_CalvaVo_RegPath, "CustomProfileName", "Travel", 1));
             CSM.Get().Close(); // as the main window does when it is disposed
             service.Restart();
-            Assert.Equal("0", CSM.Get().ReadHKLMRegistryValue(CSM.x64_CalvaVo_RegPath, "KernelLockdown", RegistryValueKind.String));
+            Assert.Equal("Travel", CurrentData.CustomProfileNameValue());
         }
     }
 }
