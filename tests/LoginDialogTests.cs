@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using CalvaVo;
@@ -23,14 +25,58 @@ namespace Tests
         }
 
         [Fact]
-        public void RegisterFreeWithoutAnEmailShowsTheError()
+        public void RegisterWithoutAnEmailShowsTheErrorsAndTheDialogStays()
         {
             using (LoginDialog dialog = Shown())
             {
                 Answering(DialogResult.OK, () => Call(dialog, "btnRegisterFree_Click", null, EventArgs.Empty));
                 Assert.True(dialog.lbFreeError.Visible);
                 Assert.Equal(CurrentData.RM.GetString("Message_NoEmail"), dialog.lbFreeError.Text);
-                Assert.True(dialog.btnRegisterFree.Enabled);
+
+                // Enter in the password box registers Pro
+                Answering(DialogResult.OK, () => Call(dialog, "txtProPassword_KeyDown", null, new KeyEventArgs(Keys.Return)));
+                Assert.True(dialog.lbProError.Visible);
+                Assert.True(dialog.btnRegisterPro.Enabled);
+                Assert.True(dialog.Visible);
+            }
+        }
+
+        [Fact]
+        public void PurchaseOpensTheStorePageThroughTheHost()
+        {
+            string home = Environment.CurrentDirectory, dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "calvavologin" + Guid.NewGuid().ToString("N"))).FullName;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                // Mono runs a link as a file of that relative name: the opener stand-in (stubs/host/open)
+                Directory.CreateDirectory("http:/www.product-store.example");
+                Process.Start("cp", $"'{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "open")}' 'http:/www.product-store.example/purchase'").WaitForExit();
+                using (LoginDialog dialog = Shown())
+                    Call(dialog, "btnPurchaseLicense_Click", null, EventArgs.Empty);
+                Assert.True(Until(() => File.Exists("opened.txt")));
+                Assert.Contains("www.product-store.example/purchase", File.ReadAllText("opened.txt"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = home;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void DraggingMovesTheBorderlessWindow()
+        {
+            using (LoginDialog dialog = Shown())
+            {
+                int left = dialog.Left, top = dialog.Top;
+                Cursor.Position = new Point(300, 300);
+                Call(dialog, "LoginDialog_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Cursor.Position = new Point(340, 320);
+                Call(dialog, "LoginDialog_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
+                Call(dialog, "LoginDialog_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Cursor.Position = new Point(400, 400);
+                Call(dialog, "LoginDialog_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
+                Assert.Equal((left + 40, top + 20), (dialog.Left, dialog.Top));
             }
         }
 
