@@ -25,11 +25,12 @@ namespace Tests
         }
 
         [Fact]
-        public void RegisterWithoutAnEmailShowsTheErrorsAndTheDialogStays()
+        public void RegisterWithoutAConnectionShowsTheMessageAndTheDialogStays()
         {
             using (LoginDialog dialog = Shown())
             {
-                Answering(DialogResult.OK, () => Call(dialog, "btnRegisterFree_Click", null, EventArgs.Empty));
+                // this machine reaches no outside host, so the connection check answers first
+                Assert.Single(Answering(DialogResult.OK, () => Call(dialog, "btnRegisterFree_Click", null, EventArgs.Empty)));
                 Assert.True(dialog.lbFreeError.Visible);
                 Assert.Equal(CurrentData.RM.GetString("Message_NoEmail"), dialog.lbFreeError.Text);
 
