@@ -32,6 +32,7 @@ namespace CalvaVo
                         _client.Abort();
                     }
                     _client = new CalvaVoClient();
+                    _client.Open(); // opened here, once, so that threads sharing it never race to open it
                 }
                 return _client;
             }
