@@ -25,7 +25,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RegisterWithoutAConnectionShowsTheMessageAndTheDialogStays()
+        public void RegisterWithoutAConnectionShowsTheMessageAndTheDialogStays() => Ui.Run(() =>
         {
             using (LoginDialog dialog = Shown())
             {
@@ -40,10 +40,10 @@ namespace Tests
                 Assert.True(dialog.btnRegisterPro.Enabled);
                 Assert.True(dialog.Visible);
             }
-        }
+        });
 
         [Fact]
-        public void PurchaseOpensTheStorePageThroughTheHost()
+        public void PurchaseOpensTheStorePageThroughTheHost() => Ui.Run(() =>
         {
             string home = Environment.CurrentDirectory, dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "calvavologin" + Guid.NewGuid().ToString("N"))).FullName;
             Environment.CurrentDirectory = dir;
@@ -62,10 +62,10 @@ namespace Tests
                 Environment.CurrentDirectory = home;
                 Directory.Delete(dir, true);
             }
-        }
+        });
 
         [Fact]
-        public void DraggingMovesTheBorderlessWindow()
+        public void DraggingMovesTheBorderlessWindow() => Ui.Run(() =>
         {
             using (LoginDialog dialog = Shown())
             {
@@ -79,10 +79,10 @@ namespace Tests
                 Call(dialog, "LoginDialog_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
                 Assert.Equal((left + 40, top + 20), (dialog.Left, dialog.Top));
             }
-        }
+        });
 
         [Fact]
-        public void ProductKeyInTheEmailBoxClearsAndDisablesThePassword()
+        public void ProductKeyInTheEmailBoxClearsAndDisablesThePassword() => Ui.Run(() =>
         {
             using (LoginDialog dialog = Shown())
             {
@@ -96,10 +96,10 @@ namespace Tests
                 Call(dialog, "txtProEmail_Leave", null, EventArgs.Empty);
                 Assert.True(dialog.txtProPassword.Enabled);
             }
-        }
+        });
 
         [Fact]
-        public void ExitWithTheClosingPromptAnsweredNoDeletesTheRegistration()
+        public void ExitWithTheClosingPromptAnsweredNoDeletesTheRegistration() => Ui.Run(() =>
         {
             File.WriteAllText("Registration.bin", "x");
             using (LoginDialog dialog = Shown(closingPrompt: true))
@@ -108,14 +108,14 @@ namespace Tests
                 Assert.Equal(DialogResult.Cancel, dialog.DialogResult);
             }
             Assert.False(File.Exists("Registration.bin"));
-        }
+        });
 
         [Fact]
-        public void LanguageChoiceIsWrittenThroughTheService()
+        public void LanguageChoiceIsWrittenThroughTheService() => Ui.Run(() =>
         {
             using (LoginDialog dialog = Shown())
                 dialog.cbbUILanguage.SelectedIndex = 8;
             Assert.Equal("fr-FR", service.Host.Service.Registry.Read(@"Software\AreDvIcS", "LkjffLKJA2#cnD"));
-        }
+        });
     }
 }

@@ -12,7 +12,7 @@ namespace Tests
         public MainWindowTests(ServiceFixture service) => this.service = service;
 
         [Fact]
-        public void StartShowsMainWindowWithSettingFromService()
+        public void StartShowsMainWindowWithSettingFromService() => Ui.Run(() =>
         {
             Assert.True(CSM.Get().WriteHKLMRegistryValue(CSM.registryFolder, "PreferRule", "1", 1));
             CalvaVoMain main = Program.Start();
@@ -29,6 +29,6 @@ namespace Tests
                 main.Close();
                 CSM.Get().WriteHKLMRegistryValue(CSM.registryFolder, "PreferRule", "0", 1);
             }
-        }
+        });
     }
 }

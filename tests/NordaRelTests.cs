@@ -40,7 +40,7 @@ namespace Tests
 
         // Runs NordaRel as Program.Main does and gives its question the answer; returns the question (null when none was
         // asked) and what its Load threw (Mono hands that to Application.ThreadException; the form, left open, is then closed).
-        static (string question, Exception error) Run(DialogResult answer)
+        static (string question, Exception error) Run(DialogResult answer) => Ui.Run(() =>
         {
             string question = null;
             Exception error = null;
@@ -68,7 +68,7 @@ namespace Tests
                 Application.ThreadException -= onError;
             }
             return (question, error);
-        }
+        });
 
         // What the opener stand-in was asked to start, once it has written it (null when nothing was).
         static string Opened()

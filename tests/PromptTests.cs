@@ -54,7 +54,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AllowRemembersTheFileOrTheCommandLine()
+        public void AllowRemembersTheFileOrTheCommandLine() => Ui.Run(() =>
         {
             const string path = @"c:\tools\tool.exe"; // the whitelist keeps Windows paths
             using (SimpleMiniPrompt prompt = Shown(Container(path: path)))
@@ -70,10 +70,10 @@ namespace Tests
             using (SimpleMiniPrompt prompt = Shown(Container(2, commandLine)))
                 Answering(DialogResult.Yes, () => Call(prompt, "lbAllow_Click", null, EventArgs.Empty));
             Assert.Equal(new[] { commandLine }, CurrentData.GetAllowCommandLinesOnly());
-        }
+        });
 
         [Fact]
-        public void BlockAndTheFadedOutCountdownBlock()
+        public void BlockAndTheFadedOutCountdownBlock() => Ui.Run(() =>
         {
             ProcessContainer blocked = Container(), faded = Container();
             using (SimpleMiniPrompt prompt = Shown(blocked))
@@ -90,10 +90,10 @@ namespace Tests
             Assert.Equal(RM("Blocked"), blocked.newProcess.Action);
             Assert.Equal(RM("AutoBlocked"), faded.newProcess.Action);
             Assert.False(CurrentData._whitelistStorage.DoesProcessExists(blocked.newProcess));
-        }
+        });
 
         [Fact]
-        public void QuarantineLogsTheFileAndTheServiceMovesIt()
+        public void QuarantineLogsTheFileAndTheServiceMovesIt() => Ui.Run(() =>
         {
             using (SimpleMiniPrompt prompt = Shown(Container()))
                 Call(prompt, "lbQuarantine_Click", null, EventArgs.Empty);
@@ -101,10 +101,10 @@ namespace Tests
             DataRow row = CurrentData._quarantineStorage.GetQuarantineLogTable().Rows.Cast<DataRow>().Single();
             Assert.Equal(file, (string)row["ProcessPath"]);
             Assert.True(Until(() => File.Exists(Path.Combine(CurrentData.QuarantinePath, "tool.exe.quarantine")) && !File.Exists(file)));
-        }
+        });
 
         [Fact]
-        public void SandboxWritesTheConfigurationAndCopiesTheFile()
+        public void SandboxWritesTheConfigurationAndCopiesTheFile() => Ui.Run(() =>
         {
             Environment.SetEnvironmentVariable("USERPROFILE", folder);
             CurrentData.WindowsSandboxIsInstalled = true;
@@ -116,10 +116,10 @@ namespace Tests
             Assert.Contains(@"\Sandbox\tool.exe</Command>", File.ReadAllText(Directory.GetFiles(sandbox, "*.wsb").Single()));
             Assert.True(File.Exists(Path.Combine(sandbox, "tool.exe")));
             Assert.Equal(RM("Sandboxed"), vc.newProcess.Action);
-        }
+        });
 
         [Fact]
-        public void DetailsToggle()
+        public void DetailsToggle() => Ui.Run(() =>
         {
             using (SimpleMiniPrompt prompt = Shown(Container()))
             {
@@ -129,10 +129,10 @@ namespace Tests
                 Call(prompt, "lbMoreInfo_Click", null, EventArgs.Empty);
                 Assert.Equal(105, prompt.Height);
             }
-        }
+        });
 
         [Fact]
-        public void AnalysisComesBackUnavailable()
+        public void AnalysisComesBackUnavailable() => Ui.Run(() =>
         {
             ProcessContainer vc = Container();
             vc.InternetIsActive = true;
@@ -140,7 +140,7 @@ namespace Tests
             using (SimpleMiniPrompt prompt = Shown(vc))
                 Assert.True(Until(() => prompt.lbVerdict.Text == RM("AnalysisUnavailable")));
             Assert.Equal(-2500, vc.newProcess.SiriusLLMResult);
-        }
+        });
 
         // The driver stand-in reports a program; the verdict comes back through the dispatcher and the handler.
         private bool? Reported(string path) => service.Host.Driver.Report(path, "", TimeSpan.FromSeconds(30));
@@ -179,7 +179,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MicroPromptReturnsTheChoice()
+        public void MicroPromptReturnsTheChoice() => Ui.Run(() =>
         {
             foreach (var (handler, allow, sandbox) in new[] { ("PnAllow_Click", true, false), ("PnBlock_Click", false, true), ("BtnClose_Click", false, false) })
                 using (var micro = new MicroPrompt(new ProcessContainer()))
@@ -190,6 +190,6 @@ namespace Tests
                     Assert.Equal(sandbox, micro.runinsandboxValue);
                     Assert.False(micro.Visible);
                 }
-        }
+        });
     }
 }
