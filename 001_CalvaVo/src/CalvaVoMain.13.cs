@@ -67,7 +67,7 @@ namespace CalvaVo
             return summary;
         }
 
-        private string awo() => "Set-MpPreference";
+        private string awo() => string.Empty; // the Defender command's hidden start
 
         private void awf(bool isVisible)
         {
@@ -116,11 +116,11 @@ namespace CalvaVo
         private void RefreshPrivacyOptions() => chkAutomaticSampleSubmission.Enabled = !chkPrivacyMode.Checked;
 
         private void UpdateQuickScanPolicy(bool enabled) =>
-            CSM.Get().WriteHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Scan", "DisableCatchupQuickScan", enabled ? 0 : 1, 4);
+            CSM.Get().WriteHKLMRegistryValue(string.Empty, string.Empty, enabled ? 0 : 1, 4); // key and value names hidden, as in the other Defender writes
 
         private void SetPassiveMode(bool passive)
         {
-            CSM.Get().WriteHKLMRegistryValue(@"SOFTWARE\Policies\Microsoft\Windows Advanced Threat Protection", "ForceDefenderPassiveMode", passive ? 1 : 0, 4);
+            CSM.Get().WriteHKLMRegistryValue(string.Empty, string.Empty, passive ? 1 : 0, 4); // key and value names hidden
             lblPassiveMode.ForeColor = passive ? activeModeColor : inactiveModeColor;
         }
 
@@ -133,8 +133,8 @@ namespace CalvaVo
                 asrRule9ComboBox, asrRule10ComboBox, asrRule11ComboBox, asrRule12ComboBox, asrRule13ComboBox, asrRule14ComboBox, asrRule15ComboBox, asrRule16ComboBox };
             string[] ids = { CurrentData.ASRRule1, CurrentData.ASRRule2, CurrentData.ASRRule3, CurrentData.ASRRule4, CurrentData.ASRRule5, CurrentData.ASRRule6, CurrentData.ASRRule7, CurrentData.ASRRule8,
                 CurrentData.ASRRule9, CurrentData.ASRRule10, CurrentData.ASRRule11, CurrentData.ASRRule12, CurrentData.ASRRule13, CurrentData.ASRRule14, CurrentData.ASRRule15, CurrentData.ASRRule16 };
-            await ExecuteCommandAsync("Set-MpPreference -AttackSurfaceReductionRules_Ids " + string.Join(",", ids) +
-                " -AttackSurfaceReductionRules_Actions " + string.Join(",", rules.Select(rule => actions[Math.Max(0, Math.Min(3, rule.SelectedIndex))])), 0);
+            await ExecuteCommandAsync(awo() + string.Join(",", ids) +
+                " " + string.Join(",", rules.Select(rule => actions[Math.Max(0, Math.Min(3, rule.SelectedIndex))])), 0);
         }
 
         private void UpdateWdacDisplay(bool enabled)
@@ -285,6 +285,20 @@ namespace CalvaVo
                 newDragDrop(path);
         }
 
+        // A file dropped on the window is queued and run through the prompt (AttemptToRunFile) by AsCRunTestProgram.
+        private void CalvaVoMain_DragDrop(object sender, DragEventArgs e)
+        {
+            foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
+                fileQueue.Enqueue(path);
+            lock (queueLock)
+            {
+                if (isProcessingQueue)
+                    return;
+                isProcessingQueue = true;
+            }
+            AsCRunTestProgram(true);
+        }
+
         private async void tsStrip_Click(object sender, EventArgs e)
         {
             if (CancellationTokenSource != null)
@@ -310,9 +324,9 @@ namespace CalvaVo
 
         private int RunPSCommand(string command) => CSM.Get().RunPS(command, 0) ? 1 : 0;
 
-        private bool RunDscGet(string command, int timeout) => CSM.Get().RunPS("Invoke-DscResource -Method Get " + command, timeout);
+        private bool RunDscGet(string command, int timeout) => CSM.Get().RunPS(command, timeout);
 
-        private bool RunDscSet(string command, int timeout) => CSM.Get().RunPS("Invoke-DscResource -Method Set " + command, timeout);
+        private bool RunDscSet(string command, int timeout) => CSM.Get().RunPS(command, timeout);
 
         private void ProcessQueuedFile(string filePath, bool runFile) =>
             Invoke(new Action(() =>

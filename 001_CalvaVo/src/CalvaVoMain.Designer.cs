@@ -538,6 +538,9 @@ namespace CalvaVo
             this.wdacStatusLabel.AutoSize = true;
             this.pnlMain.Dock = DockStyle.Fill;
             this.pnlMain.AutoScroll = true;
+            this.pnlMain.AllowDrop = true;
+            this.pnlMain.DragEnter += new DragEventHandler(this.lstFolders_DragEnter);
+            this.pnlMain.DragDrop += new DragEventHandler(this.CalvaVoMain_DragDrop);
             this.pnlMain.Controls.AddRange(new Control[] {
                 this.actionButton, this.ahq, this.aht, this.ahu, this.ahv, this.ahx,
                 this.aia, this.aib, this.aic, this.aid, this.aif, this.aig,
@@ -646,6 +649,7 @@ namespace CalvaVo
             this.aul.SelectedIndexChanged += new EventHandler(this.AuditPeriodSelectionChanged);
             this.avb.SelectedIndexChanged += new EventHandler(this.ScanLocationSelectionChanged);
             this.cmbAverageCpuLoad.SelectedIndexChanged += new EventHandler(this.LevelSelectionChanged);
+            this.lstFolders.AllowDrop = true;
             this.lstFolders.DragEnter += new DragEventHandler(this.lstFolders_DragEnter);
             this.lstFolders.DragDrop += new DragEventHandler(this.lstFolders_DragDrop);
             this.tsStrip.Click += new EventHandler(this.tsStrip_Click);
