@@ -13,10 +13,7 @@ namespace Tests
     public class PromptsCollection : ICollectionFixture<PromptsFixture> { }
 
     // A service stand-in of their own; the program's client, still bound to an earlier one, is dropped so that CSM.Get() opens a new one.
-    public class PromptsFixture : ServiceFixture
-    {
-        public PromptsFixture() => CalvaVo.CSM.Get().Abort();
-    }
+    public class PromptsFixture : ServiceFixture { }
 
     // Drives a form's own handlers on the test thread and answers the message boxes they open.
     internal static class PromptDialogs

@@ -9,32 +9,30 @@ using Xunit;
 
 namespace Tests
 {
-    // Starts the service stand-in (stubs/ServiceHost) in-process with a temporary data folder, for every test that
-    // needs CalvaVo's service or driver, on the client endpoints' addresses in Tests.dll.config (App.config's
-    // endpoints on this checkout's own ports: tests/Tests.csproj).
-    public class ServiceFixture : IDisposable
+    // Starts the service stand-in (stubs/ServiceHost) in-process with a temporary data folder, once for the whole run
+    // (a client's channel outlives a host it was opened on), for every test that needs CalvaVo's service or driver, on
+    // the client endpoints' addresses in Tests.dll.config (App.config's endpoints on this checkout's own ports: tests/Tests.csproj).
+    public class ServiceFixture
     {
-        public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "CalvaVoService-" + Guid.NewGuid().ToString("N"));
-        public StandInHost Host { get; private set; }
+        private static readonly string folder = Path.Combine(Path.GetTempPath(), "CalvaVoService-" + Guid.NewGuid().ToString("N"));
+        private static readonly Lazy<StandInHost> host = new Lazy<StandInHost>(() =>
+        {
+            var started = new StandInHost(folder, Address("CalvaVoService.ICalvaVo"), Address("DriverCommService.IDriverCommunicationService"));
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                started.Dispose();
+                Directory.Delete(folder, true);
+            };
+            return started;
+        });
 
-        public ServiceFixture() => Start();
+        public string DataFolder => folder;
+        public StandInHost Host => host.Value;
 
-        private void Start() => Host = new StandInHost(DataFolder, Address("CalvaVoService.ICalvaVo"), Address("DriverCommService.IDriverCommunicationService"));
+        public ServiceFixture() => host.Value.ToString();
 
         private static Uri Address(string contract) =>
             ((ClientSection)ConfigurationManager.GetSection("system.serviceModel/client")).Endpoints.Cast<ChannelEndpointElement>().First(e => e.Contract == contract).Address;
-
-        public void Restart()
-        {
-            Host.Dispose();
-            Start();
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            Directory.Delete(DataFolder, true);
-        }
     }
 
     [CollectionDefinition("Service")]

@@ -1,3 +1,4 @@
+using System;
 using System.ServiceModel;
 using CalvaVo.CalvaVoService;
 
@@ -17,25 +18,23 @@ namespace CalvaVo
         internal static readonly string StartupRegistryKeyName = "CalvaVo";
         internal static readonly string windowsNTCurrentVersionPath = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion";
 
-        private static readonly object _lock = new object();
+        [ThreadStatic]
         private static CalvaVoClient _client;
 
-        // One client for the whole program; a faulted or closed one is replaced by a new one.
+        // One client for each thread (a channel here mixes up the replies of calls made at once from several threads);
+        // a faulted or closed one is replaced by a new one.
         internal static CalvaVoClient Get()
         {
-            lock (_lock)
+            if (_client == null || _client.State == CommunicationState.Faulted || _client.State == CommunicationState.Closed || _client.State == CommunicationState.Closing)
             {
-                if (_client == null || _client.State == CommunicationState.Faulted || _client.State == CommunicationState.Closed || _client.State == CommunicationState.Closing)
+                if (_client != null && _client.State == CommunicationState.Faulted)
                 {
-                    if (_client != null && _client.State == CommunicationState.Faulted)
-                    {
-                        _client.Abort();
-                    }
-                    _client = new CalvaVoClient();
-                    _client.Open(); // opened here, once, so that threads sharing it never race to open it
+                    _client.Abort();
                 }
-                return _client;
+                _client = new CalvaVoClient();
+                _client.Open();
             }
+            return _client;
         }
     }
 }
