@@ -18,6 +18,8 @@ namespace CalvaVo
         internal static readonly string StartupRegistryKeyName = "CalvaVo";
         internal static readonly string windowsNTCurrentVersionPath = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion";
 
+        private static readonly object _opening = new object();
+
         [ThreadStatic]
         private static CalvaVoClient _client;
 
@@ -31,8 +33,11 @@ namespace CalvaVo
                 {
                     _client.Abort();
                 }
-                _client = new CalvaVoClient();
-                _client.Open();
+                lock (_opening) // Mono reads the client's configuration unsafely when several threads do it at once
+                {
+                    _client = new CalvaVoClient();
+                    _client.Open();
+                }
             }
             return _client;
         }
