@@ -7,6 +7,9 @@ using System.ServiceModel.Configuration;
 using standin::ServiceStandIn;
 using Xunit;
 
+// One test at a time: under Mono the service's channels time out or mix up replies when test threads call at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     // Starts the service stand-in (stubs/ServiceHost) in-process with a temporary data folder, once for the whole run
