@@ -48,6 +48,9 @@ namespace ServiceStandIn
             }
             driverHost = new ServiceHost(Driver);
             driverHost.AddServiceEndpoint(typeof(IDriverCommunicationService), binding, driverAddress);
+            // CalvaVo keeps a session open for each thread that has called: Mono counts each as a call, 50 at most by default
+            foreach (var host in new[] { serviceHost, driverHost })
+                host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = int.MaxValue, MaxConcurrentSessions = int.MaxValue, MaxConcurrentInstances = int.MaxValue });
             try
             {
                 serviceHost.Open();
