@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -42,31 +41,16 @@ namespace Tests
         // asked) and what its Load threw (Mono hands that to Application.ThreadException; the form, left open, is then closed).
         static (string question, Exception error) Run(DialogResult answer) => Ui.Run(() =>
         {
-            string question = null;
             Exception error = null;
             ThreadExceptionEventHandler onError = (s, e) =>
             {
                 error = e.Exception;
                 Application.ExitThread();
             };
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is NordaRel.NordaRel));
-                if (box == null) return;
-                timer.Stop();
-                // Mono's MessageBox is a form keeping its text in msgbox_text.
-                question = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.DialogResult = answer;
-            };
             Application.ThreadException += onError;
-            timer.Start();
-            try { Application.Run(new NordaRel.NordaRel()); }
-            finally
-            {
-                timer.Dispose();
-                Application.ThreadException -= onError;
-            }
+            string question;
+            try { question = PromptDialogs.Answering(answer, () => Application.Run(new NordaRel.NordaRel())).FirstOrDefault(); }
+            finally { Application.ThreadException -= onError; }
             return (question, error);
         });
 

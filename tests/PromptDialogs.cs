@@ -28,21 +28,27 @@ namespace Tests
         internal static List<string> Answering(DialogResult answer, Action action)
         {
             var boxes = new List<string>();
+            // Mono's MessageBox is a form keeping its text in msgbox_text.
+            Answering(f => f.GetType().Name == "MessageBoxForm", answer, box => boxes.Add((string)Field(box, "msgbox_text")), action);
+            return boxes;
+        }
+
+        // Runs action; each form it opens that matches is handed to read, then given answer (a modal one closes on it).
+        internal static void Answering(Func<Form, bool> matches, DialogResult answer, Action<Form> read, Action action)
+        {
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(matches).ToList())
                     {
-                        // Mono's MessageBox is a form keeping its text in msgbox_text.
-                        boxes.Add((string)Field(box, "msgbox_text"));
-                        box.DialogResult = answer;
+                        read(form);
+                        form.DialogResult = answer;
                     }
                 };
                 timer.Start();
                 action();
             }
-            return boxes;
         }
 
         // Pumps the form's messages until condition holds (or ten seconds pass).
