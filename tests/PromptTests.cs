@@ -163,7 +163,7 @@ namespace Tests
 
                 CurrentData.KernelLockdown = true;
                 Assert.False(Reported(script));
-                Assert.Contains("Process: " + script, File.ReadAllText(Path.Combine(service.DataFolder, "eventlog.txt")));
+                Assert.Contains("Process: " + script, service.Read("eventlog.txt"));
 
                 service.Host.Service.Registry.Write(@"SOFTWARE\Microsoft\Windows Defender\Exclusions\Paths", folder, 0, 4);
                 Assert.True(Reported(script));

@@ -29,10 +29,20 @@ namespace Tests
             return started;
         });
 
-        public string DataFolder => folder;
         public StandInHost Host => host.Value;
 
         public ServiceFixture() => host.Value.ToString();
+
+        // A file of the stand-in's data folder, read while the stand-in may append to it: Mono refuses a write to a file
+        // another handle has open unless that handle shares writing, and the service's call then fails.
+        public string Read(string file)
+        {
+            string path = Path.Combine(folder, file);
+            if (!File.Exists(path))
+                return string.Empty;
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
+        }
 
         private static Uri Address(string contract) =>
             ((ClientSection)ConfigurationManager.GetSection("system.serviceModel/client")).Endpoints.Cast<ChannelEndpointElement>().First(e => e.Contract == contract).Address;
