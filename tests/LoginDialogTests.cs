@@ -13,8 +13,8 @@ namespace Tests
     [Collection("Prompts")]
     public class LoginDialogTests
     {
-        private readonly PromptsFixture service;
-        public LoginDialogTests(PromptsFixture service) => this.service = service;
+        private readonly ServiceFixture service;
+        public LoginDialogTests(ServiceFixture service) => this.service = service;
 
         private static LoginDialog Shown(bool closingPrompt = false)
         {

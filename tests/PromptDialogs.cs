@@ -8,12 +8,9 @@ using Xunit;
 
 namespace Tests
 {
-    // The prompts' tests share the static stores and the service stand-in, so they run alone, after the parallel tests.
+    // The prompts' tests share the static stores and the service stand-in, so they run alone.
     [CollectionDefinition("Prompts", DisableParallelization = true)]
-    public class PromptsCollection : ICollectionFixture<PromptsFixture> { }
-
-    // A service stand-in of their own; the program's client, still bound to an earlier one, is dropped so that CSM.Get() opens a new one.
-    public class PromptsFixture : ServiceFixture { }
+    public class PromptsCollection : ICollectionFixture<ServiceFixture> { }
 
     // Drives a form's own handlers on the test thread and answers the message boxes they open.
     internal static class PromptDialogs

@@ -14,11 +14,11 @@ namespace Tests
     [Collection("Prompts")]
     public class PromptTests : IDisposable
     {
-        private readonly PromptsFixture service;
+        private readonly ServiceFixture service;
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "calvavoprompt" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string file;
 
-        public PromptTests(PromptsFixture service)
+        public PromptTests(ServiceFixture service)
         {
             this.service = service;
             CurrentData._whitelistStorage = new WhitelistStorage(Path.Combine(folder, "Whitelist.db"));
