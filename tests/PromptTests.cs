@@ -48,6 +48,9 @@ namespace Tests
         private static SimpleMiniPrompt Shown(ProcessContainer vc)
         {
             var prompt = new SimpleMiniPrompt(vc);
+            // Mono raises Load inside the Show that makes the handle, before the form records its thread: an analysis
+            // answered during Load then finds InvokeRequired false on its pool thread and fills the form from there.
+            _ = prompt.Handle;
             prompt.Show();
             Application.DoEvents();
             return prompt;

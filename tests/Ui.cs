@@ -12,17 +12,27 @@ namespace Tests
     internal static class Ui
     {
         private static readonly BlockingCollection<Action> bodies = new BlockingCollection<Action>();
+        // What ended the thread (the display could not be opened, a handler threw between bodies): the test host lets a
+        // background thread die silently, and every body after it would wait for ever.
+        private static ExceptionDispatchInfo stopped;
 
         static Ui()
         {
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                while (true)
+                try
                 {
-                    if (bodies.TryTake(out Action body, 20))
-                        body();
-                    Application.DoEvents();
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    while (true)
+                    {
+                        if (bodies.TryTake(out Action body, 20))
+                            body();
+                        Application.DoEvents();
+                    }
+                }
+                catch (Exception e)
+                {
+                    stopped = ExceptionDispatchInfo.Capture(e);
                 }
             }) { IsBackground = true, Name = "Tests UI" };
             thread.SetApartmentState(ApartmentState.STA);
@@ -40,7 +50,8 @@ namespace Tests
                     catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
                     finally { done.Set(); }
                 });
-                done.Wait();
+                while (!done.Wait(100))
+                    stopped?.Throw();
             }
             error?.Throw();
         }
