@@ -24,184 +24,326 @@ namespace CalvaVo
         private Color activeModeColor = Color.FromArgb(0, 120, 215);
         private Color inactiveModeColor = Color.Gray;
         private Color ahg = Color.FromArgb(0, 120, 215);
-        private Color ahd => defaultColor;
-        private Color ahe => alertColor;
-        private Color ahh => updatingColor;
+
+        private Color ahd
+        {
+            get
+            {
+                return this.defaultColor;
+            }
+        }
+
+        private Color ahe
+        {
+            get
+            {
+                return this.alertColor;
+            }
+        }
+
+        private Color ahh
+        {
+            get
+            {
+                return this.updatingColor;
+            }
+        }
 
         private bool handlersEnabled;
-        private bool agu { get => handlersEnabled; set => handlersEnabled = value; }
-        private bool handleEvents { get => handlersEnabled; set => handlersEnabled = value; }
+
+        private bool agu
+        {
+            get
+            {
+                return this.handlersEnabled;
+            }
+            set
+            {
+                this.handlersEnabled = value;
+            }
+        }
+
+        private bool handleEvents
+        {
+            get
+            {
+                return this.handlersEnabled;
+            }
+            set
+            {
+                this.handlersEnabled = value;
+            }
+        }
+
         private bool agq;
         private int agj = -1;
         private int wdacMode;
-        private double windowOpacity => Opacity;
+
+        private double windowOpacity
+        {
+            get
+            {
+                return this.Opacity;
+            }
+        }
 
         private readonly ConcurrentQueue<string> fileQueue = new ConcurrentQueue<string>();
         private readonly object queueLock = new object();
         private bool isProcessingQueue;
         private CancellationTokenSource scanCancellation;
-        private CancellationTokenSource CancellationTokenSource { get => scanCancellation; set => scanCancellation = value; }
 
-        private Task<bool> ExecuteCommandAsync(string command, int timeout) => Task.Run(() => CSM.Get().RunPS(command, timeout));
+        private CancellationTokenSource CancellationTokenSource
+        {
+            get
+            {
+                return this.scanCancellation;
+            }
+            set
+            {
+                this.scanCancellation = value;
+            }
+        }
 
-        private Task<bool> awe(string command, int timeout) => ExecuteCommandAsync(command, timeout);
+        private Task<bool> ExecuteCommandAsync(string command, int timeout)
+        {
+            return Task.Run(() => CSM.Get().RunPS(command, timeout));
+        }
+
+        private Task<bool> awe(string command, int timeout)
+        {
+            return this.ExecuteCommandAsync(command, timeout);
+        }
 
         private void awe(bool reload)
         {
             if (reload)
-                RefreshStatus();
+            {
+                this.RefreshStatus();
+            }
         }
 
-        private Task<bool> ShowPromptAsync(string message, int type) =>
-            Task.FromResult(MessageBox.Show(this, message, Text, MessageBoxButtons.YesNo, type == 0 ? MessageBoxIcon.Question : MessageBoxIcon.Warning) == DialogResult.Yes);
+        private Task<bool> ShowPromptAsync(string message, int type)
+        {
+            return Task.FromResult(MessageBox.Show(this, message, this.Text, MessageBoxButtons.YesNo, type == 0 ? MessageBoxIcon.Question : MessageBoxIcon.Warning) == DialogResult.Yes);
+        }
 
         private string GetDisabledSettingsSummary()
         {
             string summary = "The following settings differ from the recommended settings:\n";
             if (!CurrentData.RealtimeProtectionEnabled())
+            {
                 summary += "- Real-time protection is set to 'Disabled'\n";
+            }
             if (!CurrentData.BehaviorMonitoringEnabled())
+            {
                 summary += "- Behavior monitoring is set to 'Disabled'\n";
+            }
             if (!CurrentData.BlockAtFirstSightEnabled())
+            {
                 summary += "- Block at first sight is set to 'Disabled'\n";
+            }
             return summary;
         }
 
-        private string awo() => string.Empty; // the Defender command's hidden start
+        // the Defender command's hidden start
+        private string awo()
+        {
+            return string.Empty;
+        }
 
         private void awf(bool isVisible)
         {
             if (isVisible)
-                avd.BringToFront();
+            {
+                this.avd.BringToFront();
+            }
             else
-                avd.SendToBack();
+            {
+                this.avd.SendToBack();
+            }
         }
 
-        private void axi(bool value) => SetControlledFolderAccessOptionsEnabled(value);
+        private void axi(bool value)
+        {
+            this.SetControlledFolderAccessOptionsEnabled(value);
+        }
 
-        private void SetControlsEnabled(bool enabled) => SetControlledFolderAccessOptionsEnabled(enabled);
+        private void SetControlsEnabled(bool enabled)
+        {
+            this.SetControlledFolderAccessOptionsEnabled(enabled);
+        }
 
-        private void awz() => RefreshStatus();
+        private void awz()
+        {
+            this.RefreshStatus();
+        }
 
-        private void RefreshStatus() => LoadCurrentSettings(false);
+        private void RefreshStatus()
+        {
+            this.LoadCurrentSettings(false);
+        }
 
-        private void awi() => UpdateWdacStatusDisplay();
+        private void awi()
+        {
+            this.UpdateWdacStatusDisplay();
+        }
 
-        private void axf() => loadQuarantineWindow();
+        private void axf()
+        {
+            this.loadQuarantineWindow();
+        }
 
-        private void ayf() => LoadLanguageSelection();
+        private void ayf()
+        {
+            this.LoadLanguageSelection();
+        }
 
-        private void ayg() => UpdateProtectionStatus();
+        private void ayg()
+        {
+            this.UpdateProtectionStatus();
+        }
 
-        private void ayh() => UpdateWdacDisplay();
+        private void ayh()
+        {
+            this.UpdateWdacDisplay();
+        }
 
-        private void Culturing() => aye();
+        private void Culturing()
+        {
+            this.aye();
+        }
 
-        private void UpdateProtectionStatus() =>
-            lblActiveMode.ForeColor = chkRealtimeProtection.Checked && chkCloudDeliveredProtection.Checked && chkWindowsFirewall.Checked ? activeModeColor : inactiveModeColor;
+        private void UpdateProtectionStatus()
+        {
+            this.lblActiveMode.ForeColor = this.chkRealtimeProtection.Checked && this.chkCloudDeliveredProtection.Checked && this.chkWindowsFirewall.Checked ? this.activeModeColor : this.inactiveModeColor;
+        }
 
         private void SetControlledFolderAccessOptionsEnabled(bool enabled)
         {
-            lblControlledFolderAccessAuditMode.Enabled = enabled;
-            lblControlledFolderAccessBlockDiskModification.Enabled = enabled;
+            this.lblControlledFolderAccessAuditMode.Enabled = enabled;
+            this.lblControlledFolderAccessBlockDiskModification.Enabled = enabled;
         }
 
         private void SetSampleSubmissionOptionsEnabled(bool enabled)
         {
-            lblSendSafeSamples.Enabled = enabled;
-            lblSendAllSamples.Enabled = enabled;
-            lblAlwaysPrompt.Enabled = enabled;
+            this.lblSendSafeSamples.Enabled = enabled;
+            this.lblSendAllSamples.Enabled = enabled;
+            this.lblAlwaysPrompt.Enabled = enabled;
         }
 
-        private void RefreshPrivacyOptions() => chkAutomaticSampleSubmission.Enabled = !chkPrivacyMode.Checked;
+        private void RefreshPrivacyOptions()
+        {
+            this.chkAutomaticSampleSubmission.Enabled = !this.chkPrivacyMode.Checked;
+        }
 
-        private void UpdateQuickScanPolicy(bool enabled) =>
-            CSM.Get().WriteHKLMRegistryValue(string.Empty, string.Empty, enabled ? 0 : 1, 4); // key and value names hidden, as in the other Defender writes
+        private void UpdateQuickScanPolicy(bool enabled)
+        {
+            // key and value names hidden, as in the other Defender writes
+            CSM.Get().WriteHKLMRegistryValue(string.Empty, string.Empty, enabled ? 0 : 1, 4);
+        }
 
         private void SetPassiveMode(bool passive)
         {
-            CSM.Get().WriteHKLMRegistryValue(string.Empty, string.Empty, passive ? 1 : 0, 4); // key and value names hidden
-            lblPassiveMode.ForeColor = passive ? activeModeColor : inactiveModeColor;
+            // key and value names hidden
+            CSM.Get().WriteHKLMRegistryValue(string.Empty, string.Empty, passive ? 1 : 0, 4);
+            this.lblPassiveMode.ForeColor = passive ? this.activeModeColor : this.inactiveModeColor;
         }
 
         private async void ApplyAsrSettings(bool apply)
         {
             if (!apply)
+            {
                 return;
+            }
             int[] actions = { 0, 1, 2, 6 };
-            ComboBox[] rules = { asrRule1ComboBox, asrRule2ComboBox, asrRule3ComboBox, asrRule4ComboBox, asrRule5ComboBox, asrRule6ComboBox, asrRule7ComboBox, asrRule8ComboBox,
-                asrRule9ComboBox, asrRule10ComboBox, asrRule11ComboBox, asrRule12ComboBox, asrRule13ComboBox, asrRule14ComboBox, asrRule15ComboBox, asrRule16ComboBox };
+            ComboBox[] rules = { this.asrRule1ComboBox, this.asrRule2ComboBox, this.asrRule3ComboBox, this.asrRule4ComboBox, this.asrRule5ComboBox, this.asrRule6ComboBox, this.asrRule7ComboBox, this.asrRule8ComboBox,
+                this.asrRule9ComboBox, this.asrRule10ComboBox, this.asrRule11ComboBox, this.asrRule12ComboBox, this.asrRule13ComboBox, this.asrRule14ComboBox, this.asrRule15ComboBox, this.asrRule16ComboBox };
             string[] ids = { CurrentData.ASRRule1, CurrentData.ASRRule2, CurrentData.ASRRule3, CurrentData.ASRRule4, CurrentData.ASRRule5, CurrentData.ASRRule6, CurrentData.ASRRule7, CurrentData.ASRRule8,
                 CurrentData.ASRRule9, CurrentData.ASRRule10, CurrentData.ASRRule11, CurrentData.ASRRule12, CurrentData.ASRRule13, CurrentData.ASRRule14, CurrentData.ASRRule15, CurrentData.ASRRule16 };
-            await ExecuteCommandAsync(awo() + string.Join(",", ids) +
+            await this.ExecuteCommandAsync(this.awo() + string.Join(",", ids) +
                 " " + string.Join(",", rules.Select(rule => actions[Math.Max(0, Math.Min(3, rule.SelectedIndex))])), 0);
         }
 
         private void UpdateWdacDisplay(bool enabled)
         {
-            chkWdacUserPrompts.Enabled = enabled;
-            cmbWdacPolicyUpdate.Enabled = enabled;
-            btnBuildWdacPolicy.Enabled = enabled;
+            this.chkWdacUserPrompts.Enabled = enabled;
+            this.cmbWdacPolicyUpdate.Enabled = enabled;
+            this.btnBuildWdacPolicy.Enabled = enabled;
         }
 
-        private void UpdateWdacDisplay() => UpdateWdacDisplay(chkKernelLockdown.Checked && !CurrentData.WDACPolicyUpdating && !CurrentData.BuildingWDACPolicy);
+        private void UpdateWdacDisplay()
+        {
+            this.UpdateWdacDisplay(this.chkKernelLockdown.Checked && !CurrentData.WDACPolicyUpdating && !CurrentData.BuildingWDACPolicy);
+        }
 
         private void UpdateWdacStatusDisplay()
         {
-            wdacStatusLabel.Text = CurrentData.RM.GetString(CurrentData.WDACStatus == 1 ? "Block" : CurrentData.WDACStatus >= 2 ? "Audit" : "Disabled");
-            wdacStatusLabel.ForeColor = CurrentData.WDACStatus == 0 ? alertColor : defaultColor;
+            this.wdacStatusLabel.Text = CurrentData.RM.GetString(CurrentData.WDACStatus == 1 ? "Block" : CurrentData.WDACStatus >= 2 ? "Audit" : "Disabled");
+            this.wdacStatusLabel.ForeColor = CurrentData.WDACStatus == 0 ? this.alertColor : this.defaultColor;
         }
 
-        private Task awl(int mode) => SetWdacModeAsync(mode);
+        private Task awl(int mode)
+        {
+            return this.SetWdacModeAsync(mode);
+        }
 
-        private Task awm(int mode) => ApplyWdacLockdownAsync(mode);
+        private Task awm(int mode)
+        {
+            return this.ApplyWdacLockdownAsync(mode);
+        }
 
         private void BeginWdacUpdate()
         {
-            wdacProgress.Visible = true;
-            UpdateWdacDisplay(false);
+            this.wdacProgress.Visible = true;
+            this.UpdateWdacDisplay(false);
         }
 
         private void EndWdacUpdate()
         {
-            wdacProgress.Visible = false;
-            wdacProgress.Enabled = false;
-            UpdateWdacStatusDisplay();
-            UpdateWdacDisplay();
+            this.wdacProgress.Visible = false;
+            this.wdacProgress.Enabled = false;
+            this.UpdateWdacStatusDisplay();
+            this.UpdateWdacDisplay();
         }
 
-        private void ayn() => MessageBox.Show(this, CurrentData.RM.GetString("WDACPolicyUpdating"), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        private void ayn()
+        {
+            MessageBox.Show(this, CurrentData.RM.GetString("WDACPolicyUpdating"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
 
-        private void ayo() => btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("Analyzing");
+        private void ayo()
+        {
+            this.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("Analyzing");
+        }
 
-        private void ShowPolicyResult(bool result) =>
-            MessageBox.Show(this, CurrentData.RM.GetString(result ? "Policy_update_complete" : "Unable"), Text, MessageBoxButtons.OK, result ? MessageBoxIcon.Information : MessageBoxIcon.Warning);
+        private void ShowPolicyResult(bool result)
+        {
+            MessageBox.Show(this, CurrentData.RM.GetString(result ? "Policy_update_complete" : "Unable"), this.Text, MessageBoxButtons.OK, result ? MessageBoxIcon.Information : MessageBoxIcon.Warning);
+        }
 
+        // Builds the policy from the processes the whitelist recorded within the chosen period (days is negative).
         private void BackgroundWorkerAuditWhitelistHandler(int wdacStatus, int days)
         {
-            List<string> paths = new List<string>();
-            foreach (DataRow row in CurrentData._quarantineStorage.GetQuarantineLogTable().Rows)
-                if (row["TimeStamp"] is DateTime time && time >= DateTime.Now.AddDays(days))
-                    paths.Add(row["ProcessPath"].ToString());
-            DoWorkEventHandler work = (s, e) => e.Result = CSM.Get().AutoBuildPolicy(paths.Distinct().ToArray(), CurrentData.PreferRule);
+            string[] paths = CurrentData._whitelistStorage.GetProcessPathsSince(DateTime.Now.AddDays(days));
+            DoWorkEventHandler work = (s, e) => e.Result = CSM.Get().AutoBuildPolicy(paths, CurrentData.PreferRule);
             RunWorkerCompletedEventHandler done = null;
             done = (s, e) =>
             {
-                aup.DoWork -= work;
-                aup.RunWorkerCompleted -= done;
+                this.aup.DoWork -= work;
+                this.aup.RunWorkerCompleted -= done;
                 CSM.Get().WDACLockdown(wdacStatus);
-                ShowPolicyResult(e.Error == null && (bool)e.Result);
-                btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
-                aul.ForeColor = ahd;
-                avm.Visible = false;
-                aux.Enabled = false;
+                this.ShowPolicyResult(e.Error == null && (bool)e.Result);
+                this.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
+                this.aul.ForeColor = this.ahd;
+                this.avm.Visible = false;
+                this.aux.Enabled = false;
                 CurrentData.WDACPolicyUpdating = false;
                 CurrentData.BuildingWDACPolicy = false;
-                awz();
+                this.awz();
             };
-            aup.DoWork += work;
-            aup.RunWorkerCompleted += done;
-            aup.RunWorkerAsync();
+            this.aup.DoWork += work;
+            this.aup.RunWorkerCompleted += done;
+            this.aup.RunWorkerAsync();
         }
 
         private sealed class br
@@ -210,23 +352,50 @@ namespace CalvaVo
             public bool result;
             public string[] scanPaths;
 
-            internal void ccc() => ccb.ayn();
+            internal void ccc()
+            {
+                this.ccb.ayn();
+            }
 
-            internal void ccd() => ccb.ayo();
+            internal void ccd()
+            {
+                this.ccb.ayo();
+            }
 
-            internal void cce() => ccb.ayo();
+            internal void cce()
+            {
+                this.ccb.ayo();
+            }
 
-            internal void ccf() => result = CSM.Get().AutoBuildPolicy(scanPaths, CurrentData.PreferRule);
+            internal void ccf()
+            {
+                this.result = CSM.Get().AutoBuildPolicy(this.scanPaths, CurrentData.PreferRule);
+            }
 
-            internal void ccg() => ccb.ShowPolicyResult(true);
+            internal void ccg()
+            {
+                this.ccb.ShowPolicyResult(true);
+            }
 
-            internal void cch() => ccb.ShowPolicyResult(false);
+            internal void cch()
+            {
+                this.ccb.ShowPolicyResult(false);
+            }
 
-            internal void cci() => ccb.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
+            internal void cci()
+            {
+                this.ccb.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
+            }
 
-            internal void ccj() => ccb.BeginWdacUpdate();
+            internal void ccj()
+            {
+                this.ccb.BeginWdacUpdate();
+            }
 
-            internal void cck() => ccb.EndWdacUpdate();
+            internal void cck()
+            {
+                this.ccb.EndWdacUpdate();
+            }
         }
 
         private void loadQuarantineWindow()
@@ -237,33 +406,39 @@ namespace CalvaVo
                 table.Columns["ProcessPath"].SetOrdinal(0);
                 table.Columns["ProcessHash"].SetOrdinal(1);
             }
-            avs.DataSource = table;
+            this.avs.DataSource = table;
         }
 
         private void setQuarantineNoti()
         {
-            loadQuarantineWindow();
-            awf(true);
+            this.loadQuarantineWindow();
+            this.awf(true);
         }
 
         private void execute2FaHelpLink(int value)
         {
             using (LoginDialog dialog = new LoginDialog(string.Empty, string.Empty, false))
+            {
                 dialog.ShowDialog(this);
+            }
         }
 
         private bool OpenPassword(bool value)
         {
             string password = CurrentData.PasswordValue();
             if (password.Length == 0)
+            {
                 return true;
+            }
             return Interaction.InputBox(CurrentData.RM.GetString("Please_Enter_CalvaVo_Password"), CurrentData.RM.GetString("CalvaVo_Password")) == password;
         }
 
         private void AddResult(string path, bool isChecked)
         {
-            if (!lstFolders.Nodes.ContainsKey(path))
-                lstFolders.Nodes.Add(new TreeNode(path) { Name = path, Tag = path, Checked = isChecked });
+            if (!this.lstFolders.Nodes.ContainsKey(path))
+            {
+                this.lstFolders.Nodes.Add(new TreeNode(path) { Name = path, Tag = path, Checked = isChecked });
+            }
         }
 
         private void AddResultNodes(TreeNodeCollection nodes, List<TreeNode> result)
@@ -271,71 +446,109 @@ namespace CalvaVo
             foreach (TreeNode node in nodes)
             {
                 if (node.Tag != null)
+                {
                     result.Add(node);
-                AddResultNodes(node.Nodes, result);
+                }
+                this.AddResultNodes(node.Nodes, result);
             }
         }
 
-        private void lstFolders_DragEnter(object sender, DragEventArgs e) =>
+        private void lstFolders_DragEnter(object sender, DragEventArgs e)
+        {
             e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+        }
 
         private void lstFolders_DragDrop(object sender, DragEventArgs e)
         {
             foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
-                newDragDrop(path);
+            {
+                this.newDragDrop(path);
+            }
         }
 
         // A file dropped on the window is queued and run through the prompt (AttemptToRunFile) by AsCRunTestProgram.
         private void CalvaVoMain_DragDrop(object sender, DragEventArgs e)
         {
             foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
-                fileQueue.Enqueue(path);
-            lock (queueLock)
             {
-                if (isProcessingQueue)
-                    return;
-                isProcessingQueue = true;
+                this.fileQueue.Enqueue(path);
             }
-            AsCRunTestProgram(true);
+            lock (this.queueLock)
+            {
+                if (this.isProcessingQueue)
+                {
+                    return;
+                }
+                this.isProcessingQueue = true;
+            }
+            this.AsCRunTestProgram(true);
         }
 
         private async void tsStrip_Click(object sender, EventArgs e)
         {
-            if (CancellationTokenSource != null)
-                CancellationTokenSource.Cancel();
+            if (this.CancellationTokenSource != null)
+            {
+                this.CancellationTokenSource.Cancel();
+            }
             else
-                await PerformScanning();
+            {
+                await this.PerformScanning();
+            }
         }
 
-        private void UpdateScanStatus(string text) => statusLabel.Texts = text;
+        private void UpdateScanStatus(string text)
+        {
+            this.statusLabel.Texts = text;
+        }
 
-        private void ShowScanProgress(string text) => UpdateScanStatus(text);
+        private void ShowScanProgress(string text)
+        {
+            this.UpdateScanStatus(text);
+        }
 
         private void ResetScanButtonAppearance(int scanResult)
         {
-            CancellationTokenSource = null;
-            lblScanStrip.Height = 0;
-            lstFolders.Visible = true;
-            lblScanningComment.Visible = true;
-            UpdateScanStatus(scanResult == 0 ? CurrentData.RM.GetString("Error_performing_scan") : lblDBItems.Text);
+            this.CancellationTokenSource = null;
+            this.lblScanStrip.Height = 0;
+            this.lstFolders.Visible = true;
+            this.lblScanningComment.Visible = true;
+            this.UpdateScanStatus(scanResult == 0 ? CurrentData.RM.GetString("Error_performing_scan") : this.lblDBItems.Text);
         }
 
-        private void OnScanCompleted(int exitCode) => ResetScanButtonAppearance(exitCode);
+        private void OnScanCompleted(int exitCode)
+        {
+            this.ResetScanButtonAppearance(exitCode);
+        }
 
-        private int RunPSCommand(string command) => CSM.Get().RunPS(command, 0) ? 1 : 0;
+        private int RunPSCommand(string command)
+        {
+            return CSM.Get().RunPS(command, 0) ? 1 : 0;
+        }
 
-        private bool RunDscGet(string command, int timeout) => CSM.Get().RunPS(command, timeout);
+        private bool RunDscGet(string command, int timeout)
+        {
+            return CSM.Get().RunPS(command, timeout);
+        }
 
-        private bool RunDscSet(string command, int timeout) => CSM.Get().RunPS(command, timeout);
+        private bool RunDscSet(string command, int timeout)
+        {
+            return CSM.Get().RunPS(command, timeout);
+        }
 
-        private void ProcessQueuedFile(string filePath, bool runFile) =>
-            Invoke(new Action(() =>
+        private void ProcessQueuedFile(string filePath, bool runFile)
+        {
+            this.Invoke(new Action(() =>
             {
                 if (runFile)
-                    AttemptToRunFile(filePath);
+                {
+                    this.AttemptToRunFile(filePath);
+                }
                 else
-                    newDragDrop(filePath);
+                {
+                    this.newDragDrop(filePath);
+                }
             }));
+        }
 
         private void RestartFirewall()
         {

@@ -12,8 +12,6 @@ namespace CalvaVo
             InitializeComponent();
             DefenderListToComboListBox();
             ProgramsBreakList();
-            LoadCurrentSettings(false);
-            LoadLanguageSelection();
             aye();
         }
 

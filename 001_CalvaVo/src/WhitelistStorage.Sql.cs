@@ -52,6 +52,9 @@ namespace CalvaVo
         // {0} path, {1} table, {2} hash, {3} parent path: the process's own entry and the entries it started as a parent
         internal const string CreateTableProcessesQueryWDACRemoveProcessByParent = "DELETE FROM {1} WHERE {3} = @{0} OR ({0} = @{0} AND {2} = @{2} AND {3} = @{3})";
 
+        // {0} path, {1} table, {2} time stamp: each path recorded since the given time, once
+        internal const string CreateTableProcessesQueryProcessPathsSince = "SELECT DISTINCT {0} FROM {1} WHERE {2} >= @{2}";
+
         internal const string AddColumnsTableProcesses = "ALTER TABLE " + Table + " ADD COLUMN " + TableProcessColumnVoodooAiComposite + " REAL";
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Diagnostics;
@@ -262,6 +263,39 @@ namespace CalvaVo
             catch (SQLiteException)
             {
             }
+        }
+
+        internal string[] GetProcessPathsSince(DateTime since)
+        {
+            List<string> paths = new List<string>();
+
+            try
+            {
+                using (SQLiteConnection conn = Storage.GetConnection(this.FilePath))
+                {
+                    using (SQLiteCommand command = new SQLiteCommand(conn))
+                    {
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessesQueryProcessPathsSince,
+                            TableProcessColumnProcessPath, Table, TableProcessColumnTimeStamp);
+
+                        Storage.SetDateTimeTypeCommandParameters(command, TableProcessColumnTimeStamp, since);
+
+                        using (SQLiteDataReader reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                paths.Add(reader.GetString(0));
+                            }
+                        }
+                    }
+                }
+            }
+            catch (SQLiteException)
+            {
+                paths.Clear();
+            }
+
+            return paths.ToArray();
         }
 
         internal void UpdateDatabaseFiles()

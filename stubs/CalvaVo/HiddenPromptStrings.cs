@@ -1,5 +1,5 @@
 // Stand-in for MicroPrompt's hidden strings (obfuscator leftovers Data and Other): their text is hidden and not decoded,
-// so each gives the empty string (shared/NOTES.md decision 1).
+// so each gives the empty string.
 namespace CalvaVo
 {
     internal static class Data
