@@ -10,7 +10,7 @@ using static Tests.PromptDialogs;
 namespace Tests
 {
     // The registration dialog's jobs through its own handlers on a shown dialog. The account server refuses everything.
-    [Collection("Prompts")]
+    [Collection("Service")]
     public class LoginDialogTests
     {
         private readonly ServiceFixture service;

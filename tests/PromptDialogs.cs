@@ -4,14 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Xunit;
 
 namespace Tests
 {
-    // The prompts' tests share the static stores and the service stand-in, so they run alone.
-    [CollectionDefinition("Prompts", DisableParallelization = true)]
-    public class PromptsCollection : ICollectionFixture<ServiceFixture> { }
-
     // Drives a form's own handlers on the test thread and answers the message boxes they open.
     internal static class PromptDialogs
     {

@@ -11,7 +11,7 @@ using static Tests.PromptDialogs;
 namespace Tests
 {
     // The prompts' jobs through their own handlers, on shown forms, with stores of their own and the service stand-in.
-    [Collection("Prompts")]
+    [Collection("Service")]
     public class PromptTests : IDisposable
     {
         private readonly ServiceFixture service;
