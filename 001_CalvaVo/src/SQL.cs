@@ -559,7 +559,7 @@ namespace CalvaVo
                         }
 
                         currentModelsData.AddRange(
-                            existingModelsData.Select(x => new { Model = x[cqa(null, 7219, 6)], Probability = x[cqa(null, 7221, 0)] })
+                            existingModelsData.Where(x => !currentModelsData.Any(c => c.Model == x[cqa(null, 7219, 6)])).Select(x => new { Model = x[cqa(null, 7219, 6)], Probability = x[cqa(null, 7221, 0)] }).ToList()
                         );
                     }
 
@@ -746,8 +746,8 @@ namespace CalvaVo
                         }
 
                         currentModelsData.AddRange(
-                            existingModelsData.Select(x =>
-                                new { Model = x[cqa(null, 7219, 6)], Probability = x[cqa(null, 8131, 0)] })
+                            existingModelsData.Where(x => !currentModelsData.Any(c => c.Model == x[cqa(null, 7219, 6)])).Select(x =>
+                                new { Model = x[cqa(null, 7219, 6)], Probability = x[cqa(null, 8131, 0)] }).ToList()
                         );
                     }
 

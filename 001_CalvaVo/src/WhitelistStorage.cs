@@ -306,7 +306,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        if (conn.GetSchema(TableProcessColumnUser).Select(TableProcessColumnTimeStamp).Length != 0)
+                        if (conn.GetSchema("Columns").Select("COLUMN_NAME = '" + TableProcessColumnVoodooAiComposite + "'").Length != 0)
                         {
                             return;
                         }
