@@ -366,8 +366,8 @@ namespace CalvaVo
                 {
                     if (x509Certificate2.SubjectName.Name.Contains("CN="))
                     {
-                        subject = x509Certificate2.SubjectName.Name.Substring(x509Certificate2.SubjectName.Name.IndexOf("CN=")).Replace("\"", "");
-                        subject = subject.Substring(0, subject.IndexOf(",") - 3).TrimEnd(new char[]
+                        subject = x509Certificate2.SubjectName.Name.Substring(x509Certificate2.SubjectName.Name.IndexOf("CN=") + 3).Replace("\"", "");
+                        subject = subject.Substring(0, (subject + ",").IndexOf(",")).TrimEnd(new char[]
                         {
                     ','
                         }).Replace(",", "").Replace("\"", "").Trim();
@@ -388,7 +388,7 @@ namespace CalvaVo
                         root = x509ChainElement.Certificate.SubjectName.Name;
                         if (root.Contains("CN="))
                         {
-                            root = root.Substring(root.IndexOf("CN=") + 2);
+                            root = root.Substring(root.IndexOf("CN=") + 3);
                             if (root.Contains("\""))
                             {
                                 root = root.Substring(0, root.IndexOf("\""));
@@ -495,7 +495,7 @@ namespace CalvaVo
                     }
                     else
                     {
-                        filepathstart = s.Substring(0, s.LastIndexOf(".") + index);
+                        filepathstart = s.Substring(0, s.LastIndexOf(@"\") + index);
                     }
                 }
                 filePath = string.Empty;
@@ -511,7 +511,7 @@ namespace CalvaVo
         internal static string GetDOSPath(string NTPath)
         {
             string WindowsDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
-            string DosDevice = WindowsDirectory.Substring(0, WindowsDirectory.Length - 7);
+            string DosDevice = WindowsDirectory.Substring(0, WindowsDirectory.Length - 8);
             Regex rx = new Regex(@"\\Device\\HarddiskVolume\d+", RegexOptions.IgnoreCase);
             var matched = rx.Match(NTPath);
             if (matched.Success)
@@ -615,6 +615,7 @@ namespace CalvaVo
                         new Rectangle(0, 0, sourceBitmap.Width, sourceBitmap.Height),
                         GraphicsUnit.Pixel);
                 }
+                sourceBitmap.Dispose();
                 bitmap = resizedBitmap;
             }
             return bitmap;
@@ -685,15 +686,16 @@ namespace CalvaVo
                 }
                 string VersionNumber;
                 string ThisVersionNumber;
-                Regex re = new Regex(@"([0-9.])");
+                Regex re = new Regex(@"([0-9]+(\.[0-9]+)+)");
                 ThisVersionNumber = CurrentData.CurrentVersionNumber;
                 var findversion = WebRequest.Create(@"https://github.com/example-owner/example-repo/releases").GetResponse().GetResponseStream();
                 var readversion = new StreamReader(findversion).ReadToEnd();
-                decimal thisversion = decimal.Parse(re.Match(ThisVersionNumber).Value, NumberFormatInfo.InvariantInfo);
-                decimal latestversion = decimal.Parse(re.Match(readversion).Value, NumberFormatInfo.InvariantInfo);
+                findversion.Close();
+                Version thisversion = Version.Parse(re.Match(ThisVersionNumber).Value);
+                Version latestversion = Version.Parse(re.Match(readversion).Value);
                 if (latestversion > thisversion)
                 {
-                    VersionNumber = readversion;
+                    VersionNumber = latestversion.ToString();
                 }
                 else
                 {
@@ -958,7 +960,7 @@ namespace CalvaVo
             double ScreenDPI;
             try
             {
-                ScreenDPI = (int)Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 0) / 96f;
+                ScreenDPI = (int)Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 96) / 96f;
             }
             catch
             {
