@@ -116,9 +116,17 @@ namespace Tests
                 Call(prompt, "pbSandbox_Click", null, EventArgs.Empty);
 
             string sandbox = Path.Combine(folder, "Documents", "Sandbox");
-            Assert.Contains(@"\Sandbox\tool.exe</Command>", File.ReadAllText(Directory.GetFiles(sandbox, "*.wsb").Single()));
+            string wsb = File.ReadAllText(Directory.GetFiles(sandbox, "*.wsb").Single());
+            Assert.Contains(@"\Sandbox\tool.exe</Command>", wsb);
+            Assert.Contains("<Networking>Disable</Networking>", wsb);
             Assert.True(File.Exists(Path.Combine(sandbox, "tool.exe")));
             Assert.Equal(RM("Sandboxed"), vc.newProcess.Action);
+
+            // a link opened in the sandboxed browser needs the network
+            WindowsSandbox.RunInWindowsSandbox(Container(), "https://example.com/");
+            wsb = File.ReadAllText(Directory.GetFiles(sandbox, "*.wsb").Single());
+            Assert.Contains("msedge.exe https://example.com/</Command>", wsb);
+            Assert.Contains("<Networking>Enable</Networking>", wsb);
         });
 
         [Fact]

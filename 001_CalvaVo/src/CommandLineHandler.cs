@@ -232,11 +232,11 @@ namespace CalvaVo
                     engine = _cmdDedupEngine;
                     if (!_cmdDedupEngineDirty && engine != null) return;
 
+                    _cmdDedupEngineDirty = false;
                     deduperRules = CurrentData.GetAllowCommandLinesOnly();
                     if (deduperRules == null || deduperRules.Count == 0)
                     {
                         _cmdDedupEngine = null;
-                        _cmdDedupEngineDirty = false;
                         return;
                     }
 
@@ -244,13 +244,12 @@ namespace CalvaVo
                     newEngine.BuildIndex(deduperRules);
 
                     _cmdDedupEngine = newEngine;
-                    _cmdDedupEngineDirty = false;
                 }
             }
             catch (Exception)
             {
                 // fail open: dedupe should never crash detection
-
+                _cmdDedupEngineDirty = true;
             }
         }
 
@@ -641,8 +640,9 @@ namespace CalvaVo
 
                 // ✅ Single-token deduper (dedupe)
                 EnsureDedupEngineBuilt();
-                if (_cmdDedupEngine != null &&
-                    _cmdDedupEngine.IsDuplicate(LowerCaseCommandLine, out var _, null))
+                var dedupEngine = _cmdDedupEngine;
+                if (dedupEngine != null &&
+                    dedupEngine.IsDuplicate(LowerCaseCommandLine, out var _, null))
                 {
                     return true;
                 }

@@ -108,6 +108,7 @@ namespace CalvaVo
                             VC.newProcess.CommandLine.ToString().StartsWith(StringCipher.Decrypt("", 2)) &&
                             VC.newProcess.ParentProcessPath.Equals(StringCipher.Decrypt("", 6)))
                         {
+                            VC.allows = true;
                             return true;
                         }
 
@@ -116,11 +117,13 @@ namespace CalvaVo
                             VC.newProcess.CommandLine.ToString().StartsWith(StringCipher.Decrypt("cQTOzvPW7wqBEWHu9c3jU+WSweRH9gQLfDY=", "YItBy")) &&
                             CurrentData.IsParentProcessInCurrentWhiteList(VC.newProcess.ProcessPath, VC.newProcess.FileSize) > 0)
                         {
+                            VC.allows = true;
                             return true;
                         }
 
                         if (VC.newProcess.CommandLine.ToString().Equals(StringCipher.Decrypt("2DnzOy3GApExZ33iI4UPoOFKzYRwrthf1A==", "qomqJ") + VC.newProcess.ProcessPath + StringCipher.Decrypt("dDbyqB4/aquOkxv7rf1moQ==", "MyZNx")))
                         {
+                            VC.allows = true;
                             return true;
                         }
 
@@ -1010,7 +1013,7 @@ namespace CalvaVo
                         }
                     }
                 }
-                catch (Exception) { }
+                catch (Exception) { VC.allows = false; }
                 finally
                 {
                     if (VC.allows)

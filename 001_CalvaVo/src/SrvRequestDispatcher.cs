@@ -256,7 +256,7 @@ namespace CalvaVo
                     {
                         container.title = "LandeRen - Scheduled Task";
                     }
-                    else if (ctx.Info.ProcessPath.Equals(@"\Device\HarddiskVolume2\Windows\System32\cmd.exe"))
+                    else if (ctx.Info.ProcessPath.StartsWith(@"\Device\HarddiskVolume") && ctx.Info.ProcessPath.EndsWith(@"\Windows\System32\cmd.exe"))
                     {
                         container.title = ctx.Info.CommandLine.Replace("\"C:\\Windows\\system32\\cmd.exe\" /c", "").Replace("\\Windows\\System32\\cmd.exe", "").Trim();
                     }

@@ -158,7 +158,7 @@ namespace CalvaVo
                 {
                     VoodooShieldWsb.WriteLine("<Configuration>");
                     VoodooShieldWsb.WriteLine("    <vGPU>Enable</vGPU>");
-                    VoodooShieldWsb.WriteLine("    <Networking>Disable</Networking>");
+                    VoodooShieldWsb.WriteLine("    <Networking>" + (string.IsNullOrEmpty(URL) ? "Disable" : "Enable") + "</Networking>");
                     VoodooShieldWsb.WriteLine("    <MappedFolders>");
                     VoodooShieldWsb.WriteLine("        <MappedFolder>");
                     VoodooShieldWsb.WriteLine("            <HostFolder>" + SecurityElement.Escape(Environment.GetEnvironmentVariable("USERPROFILE") + @"\Documents\Sandbox") + "</HostFolder>");

@@ -464,7 +464,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Anti_Malware_and_Anti_Exploit_Contextual_Engine {
             get {
-                return ResourceManager.GetString("Anti-Malware and Ransomware Contextual Engine", resourceCulture);
+                return ResourceManager.GetString("Anti-Malware and Anti-Exploit Contextual Engine", resourceCulture);
             }
         }
         

@@ -11,6 +11,8 @@ namespace NetFwTypeLib
     [ComImport, Guid("174A0DDA-E9F9-449D-993B-21AB667CA456"), TypeIdentifier]
     public interface INetFwProfile
     {
+        void _VtblGap1_1();
+
         [DispId(2)]
         bool FirewallEnabled { [DispId(2)] [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In] [DispId(2)] set; }
     }
