@@ -194,5 +194,22 @@ namespace Tests
                     Assert.False(micro.Visible);
                 }
         });
+
+        [Fact]
+        public void MicroPromptStaysWhereItIsMovedWhenRepainted() => Ui.Run(() =>
+        {
+            using (var micro = new MicroPrompt(new ProcessContainer()))
+            {
+                micro.Show();
+                Application.DoEvents();
+                object icon = ((PictureBox)Field(micro, "pbAppIcon")).Image;
+                micro.Left += 100;
+                int left = micro.Left;
+                micro.Refresh();
+                Application.DoEvents();
+                Assert.Equal(left, micro.Left);
+                Assert.Same(icon, ((PictureBox)Field(micro, "pbAppIcon")).Image);
+            }
+        });
     }
 }

@@ -327,7 +327,6 @@ namespace CalvaVo
             this.Text = "";
             this.TopMost = true;
             this.Load += new EventHandler(this.MicroPrompt_Load);
-            this.Paint += new PaintEventHandler(this.MicroPrompt_Load);
             ((ISupportInitialize)(this.pbAppIcon)).EndInit();
             ((ISupportInitialize)(this.pbWebBrowser)).EndInit();
             this.pnBlock.ResumeLayout(false);

@@ -58,12 +58,16 @@ namespace CalvaVo
 
         private void lblDetails_MouseEnter(object sender, EventArgs e)
         {
-            this.lblDetails.Font = new Font(this.lblDetails.Font, FontStyle.Underline);
+            Font font = this.lblDetails.Font;
+            this.lblDetails.Font = new Font(font, FontStyle.Underline);
+            font.Dispose();
         }
 
         private void lblDetails_MouseLeave(object sender, EventArgs e)
         {
-            this.lblDetails.Font = new Font(this.lblDetails.Font, FontStyle.Regular);
+            Font font = this.lblDetails.Font;
+            this.lblDetails.Font = new Font(font, FontStyle.Regular);
+            font.Dispose();
         }
 
         private void lblDetails_MouseDown(object sender, MouseEventArgs e)

@@ -393,31 +393,31 @@ namespace CalvaVo
             }
 
             // Create the ToolTip 
-            ToolTip toolTip1 = new ToolTip();
+            ToolTip toolTip1 = new ToolTip(components);
             toolTip1.SetToolTip(pbLogo, CurrentData.RM.GetString("Prompt"));
             toolTip1.IsBalloon = false;             
 
-            ToolTip toolTip2 = new ToolTip();
+            ToolTip toolTip2 = new ToolTip(components);
             toolTip2.SetToolTip(pbSandbox, CurrentData.RM.GetString("WindowsSandbox"));
             toolTip2.IsBalloon = false;
 
-            ToolTip toolTip3 = new ToolTip();
+            ToolTip toolTip3 = new ToolTip(components);
             toolTip3.SetToolTip(pbWebsite, CurrentData.RM.GetString("VisitJalriNia"));
             toolTip3.IsBalloon = false;
 
-            ToolTip toolTip4 = new ToolTip();
+            ToolTip toolTip4 = new ToolTip(components);
             toolTip4.SetToolTip(lbAutoCloseMiniPrompt, CurrentData.RM.GetString("Cancel"));
             toolTip4.IsBalloon = false;
 
-            ToolTip toolTip6 = new ToolTip();
+            ToolTip toolTip6 = new ToolTip(components);
             toolTip6.SetToolTip(btnCopy, CurrentData.RM.GetString("Cancel"));
             toolTip6.IsBalloon = false;
 
-            ToolTip toolTip7 = new ToolTip();
+            ToolTip toolTip7 = new ToolTip(components);
             toolTip7.SetToolTip(btnThumbsUp, CurrentData.RM.GetString("Thumbs4") + Environment.NewLine + CurrentData.RM.GetString("Cancel"));
             toolTip7.IsBalloon = false;
 
-            ToolTip toolTip8 = new ToolTip();
+            ToolTip toolTip8 = new ToolTip(components);
             toolTip8.SetToolTip(btnThumbsDown, CurrentData.RM.GetString("Cancel") + Environment.NewLine + CurrentData.RM.GetString("Thumbs5"));
             toolTip8.IsBalloon = false;
 
@@ -477,16 +477,16 @@ namespace CalvaVo
                     {
                         this.BeginInvoke((Action)(() =>
                         {
-                            Info.newProcess.SiriusLLMResult = -1;
+                            Info.newProcess.SiriusLLMResult = -2500;
                             ValidateAnalysisReport = true;
-                            ProcessAnalysisResult(null);
+                            ProcessAnalysisResult(new AnalysisService.AnalysisResult { FinalScore = -2500 });
                         }));
                     }
                     else if (!this.IsDisposed)
                     {
-                        Info.newProcess.SiriusLLMResult = -1;
+                        Info.newProcess.SiriusLLMResult = -2500;
                         ValidateAnalysisReport = true;
-                        ProcessAnalysisResult(null);
+                        ProcessAnalysisResult(new AnalysisService.AnalysisResult { FinalScore = -2500 });
                     }
                 }
             });
@@ -1056,6 +1056,7 @@ namespace CalvaVo
             }
             catch (Exception)
             {
+                CurrentData._quarantineStorage.RemoveItem(item);
             }
         }
 
@@ -1227,14 +1228,18 @@ namespace CalvaVo
         private void lbBlockedItem_MouseEnter(object sender, EventArgs e)
         {
             MouseInside = true;
-            lbBlockedItem.Font = new Font(lbBlockedItem.Font, FontStyle.Underline);
+            Font font = lbBlockedItem.Font;
+            lbBlockedItem.Font = new Font(font, FontStyle.Underline);
+            font.Dispose();
         }
 
         private void lbBlockedItem_MouseLeave(object sender, EventArgs e)
         {
             if (!this.ClientRectangle.Contains(PointToClient(Control.MousePosition)))
                 MouseInside = false;
-            lbBlockedItem.Font = new Font(lbBlockedItem.Font, FontStyle.Regular);
+            Font font = lbBlockedItem.Font;
+            lbBlockedItem.Font = new Font(font, FontStyle.Regular);
+            font.Dispose();
         }
 
         private void lbBlockedItem_Click(object sender, EventArgs e)
