@@ -138,6 +138,7 @@ namespace CalvaVo
 						dialog.FileName
 					};
 				}
+				dialog.Dispose();
 				break;
 			}
 			case 1:

@@ -37,7 +37,7 @@ namespace CalvaVo
 			{
 				string fileName = Path.GetFileName(text);
 				string value = this.avs.SelectedRows[0].Cells[1].Value?.ToString();
-				string text2 = CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
+				string text2 = Array.Find(Directory.GetFiles(CurrentData.QuarantinePath, Path.GetFileName(text) + "*.quarantine"), f => Crypto.GetSHA256(f) == value) ?? CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
 				if (File.Exists(text2))
 				{
 					CSM.Get().RestoreQuarantineFile(text2, text);
@@ -63,7 +63,7 @@ namespace CalvaVo
 			{
 				string fileName = Path.GetFileName(text);
 				string value = this.avs.SelectedRows[0].Cells[1].Value?.ToString();
-				string text2 = CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
+				string text2 = Array.Find(Directory.GetFiles(CurrentData.QuarantinePath, Path.GetFileName(text) + "*.quarantine"), f => Crypto.GetSHA256(f) == value) ?? CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
 				if (File.Exists(text2))
 				{
 					File.Delete(text2);
@@ -118,12 +118,12 @@ namespace CalvaVo
 						j++;
 					}
 				}
+				CurrentData._quarantineStorage.ClearAll();
+				this.loadQuarantineWindow();
 			}
 			catch (Exception)
 			{
 			}
-			CurrentData._quarantineStorage.ClearAll();
-			this.loadQuarantineWindow();
 		}
 
 		private void DataGridView1_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)

@@ -75,7 +75,9 @@ namespace CalvaVo
                 lblScanningComment.Visible = false;
                 lstFolders.Visible = false;
                 lblScanStrip.Height = tsStrip.Height;
-                lblScanStrip.Region = Region.FromHrgn(NativeMethods.CreateRoundRectRgn(0, 0, lblScanStrip.Width, lblScanStrip.Height, 15, 15));
+                IntPtr hrgn = NativeMethods.CreateRoundRectRgn(0, 0, lblScanStrip.Width, lblScanStrip.Height, 15, 15);
+                lblScanStrip.Region = Region.FromHrgn(hrgn);
+                lblScanStrip.Region.ReleaseHrgn(hrgn);
 
                 CancellationTokenSource = new CancellationTokenSource();
                 string dataBaseName = CurrentData.RM.GetString("titData");
@@ -93,7 +95,7 @@ namespace CalvaVo
                         string PSCommand = "" + scanCommand;
                         if (!CancellationTokenSource.Token.IsCancellationRequested)
                         {
-                            scanResult = await Task.Factory.StartNew(() => tsStrip.Width = AV.Start(CancellationTokenSource.Token, PSCommand), CancellationTokenSource.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+                            scanResult = await Task.Factory.StartNew(() => AV.Start(CancellationTokenSource.Token, PSCommand), CancellationTokenSource.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
                         }
                         else
                         {
