@@ -160,11 +160,12 @@ namespace CalvaVo
         {
             try
             {
-                var MPSigStub = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64).OpenSubKey(@"SOFTWARE\Microsoft\Windows Defender\Signature Updates");
+                using var MPBaseKey = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64);
+                using var MPSigStub = MPBaseKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows Defender\Signature Updates");
                 if (MPSigStub != null)
                 {
                     object RegistryValue1 = MPSigStub.GetValue("AVSignatureApplied");
-                    object RegistryValue2 = MPSigStub.GetValue("AVSignatureApplied");
+                    object RegistryValue2 = MPSigStub.GetValue("SignaturesLastUpdated");
                     if (RegistryValue1 is byte[])
                     {
                         DateTime FromTicks;
@@ -444,7 +445,7 @@ namespace CalvaVo
 
             if (VC.BlockedFileType == "BlockedShell")
             {
-                if (VC.newProcess.ProcessPath.Equals(@"cmd.exe") || VC.newProcess.ProcessPath.Equals("pwsh.exe"))
+                if (Path.GetFileName(VC.newProcess.ProcessPath).Equals(@"cmd.exe") || Path.GetFileName(VC.newProcess.ProcessPath).Equals("pwsh.exe"))
                 {
                     VC.newProcess.FileType = 2;
                     VC.newProcess.ProcessPath = VC.ExecutablePath;

@@ -293,15 +293,15 @@ namespace CalvaVo
                 }
                 string result = sb.ToString();
 
-                // Step 2 — device-prefix removal: the first four characters are dropped.
+                // Step 2 — device-prefix removal: the first four characters are dropped; a network share keeps its leading double backslash.
                 if (result.StartsWith(@"\\?\UNC\"))
-                    result = result.Substring(4);
+                    result = @"\\" + result.Substring(8);
                 else if (result.StartsWith(@"\\?\"))
                     result = result.Substring(4);
 
-                // Step 3 — replace any remaining double backslashes.
+                // Step 3 — replace any remaining double backslashes, past a network share's leading pair.
                 if (result.Contains(@"\\"))
-                    result = result.Replace(@"\\", @"\");
+                    result = (result.StartsWith(@"\\") ? @"\" : "") + result.Replace(@"\\", @"\");
 
                 return result;
             }
@@ -638,7 +638,7 @@ namespace CalvaVo
                 return false;
             XElement x_element_1 = new XElement(x_ns + "Name",
                 new XAttribute("Name", RuleID),
-                new XAttribute("Value", "%SYSTEM32%" + FilePath),
+                new XAttribute("Value", FilePath),
                 new XAttribute("MinimumFileVersion", FilePath));
             old_xml_doc.Descendants(x_ns + "FileRules").First().Add(x_element_1);
             XElement x_element_2 = new XElement(x_ns + "SetCiSigners", new XAttribute("UserID", RuleID));
@@ -700,7 +700,7 @@ namespace CalvaVo
             xmlDocument.Load(XMLFilePath);
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmlDocument.NameTable);
             nsmgr.AddNamespace("ns", "urn:schemas-microsoft-com:sipolicy");
-            XmlNodeList xmlNodeList = xmlDocument.SelectNodes("//ns:SigningScenarios/*", nsmgr);
+            XmlNodeList xmlNodeList = xmlDocument.SelectNodes("//ns:FileRules/*", nsmgr);
             IEnumerable<XElement> source = from el in XDocument.Parse(xmlDocument.OuterXml).Descendants()
                                            where el.Name.LocalName == "Name" && el.Attribute("MinimumFileVersion")?.Value == FilePath
                                            select el;

@@ -138,10 +138,10 @@ namespace CalvaVo
         internal static List<string> WindowsExludedVulnerableAppsList = new List<string>();
 
         // list of common web application
-        private readonly static string[] WebApps =new string[] { "nfmsvc.exe","httpd", "tomcat", "certlsrv", "privilegedproxyservice", "w3wp", "iis", "ngiflib", "nginx", "apache", "samp", "whm", "lighttpd", "mono", "nodejs", "ruby", "perl", "php", "python", "java", "wildfly", "caddy", "resin", "zend", "ngiflib", "uwsgi", "gunicorn", "passenger", "unicorn", "puma", "thin", "yaws", "webfs", "winstone" };
+        private readonly static string[] WebApps =new string[] { "nfmsvc","httpd", "tomcat", "certlsrv", "privilegedproxyservice", "w3wp", "iis", "ngiflib", "nginx", "apache", "samp", "whm", "lighttpd", "mono", "nodejs", "ruby", "perl", "php", "python", "java", "wildfly", "caddy", "resin", "zend", "ngiflib", "uwsgi", "gunicorn", "passenger", "unicorn", "puma", "thin", "yaws", "webfs", "winstone" };
 
         // list of known vulnerable windows services or applications
-        private readonly static string[] VulnerableApps = new string[] { "kvmdocker", "certsrv", "powershell", "wscript","wscript.exe", "mshta", "regsvr32", "wmic", "psexec", "svc.exe", "java", "xampp", "mysql", "mariadb", "heidisql", "sqlbuddy", "wampserver", "winscp", "docker", "notebook", "calculator", "excel", "onedrive", "teams", "ms-teams", "onenote", "onenote.* " };
+        private readonly static string[] VulnerableApps = new string[] { "kvmdocker", "certsrv", "powershell", "wscript","wscript.exe", "mshta", "regsvr32", "wmic", "psexec", "svc", "java", "xampp", "mysql", "mariadb", "heidisql", "sqlbuddy", "wampserver", "winscp", "docker", "notebook", "calculator", "excel", "onedrive", "teams", "ms-teams", "onenote", "onenote.* " };
 
         // known vulnerabled windows services or applications which begin with C:\Windows\ or EXCLUDED from the VulnerableAppsList
         private readonly static string[] WindowsExludedVulnerableApps = new string[]
@@ -337,9 +337,9 @@ namespace CalvaVo
         internal static bool IsParentEmailClientAndChildWebBrowser(ProcessContainer VC)
         {
             // is the parent an email client?
-            if (EmailClients.Contains(VC.newProcess.ParentProcessName))
+            if (EmailClients.Contains(System.IO.Path.GetFileNameWithoutExtension(VC.newProcess.ParentProcessName).ToLower()))
             {
-                if (WebBrowsers.Contains(VC.newProcess.ProcessName))
+                if (WebBrowsers.Contains(System.IO.Path.GetFileNameWithoutExtension(VC.newProcess.ProcessName).ToLower()))
                 {
                     return true;
                 }
@@ -365,19 +365,19 @@ namespace CalvaVo
         {
             bool AppFound = VulnerableAppsList.Contains(System.IO.Path.GetFileNameWithoutExtension(ProcessPath).ToLower());
 
-            if (AppFound)
+            if (!AppFound)
             {
-                return 1;
+                return 0;
             }
             else
             {
-                if (ProcessPath.StartsWith("c:\\windows\\system32"))
+                if (ProcessPath.ToLower().StartsWith("c:\\windows\\system32"))
                 {
                     // chekc for vulnerability
                 }
                 else
                 {
-                    return 0;
+                    return 1;
                 }
 
             }
@@ -568,8 +568,8 @@ namespace CalvaVo
         // This is a strong signal — it means Defender is both engaged and participating in the cloud detection network. Cmd+F "MAPS Reporting: Advanced" (or the cloud-protection status shows enabled).
         internal static bool CloudDeliveredProtectionEnabled()
         {
-            int level = CSM.Get().ReadHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Spynet", "DisableRealtimeMonitoring", RegistryValueKind.DWord) as int? ?? 0;
-            return level == 2; // enabled or 1 for Disabled
+            int level = CSM.Get().ReadHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Spynet", "SpynetReporting", RegistryValueKind.DWord) as int? ?? 0;
+            return level == 2; // advanced, 1 for basic or 0 for disabled
         }
 
         // Windows Defender Firewall is enabled.
