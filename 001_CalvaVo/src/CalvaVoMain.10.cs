@@ -17,19 +17,13 @@ namespace CalvaVo
             var message = this.GetDisabledSettingsSummary();
 
             if (CurrentData.ControlledFolderAccessValue() != 0) 
-                message += "- Controlled Folder Access is set to 'Disabled'\n";
+                message += "- Controlled Folder Access is set to 'Enabled'\n";
 
             if (CurrentData.NetworkProtectionValue() != 1)
                 message += "- Network Protection is set to 'Disabled'\n";
 
             if (CurrentData.PUAProtectionValue() != 1) 
                 message += "- PUA Protection is set to 'Disabled'\n";
-
-            if (CurrentData.CloudProtectionLevelValue() != 4) 
-                CSM.Get().WriteHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Spynet", "SpynetReporting", "2", 4);
-
-            if (CurrentData.CloudCheckTimeoutValue() != 10)
-                CSM.Get().WriteHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Spynet", "SubmitSamplesConsent", "10", 4);
 
             if (!CurrentData.ScanEmailEnabled()) 
                 message += "- Email scanning is set to 'Disabled'\n";
@@ -75,10 +69,16 @@ namespace CalvaVo
 
             var confirmed = await this.ShowPromptAsync(message, 0);
 
-            CurrentData.WriteHKURegistryValue($@"{WindowsIdentity.GetCurrent().User.ToString()}\SOFTWARE\Microsoft\Windows\CurrentVersion\Notifications\Settings\ThreatNotificationAndRemediation", "", "Enabled", 4);
-
             if (confirmed)
             {
+                if (CurrentData.CloudProtectionLevelValue() != 4) 
+                    CSM.Get().WriteHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Spynet", "SpynetReporting", "2", 4);
+
+                if (CurrentData.CloudCheckTimeoutValue() != 10)
+                    CSM.Get().WriteHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\MpEngine", "MpBafsExtendedTimeout", "10", 4);
+
+                CurrentData.WriteHKURegistryValue($@"{WindowsIdentity.GetCurrent().User.ToString()}\SOFTWARE\Microsoft\Windows\CurrentVersion\Notifications\Settings\ThreatNotificationAndRemediation", "", "Enabled", 4);
+
                 this.defenderOffCheckBox.Checked = false;
                 this.SetControlsEnabled(false);
                 this.protectionCheckBox.Checked = true;
@@ -165,8 +165,10 @@ namespace CalvaVo
                     break;
             }
 
-            await this.ShowPromptAsync($"ASR Rule 10 needs to be disabled to perform the requested action.\n\n{CurrentData.ASRRule10}\n\nWould you like to disable it?\n\nSelect No to restore the Signature Update Interval to {interval}", 0);
-            this.ApplyAsrSettings(true);
+            if (await this.ShowPromptAsync($"ASR Rule 10 needs to be disabled to perform the requested action.\n\n{CurrentData.ASRRule10}\n\nWould you like to disable it?\n\nSelect No to restore the Signature Update Interval to {interval}", 0))
+                this.ApplyAsrSettings(true);
+            else
+                this.RefreshStatus();
         }
 
         private async void AsrRule11Changed(object sender, EventArgs e)
@@ -195,8 +197,10 @@ namespace CalvaVo
                     break;
             }
 
-            await this.ShowPromptAsync($"ASR Rule 11 needs to be disabled to perform the requested action.\n\n{CurrentData.ASRRule11}\n\nWould you like to disable it?\n\nSelect No to restore the Signature Update Interval to {interval}", 0);
-            this.ApplyAsrSettings(true);
+            if (await this.ShowPromptAsync($"ASR Rule 11 needs to be disabled to perform the requested action.\n\n{CurrentData.ASRRule11}\n\nWould you like to disable it?\n\nSelect No to restore the Signature Update Interval to {interval}", 0))
+                this.ApplyAsrSettings(true);
+            else
+                this.RefreshStatus();
         }
     }
 }
