@@ -27,6 +27,23 @@ namespace CalvaVo
 
             try
             {
+                if (CurrentData.IsPortableExecutable(filePath))
+                {
+                    int machineType = CurrentData.GetMachineType(filePath);
+
+                    if ((machineType != 0x1 && machineType != 0x2 && machineType != 0x3 && machineType != 0x4) || (!Path.GetExtension(filePath).ToLower().Equals(".ttl") && !ValidateFile.IsValidExe(filePath)))
+                    {
+                        MessageBox.Show("This is not a valid Windows executable file.", "Integrity Check", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        return;
+                    }
+                }
+
+                if (filePath.Equals(CurrentData.CalvaVoPath, StringComparison.OrdinalIgnoreCase))
+                {
+                    MessageBox.Show("CalvaVo cannot run itself.", "CalvaVo", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+
                 fileType = 0;
                 processName = filePath.ToLower();
                 processSHA256 = "\"" + processName + "\"";
@@ -66,23 +83,6 @@ namespace CalvaVo
                         fileType = 2;
                         processSHA256 = (filePath ?? string.Empty).ToLowerInvariant();
                     }
-                }
-
-                if (CurrentData.IsPortableExecutable(filePath))
-                {
-                    int machineType = CurrentData.GetMachineType(filePath);
-
-                    if ((machineType != 0x1 && machineType != 0x2 && machineType != 0x3 && machineType != 0x4) || (!Path.GetExtension(filePath).ToLower().Equals(".ttl") && !ValidateFile.IsValidExe(filePath)))
-                    {
-                        MessageBox.Show("This is not a valid Windows executable file.", "Integrity Check", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        return;
-                    }
-                }
-
-                if (filePath.Equals(CurrentData.CalvaVoPath, StringComparison.OrdinalIgnoreCase))
-                {
-                    MessageBox.Show("CalvaVo cannot run itself.", "CalvaVo", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    return;
                 }
 
                 bool fileExists = File.Exists(processName);

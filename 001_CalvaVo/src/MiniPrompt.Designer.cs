@@ -58,16 +58,12 @@ namespace CalvaVo
 
         private void lblDetails_MouseEnter(object sender, EventArgs e)
         {
-            Font font = this.lblDetails.Font;
-            this.lblDetails.Font = new Font(font, FontStyle.Underline);
-            font.Dispose();
+            this.lblDetails.Font = new Font(this.lblDetails.Font, FontStyle.Underline);
         }
 
         private void lblDetails_MouseLeave(object sender, EventArgs e)
         {
-            Font font = this.lblDetails.Font;
-            this.lblDetails.Font = new Font(font, FontStyle.Regular);
-            font.Dispose();
+            this.lblDetails.Font = new Font(this.lblDetails.Font, FontStyle.Regular);
         }
 
         private void lblDetails_MouseDown(object sender, MouseEventArgs e)

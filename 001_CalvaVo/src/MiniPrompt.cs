@@ -291,7 +291,7 @@ namespace CalvaVo
                 }
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new CountdownUpdater(this.UpdateCountdownLabel));
+                    this.BeginInvoke(new CountdownUpdater(this.UpdateCountdownLabel));
                 }
                 else
                 {

@@ -1228,18 +1228,14 @@ namespace CalvaVo
         private void lbBlockedItem_MouseEnter(object sender, EventArgs e)
         {
             MouseInside = true;
-            Font font = lbBlockedItem.Font;
-            lbBlockedItem.Font = new Font(font, FontStyle.Underline);
-            font.Dispose();
+            lbBlockedItem.Font = new Font(lbBlockedItem.Font, FontStyle.Underline);
         }
 
         private void lbBlockedItem_MouseLeave(object sender, EventArgs e)
         {
             if (!this.ClientRectangle.Contains(PointToClient(Control.MousePosition)))
                 MouseInside = false;
-            Font font = lbBlockedItem.Font;
-            lbBlockedItem.Font = new Font(font, FontStyle.Regular);
-            font.Dispose();
+            lbBlockedItem.Font = new Font(lbBlockedItem.Font, FontStyle.Regular);
         }
 
         private void lbBlockedItem_Click(object sender, EventArgs e)
