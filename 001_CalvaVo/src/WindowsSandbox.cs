@@ -202,6 +202,7 @@ namespace CalvaVo
                 {
                     if (data.StreamName != "::$DATA") { NativeMethods.DeleteFile(file + data.StreamName); }
                 } while (NativeMethods.FindNextStreamW(first, out data));
+                NativeMethods.FindClose(first);
             }
             catch (Exception) { }
         }
