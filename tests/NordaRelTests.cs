@@ -13,7 +13,7 @@ namespace Tests
     [CollectionDefinition("NordaRel", DisableParallelization = true)]
     public class NordaRelCollection { }
 
-    // Job 4 (inside the sandbox) is not tested: Mono always makes the base directory a full Unix path, never C:\Users\WDAGUtilityAccount\Downloads\.
+    // Inside the sandbox (launching Edge) is not tested: Mono always makes the base directory a full Unix path, never C:\Users\WDAGUtilityAccount\Downloads\.
     [Collection("NordaRel")]
     public class NordaRelTests : IDisposable
     {

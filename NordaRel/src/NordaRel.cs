@@ -83,11 +83,9 @@ namespace NordaRel
                         // Start CalvaVo
                         try
                         {
-                            string calvaVoPath = "C:\\Program Files\\CalvaVo\\CalvaVo.exe";
-
                             // Any start failure is swallowed and the form still closes, so the
                             // user sees no error.
-                            Process.Start(calvaVoPath);
+                            Process.Start("C:\\Program Files\\CalvaVo\\CalvaVo.exe");
                         }
                         catch
                         {
