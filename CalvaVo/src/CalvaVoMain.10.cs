@@ -79,40 +79,40 @@ namespace CalvaVo
 
                 CurrentData.WriteHKURegistryValue($@"{WindowsIdentity.GetCurrent().User.ToString()}\SOFTWARE\Microsoft\Windows\CurrentVersion\Notifications\Settings\ThreatNotificationAndRemediation", "", "Enabled", 4);
 
-                this.defenderOffCheckBox.Checked = false;
+                this.chkControlledFolderAccess.Checked = false;
                 this.SetControlsEnabled(false);
-                this.protectionCheckBox.Checked = true;
-                this.protectionLabel.ForeColor = this.alertColor;
-                this.protectionLabel.Visible = true;
-                this.lockdownCheckBox.Checked = true;
-                this.lockdownLabel.ForeColor = this.alertColor;
-                this.lockdownLabel.Visible = true;
-                this.cloudProtectionComboBox.SelectedIndex = 3;
-                this.cloudTimeoutComboBox.SelectedIndex = 1;
-                this.scanEmailCheckBox.Checked = true;
-                this.scanRemovableCheckBox.Checked = true;
-                this.scanNetworkCheckBox.Checked = true;
-                this.signatureIntervalComboBox.SelectedIndex = 2;
-                this.lowThreatActionComboBox.SelectedIndex = 4;
-                this.moderateThreatActionComboBox.SelectedIndex = 3;
-                this.highThreatActionComboBox.SelectedIndex = 2;
-                this.severeThreatActionComboBox.SelectedIndex = 1;
-                this.asrRule1ComboBox.SelectedIndex = 1;
-                this.asrRule2ComboBox.SelectedIndex = 1;
-                this.asrRule3ComboBox.SelectedIndex = 1;
-                this.asrRule4ComboBox.SelectedIndex = 1;
-                this.asrRule5ComboBox.SelectedIndex = 1;
-                this.asrRule6ComboBox.SelectedIndex = 1;
-                this.asrRule7ComboBox.SelectedIndex = 1;
-                this.asrRule8ComboBox.SelectedIndex = 1;
-                this.asrRule9ComboBox.SelectedIndex = 1;
-                this.asrRule10ComboBox.SelectedIndex = 1;
-                this.asrRule11ComboBox.SelectedIndex = 1;
-                this.asrRule12ComboBox.SelectedIndex = 1;
-                this.asrRule13ComboBox.SelectedIndex = 0;
-                this.asrRule14ComboBox.SelectedIndex = 3;
-                this.asrRule15ComboBox.SelectedIndex = 0;
-                this.asrRule16ComboBox.SelectedIndex = 0;
+                this.chkNetworkProtection.Checked = true;
+                this.lblNetworkProtectionAuditMode.ForeColor = this.alertColor;
+                this.lblNetworkProtectionAuditMode.Visible = true;
+                this.chkPuaProtection.Checked = true;
+                this.lblPuaProtectionAuditMode.ForeColor = this.alertColor;
+                this.lblPuaProtectionAuditMode.Visible = true;
+                this.cmbCloudProtectionLevel.SelectedIndex = 3;
+                this.cmbCloudCheckTimeout.SelectedIndex = 1;
+                this.chkScanEmail.Checked = true;
+                this.chkScanRemovableDrives.Checked = true;
+                this.chkScanMappedNetworkDrives.Checked = true;
+                this.cmbSignatureUpdateInterval.SelectedIndex = 2;
+                this.cmbLowThreatAction.SelectedIndex = 4;
+                this.cmbModerateThreatAction.SelectedIndex = 3;
+                this.cmbHighThreatAction.SelectedIndex = 2;
+                this.cmbSevereThreatAction.SelectedIndex = 1;
+                this.cmbAsrRule1.SelectedIndex = 1;
+                this.cmbAsrRule2.SelectedIndex = 1;
+                this.cmbAsrRule3.SelectedIndex = 1;
+                this.cmbAsrRule4.SelectedIndex = 1;
+                this.cmbAsrRule5.SelectedIndex = 1;
+                this.cmbAsrRule6.SelectedIndex = 1;
+                this.cmbAsrRule7.SelectedIndex = 1;
+                this.cmbAsrRule8.SelectedIndex = 1;
+                this.cmbAsrRule9.SelectedIndex = 1;
+                this.cmbAsrRule10.SelectedIndex = 1;
+                this.cmbAsrRule11.SelectedIndex = 1;
+                this.cmbAsrRule12.SelectedIndex = 1;
+                this.cmbAsrRule13.SelectedIndex = 0;
+                this.cmbAsrRule14.SelectedIndex = 3;
+                this.cmbAsrRule15.SelectedIndex = 0;
+                this.cmbAsrRule16.SelectedIndex = 0;
             }
             this.RefreshStatus();
             this.handlersEnabled = true;
@@ -146,7 +146,7 @@ namespace CalvaVo
 
             int interval = 0;
 
-            switch (this.asrRule10ComboBox.SelectedIndex)
+            switch (this.cmbAsrRule10.SelectedIndex)
             {
                 case 0:
                     interval = 0;
@@ -178,7 +178,7 @@ namespace CalvaVo
 
             int interval = 0;
 
-            switch (this.asrRule11ComboBox.SelectedIndex)
+            switch (this.cmbAsrRule11.SelectedIndex)
             {
                 case 0:
                     interval = 0;

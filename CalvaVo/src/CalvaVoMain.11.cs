@@ -16,7 +16,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (ajl.SelectedIndex)
+            switch (cmbAsrRule3.SelectedIndex)
             {
                 case 1:
                     num = 1;
@@ -39,7 +39,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (ajk.SelectedIndex)
+            switch (cmbAsrRule4.SelectedIndex)
             {
                 case 1:
                     num = 1;
@@ -59,7 +59,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (ajm.SelectedIndex)
+            switch (cmbAsrRule5.SelectedIndex)
             {
                 case 1:
                     num = 1;
@@ -82,7 +82,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (ajj.SelectedIndex)
+            switch (cmbAsrRule6.SelectedIndex)
             {
                 case 1:
                     num = 1;
@@ -105,7 +105,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (ajv.SelectedIndex)
+            switch (cmbAsrRule7.SelectedIndex)
             {
                 case 1:
                     num = 1;
@@ -128,7 +128,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (aju.SelectedIndex)
+            switch (cmbAsrRule8.SelectedIndex)
             {
                 case 1:
                     num = 1;
@@ -151,7 +151,7 @@ namespace CalvaVo
                 return;
             }
             int num = 0;
-            switch (ajt.SelectedIndex)
+            switch (cmbAsrRule9.SelectedIndex)
             {
                 case 1:
                     num = 1;

@@ -225,7 +225,7 @@ namespace CalvaVo
 				return;
 			}
 			int level = 50;
-			switch (apz.SelectedIndex)
+			switch (cmbAverageCpuLoad.SelectedIndex)
 			{
 			case 0:
 				level = 10;

@@ -256,8 +256,8 @@ namespace CalvaVo
                 return;
             }
             int[] actions = { 0, 1, 2, 6 };
-            ComboBox[] rules = { this.asrRule1ComboBox, this.asrRule2ComboBox, this.asrRule3ComboBox, this.asrRule4ComboBox, this.asrRule5ComboBox, this.asrRule6ComboBox, this.asrRule7ComboBox, this.asrRule8ComboBox,
-                this.asrRule9ComboBox, this.asrRule10ComboBox, this.asrRule11ComboBox, this.asrRule12ComboBox, this.asrRule13ComboBox, this.asrRule14ComboBox, this.asrRule15ComboBox, this.asrRule16ComboBox };
+            ComboBox[] rules = { this.cmbAsrRule1, this.cmbAsrRule2, this.cmbAsrRule3, this.cmbAsrRule4, this.cmbAsrRule5, this.cmbAsrRule6, this.cmbAsrRule7, this.cmbAsrRule8,
+                this.cmbAsrRule9, this.cmbAsrRule10, this.cmbAsrRule11, this.cmbAsrRule12, this.cmbAsrRule13, this.cmbAsrRule14, this.cmbAsrRule15, this.cmbAsrRule16 };
             string[] ids = { CurrentData.ASRRule1, CurrentData.ASRRule2, CurrentData.ASRRule3, CurrentData.ASRRule4, CurrentData.ASRRule5, CurrentData.ASRRule6, CurrentData.ASRRule7, CurrentData.ASRRule8,
                 CurrentData.ASRRule9, CurrentData.ASRRule10, CurrentData.ASRRule11, CurrentData.ASRRule12, CurrentData.ASRRule13, CurrentData.ASRRule14, CurrentData.ASRRule15, CurrentData.ASRRule16 };
             await this.ExecuteCommandAsync(this.awo() + string.Join(",", ids) +

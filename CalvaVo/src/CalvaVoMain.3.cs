@@ -10,47 +10,47 @@ namespace CalvaVo
 	{
 		private void DefenderListToComboListBox()
 		{
-			this.anq.Items.Clear();
+			this.cmbEmailClientLinks.Items.Clear();
 			this.anm.Items.Clear();
 			this.arf.Items.Clear();
-			this.aky.Items.Clear();
-			this.akz.Items.Clear();
-			this.ash.Items.Clear();
-			this.apz.Items.Clear();
-			this.apx.Items.Clear();
-			this.aqy.Items.Clear();
-			this.aqv.Items.Clear();
-			this.aqt.Items.Clear();
-			this.aqr.Items.Clear();
-			this.aji.Items.Clear();
-			this.ajn.Items.Clear();
-			this.ajl.Items.Clear();
-			this.ajk.Items.Clear();
-			this.ajm.Items.Clear();
-			this.ajj.Items.Clear();
-			this.ajv.Items.Clear();
-			this.aju.Items.Clear();
-			this.ajt.Items.Clear();
-			this.ajs.Items.Clear();
-			this.ajr.Items.Clear();
-			this.ake.Items.Clear();
-			this.akd.Items.Clear();
-			this.ajo.Items.Clear();
-			this.ajq.Items.Clear();
-			this.ajp.Items.Clear();
-			this.amh.Items.Clear();
-			this.amg.Items.Clear();
-			this.ame.Items.Clear();
-			this.auo.Items.Clear();
+			this.cmbCloudProtectionLevel.Items.Clear();
+			this.cmbCloudCheckTimeout.Items.Clear();
+			this.cmbSmartScreen.Items.Clear();
+			this.cmbAverageCpuLoad.Items.Clear();
+			this.cmbSignatureUpdateInterval.Items.Clear();
+			this.cmbLowThreatAction.Items.Clear();
+			this.cmbModerateThreatAction.Items.Clear();
+			this.cmbHighThreatAction.Items.Clear();
+			this.cmbSevereThreatAction.Items.Clear();
+			this.cmbAsrRule1.Items.Clear();
+			this.cmbAsrRule2.Items.Clear();
+			this.cmbAsrRule3.Items.Clear();
+			this.cmbAsrRule4.Items.Clear();
+			this.cmbAsrRule5.Items.Clear();
+			this.cmbAsrRule6.Items.Clear();
+			this.cmbAsrRule7.Items.Clear();
+			this.cmbAsrRule8.Items.Clear();
+			this.cmbAsrRule9.Items.Clear();
+			this.cmbAsrRule10.Items.Clear();
+			this.cmbAsrRule11.Items.Clear();
+			this.cmbAsrRule12.Items.Clear();
+			this.cmbAsrRule13.Items.Clear();
+			this.cmbAsrRule14.Items.Clear();
+			this.cmbAsrRule16.Items.Clear();
+			this.cmbAsrRule15.Items.Clear();
+			this.cmbRealtimeProtectionReactivation.Items.Clear();
+			this.cmbCloudDeliveredProtectionReactivation.Items.Clear();
+			this.cmbWindowsFirewallReactivation.Items.Clear();
+			this.cmbPreferRule.Items.Clear();
 			this.auj.Items.Clear();
-			this.avc.Items.Clear();
+			this.cmbWdacPolicyUpdate.Items.Clear();
 			this.avb.Items.Clear();
 			this.aul.Items.Clear();
 		}
 
 		private void ProgramsBreakList()
 		{
-			this.anq.Items.AddRange(new object[] {
+			this.cmbEmailClientLinks.Items.AddRange(new object[] {
 			fq.cqa(Resources.fayu, 7),
 			fq.cqa(Resources.fayv, 7),
 			fq.cqa(Resources.fayw, 1),
@@ -66,25 +66,25 @@ namespace CalvaVo
 			fq.cqa(Resources.fazf, 8),
 			fq.cqa(Resources.fazg, 6),
 			fq.cqa(Resources.fazh, 6)});
-			this.aky.Items.AddRange(new object[] {
+			this.cmbCloudProtectionLevel.Items.AddRange(new object[] {
 			fq.cqa(Resources.fazi, 6),
 			fq.cqa(Resources.fazj, 0),
 			fq.cqa(Resources.fazk, 6),
 			fq.cqa(Resources.fazl, 7),
 			fq.cqa(Resources.fazm, 7)});
-			this.akz.Items.AddRange(new object[] {
+			this.cmbCloudCheckTimeout.Items.AddRange(new object[] {
 			fq.cqa(Resources.fazn, 8),
 			fq.cqa(Resources.fazo, 4),
 			fq.cqa(Resources.fazp, 7),
 			fq.cqa(Resources.fazq, 7),
 			fq.cqa(Resources.fazr, 7),
 			fq.cqa(Resources.fazs, 3)});
-			this.ash.Items.AddRange(new object[] {
+			this.cmbSmartScreen.Items.AddRange(new object[] {
 			fq.cqa(Resources.fazu, 7),
 			fq.cqa(Resources.fazv, 1),
 			fq.cqa(Resources.fazw, 3),
 			fq.cqa(Resources.fazx, 0)});
-			this.apz.Items.AddRange(new object[] {
+			this.cmbAverageCpuLoad.Items.AddRange(new object[] {
 			fq.cqa(Resources.fazy, 0),
 			fq.cqa(Resources.fbab, 6),
 			fq.cqa(Resources.fbac, 1),
@@ -93,7 +93,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbaf, 6),
 			fq.cqa(Resources.fbag, 3),
 			fq.cqa(Resources.fbah, 5)});
-			this.apx.Items.AddRange(new object[] {
+			this.cmbSignatureUpdateInterval.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbai, 2),
 			fq.cqa(Resources.fbaj, 8),
 			fq.cqa(Resources.fbak, 7),
@@ -103,7 +103,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbao, 4),
 			fq.cqa(Resources.fbap, 0),
 			fq.cqa(Resources.fbaq, 3)});
-			this.aqy.Items.AddRange(new object[] {
+			this.cmbLowThreatAction.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbar, 6),
 			fq.cqa(Resources.fbas, 0),
 			fq.cqa(Resources.fbat, 7),
@@ -111,7 +111,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbav, 7),
 			fq.cqa(Resources.fbaw, 2),
 			fq.cqa(Resources.fbax, 7)});
-			this.aqv.Items.AddRange(new object[] {
+			this.cmbModerateThreatAction.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbay, 3),
 			fq.cqa(Resources.fbaz, 6),
 			fq.cqa(Resources.fbbb, 3),
@@ -119,96 +119,96 @@ namespace CalvaVo
 			fq.cqa(Resources.fbbd, 8),
 			fq.cqa(Resources.fbbe, 6),
 			fq.cqa(Resources.fbbf, 8)});
-			this.aqt.Items.AddRange(new object[] {
+			this.cmbHighThreatAction.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbbg, 4),
 			fq.cqa(Resources.fbbh, 0),
 			fq.cqa(Resources.fbbi, 7),
 			fq.cqa(Resources.fbbj, 5),
 			fq.cqa(Resources.fbbk, 4)});
-			this.aqr.Items.AddRange(new object[] {
+			this.cmbSevereThreatAction.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbbl, 7),
 			fq.cqa(Resources.fbbm, 3),
 			fq.cqa(Resources.fbbn, 8),
 			fq.cqa(Resources.fbbo, 8),
 			fq.cqa(Resources.fbbp, 2)});
-			this.aji.Items.AddRange(new object[] {
+			this.cmbAsrRule1.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbbq, 3),
 			fq.cqa(Resources.fbbr, 3),
 			fq.cqa(Resources.fbbs, 7)});
-			this.ajn.Items.AddRange(new object[] {
+			this.cmbAsrRule2.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbbt, 8),
 			fq.cqa(Resources.fbbu, 7),
 			fq.cqa(Resources.fbbv, 5),
 			fq.cqa(Resources.fbbw, 5)});
-			this.ajl.Items.AddRange(new object[] {
+			this.cmbAsrRule3.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbbx, 3),
 			fq.cqa(Resources.fbby, 7),
 			fq.cqa(Resources.fbbz, 0),
 			fq.cqa(Resources.fbca, 1)});
-			this.ajk.Items.AddRange(new object[] {
+			this.cmbAsrRule4.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbcb, 0),
 			fq.cqa(Resources.fbcc, 5),
 			fq.cqa(Resources.fbcd, 0)});
-			this.ajm.Items.AddRange(new object[] {
+			this.cmbAsrRule5.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbce, 1),
 			fq.cqa(Resources.fbcf, 4),
 			fq.cqa(Resources.fbcg, 2),
 			fq.cqa(Resources.fbch, 1)});
-			this.ajj.Items.AddRange(new object[] {
+			this.cmbAsrRule6.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbci, 0),
 			fq.cqa(Resources.fbcj, 3),
 			fq.cqa(Resources.fbck, 3),
 			fq.cqa(Resources.fbcl, 5)});
-			this.ajv.Items.AddRange(new object[] {
+			this.cmbAsrRule7.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbcm, 5),
 			fq.cqa(Resources.fbcn, 8),
 			fq.cqa(Resources.fbco, 3),
 			fq.cqa(Resources.fbcp, 1)});
-			this.aju.Items.AddRange(new object[] {
+			this.cmbAsrRule8.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbcq, 8),
 			fq.cqa(Resources.fbcr, 6),
 			fq.cqa(Resources.fbcs, 0),
 			fq.cqa(Resources.fbct, 2)});
-			this.ajt.Items.AddRange(new object[] {
+			this.cmbAsrRule9.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbcu, 8),
 			fq.cqa(Resources.fbcv, 7),
 			fq.cqa(Resources.fbcw, 0),
 			fq.cqa(Resources.fbcx, 4)});
-			this.ajs.Items.AddRange(new object[] {
+			this.cmbAsrRule10.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbcy, 6),
 			fq.cqa(Resources.fbcz, 3),
 			fq.cqa(Resources.fbda, 3),
 			fq.cqa(Resources.fbdb, 8)});
-			this.ajr.Items.AddRange(new object[] {
+			this.cmbAsrRule11.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdc, 4),
 			fq.cqa(Resources.fbdd, 0),
 			fq.cqa(Resources.fbde, 6),
 			fq.cqa(Resources.fbdf, 6)});
-			this.ake.Items.AddRange(new object[] {
+			this.cmbAsrRule12.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdg, 1),
 			fq.cqa(Resources.fbdh, 6),
 			fq.cqa(Resources.fbdi, 7)});
-			this.akd.Items.AddRange(new object[] {
+			this.cmbAsrRule13.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdj, 3),
 			fq.cqa(Resources.fbdk, 3),
 			fq.cqa(Resources.fbdl, 7),
 			fq.cqa(Resources.fbdm, 3)});
-			this.ajo.Items.AddRange(new object[] {
+			this.cmbAsrRule14.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdn, 0),
 			fq.cqa(Resources.fbdo, 4),
 			fq.cqa(Resources.fbdp, 2),
 			fq.cqa(Resources.fbdq, 8)});
-			this.ajq.Items.AddRange(new object[] {
+			this.cmbAsrRule16.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdr, 5),
 			fq.cqa(Resources.fbds, 8),
 			fq.cqa(Resources.fbdt, 7),
 			fq.cqa(Resources.fbdu, 7)});
-			this.ajp.Items.AddRange(new object[] {
+			this.cmbAsrRule15.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdv, 8),
 			fq.cqa(Resources.fbdw, 4),
 			fq.cqa(Resources.fbdx, 6),
 			fq.cqa(Resources.fbdy, 6)});
-			this.amh.Items.AddRange(new object[] {
+			this.cmbRealtimeProtectionReactivation.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbdz, 8),
 			fq.cqa(Resources.fbea, 3),
 			fq.cqa(Resources.fbeb, 4),
@@ -218,7 +218,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbef, 0),
 			fq.cqa(Resources.fbeg, 2),
 			fq.cqa(Resources.fbeh, 6)});
-			this.amg.Items.AddRange(new object[] {
+			this.cmbCloudDeliveredProtectionReactivation.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbei, 0),
 			fq.cqa(Resources.fbej, 2),
 			fq.cqa(Resources.fbek, 5),
@@ -228,7 +228,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbfb, 3),
 			fq.cqa(Resources.fbfc, 8),
 			fq.cqa(Resources.fbfd, 1)});
-			this.ame.Items.AddRange(new object[] {
+			this.cmbWindowsFirewallReactivation.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbfe, 0),
 			fq.cqa(Resources.fbff, 6),
 			fq.cqa(Resources.fbfg, 1),
@@ -238,7 +238,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbfk, 6),
 			fq.cqa(Resources.fbfl, 8),
 			fq.cqa(Resources.fbfm, 4)});
-			this.auo.Items.AddRange(new object[] {
+			this.cmbPreferRule.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbfn, 5),
 			fq.cqa(Resources.fbfo, 7),
 			fq.cqa(Resources.fbfp, 5)});
@@ -247,7 +247,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbfr, 3),
 			fq.cqa(Resources.fbfs, 6),
 			fq.cqa(Resources.fbft, 3)});
-			this.avc.Items.AddRange(new object[] {
+			this.cmbWdacPolicyUpdate.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbfu, 6),
 			fq.cqa(Resources.fbfv, 3),
 			fq.cqa(Resources.fbfw, 5)});

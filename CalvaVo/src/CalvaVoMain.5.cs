@@ -315,7 +315,7 @@ namespace CalvaVo
 
 		private void pbFlag_MouseHover(object sender, EventArgs e)
 		{
-			this.atj.SetToolTip(this.aoo, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)));
+			this.atj.SetToolTip(this.pbFlag, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)));
 		}
 
 		private void tbUrl_MouseLeave(object sender, EventArgs e)

@@ -13,7 +13,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (aji.SelectedIndex)
+                switch (cmbAsrRule1.SelectedIndex)
                 {
                     case 0:
                         state = 0;
@@ -35,7 +35,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (ake.SelectedIndex)
+                switch (cmbAsrRule12.SelectedIndex)
                 {
                     case 0:
                         state = 0;
@@ -58,7 +58,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (akd.SelectedIndex)
+                switch (cmbAsrRule13.SelectedIndex)
                 {
                     case 0:
                         state = 0;
@@ -84,7 +84,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (ajo.SelectedIndex)
+                switch (cmbAsrRule14.SelectedIndex)
                 {
                     case 0:
                         state = 0;
@@ -110,7 +110,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (ajp.SelectedIndex)
+                switch (cmbAsrRule15.SelectedIndex)
                 {
                     case 0:
                         state = 0;
@@ -136,7 +136,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (ajq.SelectedIndex)
+                switch (cmbAsrRule16.SelectedIndex)
                 {
                     case 0:
                         state = 0;
@@ -161,7 +161,7 @@ namespace CalvaVo
             if (agu)
             {
                 int state = 0;
-                switch (ajn.SelectedIndex)
+                switch (cmbAsrRule2.SelectedIndex)
                 {
                     case 0:
                         state = 0;

@@ -78,48 +78,48 @@ namespace CalvaVo
 
             if (win7Toggle)
             {
-                anw.Checked = true;
+                chkControlledFolderAccess.Checked = true;
 
-                aoc.ForeColor = ahe;
-                aob.ForeColor = ahe;
+                lblControlledFolderAccessAuditMode.ForeColor = ahe;
+                lblControlledFolderAccessBlockDiskModification.ForeColor = ahe;
 
                 axi(true);
-                any.Checked = true;
-                anx.ForeColor = ahe;
-                anx.Visible = true;
-                aie.Checked = true;
-                ajf.ForeColor = ahe;
-                ajf.Visible = true;
+                chkNetworkProtection.Checked = true;
+                lblNetworkProtectionAuditMode.ForeColor = ahe;
+                lblNetworkProtectionAuditMode.Visible = true;
+                chkPuaProtection.Checked = true;
+                lblPuaProtectionAuditMode.ForeColor = ahe;
+                lblPuaProtectionAuditMode.Visible = true;
 
-                aky.SelectedIndex = 4;
-                akz.SelectedIndex = 5;
-                apl.Checked = true;
-                aph.Checked = true;
-                apg.Checked = true;
-                apx.SelectedIndex = 2;
-                aqy.SelectedIndex = 2;
-                aqv.SelectedIndex = 2;
-                aqt.SelectedIndex = 1;
-                aqr.SelectedIndex = 1;
+                cmbCloudProtectionLevel.SelectedIndex = 4;
+                cmbCloudCheckTimeout.SelectedIndex = 5;
+                chkScanEmail.Checked = true;
+                chkScanRemovableDrives.Checked = true;
+                chkScanMappedNetworkDrives.Checked = true;
+                cmbSignatureUpdateInterval.SelectedIndex = 2;
+                cmbLowThreatAction.SelectedIndex = 2;
+                cmbModerateThreatAction.SelectedIndex = 2;
+                cmbHighThreatAction.SelectedIndex = 1;
+                cmbSevereThreatAction.SelectedIndex = 1;
 
                 #region Advanced Tweaks
 
-                aji.SelectedIndex = 1;
-                ajn.SelectedIndex = 1;
-                ajl.SelectedIndex = 1;
-                ajk.SelectedIndex = 1;
-                ajm.SelectedIndex = 1;
-                ajj.SelectedIndex = 1;
-                ajv.SelectedIndex = 1;
-                aju.SelectedIndex = 1;
-                ajt.SelectedIndex = 1;
-                ajs.SelectedIndex = 1;
-                ajr.SelectedIndex = 1;
-                ake.SelectedIndex = 1;
-                akd.SelectedIndex = 1;
-                ajo.SelectedIndex = 1;
-                ajq.SelectedIndex = 1;
-                ajp.SelectedIndex = 1;
+                cmbAsrRule1.SelectedIndex = 1;
+                cmbAsrRule2.SelectedIndex = 1;
+                cmbAsrRule3.SelectedIndex = 1;
+                cmbAsrRule4.SelectedIndex = 1;
+                cmbAsrRule5.SelectedIndex = 1;
+                cmbAsrRule6.SelectedIndex = 1;
+                cmbAsrRule7.SelectedIndex = 1;
+                cmbAsrRule8.SelectedIndex = 1;
+                cmbAsrRule9.SelectedIndex = 1;
+                cmbAsrRule10.SelectedIndex = 1;
+                cmbAsrRule11.SelectedIndex = 1;
+                cmbAsrRule12.SelectedIndex = 1;
+                cmbAsrRule13.SelectedIndex = 1;
+                cmbAsrRule14.SelectedIndex = 1;
+                cmbAsrRule16.SelectedIndex = 1;
+                cmbAsrRule15.SelectedIndex = 1;
 
                 #endregion Advanced Tweaks
             }

@@ -252,8 +252,8 @@ namespace CalvaVo
             try
             {
                 var normalized = Path.GetFullPath(filePath).ToLowerInvariant();
-                if (normalized.StartsWith(jd) || normalized.StartsWith(je)) return true;
-                foreach (var key in jc)
+                if (normalized.StartsWith(programFilesFolder) || normalized.StartsWith(programFilesX86Folder)) return true;
+                foreach (var key in buildToolProcessNames)
                 {
                     if (normalized.Contains(key))
                         return true;
@@ -271,8 +271,8 @@ namespace CalvaVo
             try
             {
                 var normalized = Path.GetFullPath(filePath).ToLowerInvariant();
-                if (normalized.StartsWith(jg) || normalized.StartsWith(jh)) return true;
-                foreach (var key in jf)
+                if (normalized.StartsWith(systemFolder) || normalized.StartsWith(windowsFolder)) return true;
+                foreach (var key in trustedProductFolders)
                 {
                     if (normalized.StartsWith(key))
                         return true;
@@ -303,39 +303,39 @@ namespace CalvaVo
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && ji.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && trustedSystemBinaries.Contains(ext);
         }
 
         internal static bool IsScriptExtension(string filePath)
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jj.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && installerArtifactExtensions.Contains(ext);
         }
 
         internal static bool IsMacroExtension(string filePath)
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jk.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && aiExcludedBinaries.Contains(ext);
         }
 
         internal static bool IsSignableFileType(string filePath)
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jl.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && alwaysAnalyzedNames.Contains(ext);
         }
 
         internal static bool IsCatSigFileType(string filePath)
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jm.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && scriptExtensions.Contains(ext);
         }
         internal static bool IsParsableCommandLine(string name)
         {
-            return !string.IsNullOrWhiteSpace(name) && jn.Contains(name);
+            return !string.IsNullOrWhiteSpace(name) && scriptInterpreterNames.Contains(name);
         }
         internal static bool IsVoodooAiFileType(string filePath)
         {
@@ -346,7 +346,7 @@ namespace CalvaVo
             if (string.IsNullOrEmpty(ext))
                 return false;
 
-            return jo.Contains(ext);
+            return nameSet1.Contains(ext);
 
         }
 
@@ -409,7 +409,7 @@ namespace CalvaVo
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jo.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && nameSet1.Contains(ext);
         }
         internal static bool IsSiriusFileType(string filePath)
         {
@@ -425,13 +425,13 @@ namespace CalvaVo
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jp.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && nameSet2.Contains(ext);
         }
         internal static bool IsDynamicHashTypeExtension(string filePath)
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && jq.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && nameSet3.Contains(ext);
         }
         internal static void HandleBlockedFileTypes(ProcessContainer VC)
         {
@@ -479,7 +479,7 @@ namespace CalvaVo
                 }
 
                 // Fast pre-check before extracting candidate paths
-                if (!jt.IsMatch(commandLine) && !ju.IsMatch(commandLine))
+                if (!riskyExtensionRegex.IsMatch(commandLine) && !riskyExtensionFileRegex.IsMatch(commandLine))
                 {
                     VC.BlockedFileType = string.Empty;
                     return string.Empty;
@@ -500,8 +500,8 @@ namespace CalvaVo
                     if (string.IsNullOrEmpty(candidatePath))
                         continue;
 
-                    var ext = KnownBlockedExt(candidatePath);
-                    if (!string.IsNullOrEmpty(ext) && jr.Contains(ext))
+                    var ext = GetProcessExtensionName(candidatePath);
+                    if (!string.IsNullOrEmpty(ext) && riskyExtensions.Contains(ext))
                     {
                         VC.BlockedFileType = ext;
                         VC.newProcess.FileType = 0;

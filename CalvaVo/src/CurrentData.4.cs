@@ -32,7 +32,7 @@ namespace CalvaVo
             {
                 HashSet<string> paths = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
-                MatchCollection quotedMatches = jt.Matches(commandLine);
+                MatchCollection quotedMatches = riskyExtensionRegex.Matches(commandLine);
                 for (int i = 0; i < Math.Min(quotedMatches.Count, 50); i++)
                 {
                     if (!quotedMatches[i].Groups[1].Success)
@@ -42,7 +42,7 @@ namespace CalvaVo
                         paths.Add(value);
                 }
 
-                MatchCollection unquotedMatches = ju.Matches(commandLine);
+                MatchCollection unquotedMatches = riskyExtensionFileRegex.Matches(commandLine);
                 for (int i = 0; i < Math.Min(unquotedMatches.Count, 50); i++)
                 {
                     if (!unquotedMatches[i].Groups[1].Success)
@@ -60,7 +60,7 @@ namespace CalvaVo
                 {
                     string segment = segments[s].Trim();
 
-                    MatchCollection segmentQuoted = jt.Matches(segment);
+                    MatchCollection segmentQuoted = riskyExtensionRegex.Matches(segment);
                     for (int i = 0; i < Math.Min(segmentQuoted.Count, 20); i++)
                     {
                         if (!segmentQuoted[i].Groups[1].Success)
@@ -70,7 +70,7 @@ namespace CalvaVo
                             paths.Add(value);
                     }
 
-                    MatchCollection segmentUnquoted = ju.Matches(segment);
+                    MatchCollection segmentUnquoted = riskyExtensionFileRegex.Matches(segment);
                     for (int i = 0; i < Math.Min(segmentUnquoted.Count, 20); i++)
                     {
                         if (!segmentUnquoted[i].Groups[1].Success)
@@ -229,8 +229,8 @@ namespace CalvaVo
                 string lastExt = @"." + parts[parts.Length - 1];
                 string penultimateExt = @"." + parts[parts.Length - 2];
 
-                return jv.Contains(lastExt)
-                    && jw.Contains(penultimateExt);
+                return nameSet4.Contains(lastExt)
+                    && nameSet5.Contains(penultimateExt);
             }
 
             /// <summary>
@@ -242,7 +242,7 @@ namespace CalvaVo
             {
                 if (string.IsNullOrWhiteSpace(extension))
                     return false;
-                return jv.Contains(extension);
+                return nameSet4.Contains(extension);
             }
 
             /// <summary>
@@ -254,7 +254,7 @@ namespace CalvaVo
             {
                 if (string.IsNullOrWhiteSpace(fileName))
                     return false;
-                return jw.Contains(fileName);
+                return nameSet5.Contains(fileName);
             }
 
             /// <summary>
@@ -315,7 +315,7 @@ namespace CalvaVo
             {
                 if (string.IsNullOrWhiteSpace(extension))
                     return false;
-                return jx.Contains(extension);
+                return nameSet6.Contains(extension);
             }
 
             /// <summary>

@@ -68,10 +68,10 @@ namespace CalvaVo
 
         private void lblDetails_MouseDown(object sender, MouseEventArgs e)
         {
-            if (this.lblDetails.Text == b.gn.GetString(dq.bys("", 7)))
+            if (this.lblDetails.Text == CurrentData.RM.GetString(dq.bys("", 7)))
             {
-                this.lblDetails.Text = b.gn.GetString(dq.bys("", 5));
-                if (b.hq(this.processContainer.kq.ProcessPath))
+                this.lblDetails.Text = CurrentData.RM.GetString(dq.bys("", 5));
+                if (CurrentData.IsSignableFileType(this.processContainer.newProcess.ProcessPath))
                 {
                     if (this.lblCloudResult.Visible)
                     {
@@ -106,7 +106,7 @@ namespace CalvaVo
             }
             else
             {
-                this.lblDetails.Text = b.gn.GetString(dq.bys("", 4));
+                this.lblDetails.Text = CurrentData.RM.GetString(dq.bys("", 4));
                 this.Height = 30;
                 this.isHovered = false;
             }
@@ -132,7 +132,7 @@ namespace CalvaVo
 
         private void lblHash_Click(object sender, EventArgs e)
         {
-            Process.Start(dq.bys("", 6) + this.processContainer.kq.ProcessHash + dq.bys("", 5));
+            Process.Start(dq.bys("", 6) + this.processContainer.newProcess.ProcessHash + dq.bys("", 5));
         }
 
         private void lblHash_MouseEnter(object sender, EventArgs e)
@@ -226,7 +226,7 @@ namespace CalvaVo
             this.btnClose.BackColor = Color.Transparent;
             this.btnClose.FlatAppearance.BorderSize = 0;
             this.btnClose.FlatStyle = FlatStyle.Flat;
-            this.btnClose.Image = x.auu();
+            this.btnClose.Image = Properties.Resources.closegrey;
             this.btnClose.Location = new Point(6, 6);
             this.btnClose.Name = dq.bys("", 7);
             this.btnClose.Size = new Size(16, 16);

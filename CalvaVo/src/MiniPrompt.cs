@@ -59,7 +59,7 @@ namespace CalvaVo
 
         internal Label lblFooter;
 
-        private double baseOpacity = b.hq() / 100d;
+        private double baseOpacity = CurrentData.TransparencyValue() / 100d;
 
         private int secondsLeft = TimeoutSeconds;
 
@@ -78,7 +78,7 @@ namespace CalvaVo
             this.InitializeComponent();
             this.Opacity = this.baseOpacity;
             this.processContainer = _VC;
-            this.decision = _VC.ku;
+            this.decision = _VC.allows;
             this.countdownTimer = new System.Threading.Timer(new System.Threading.TimerCallback(this.OnCountdownTick), null, 1, 1000);
         }
 
@@ -95,11 +95,11 @@ namespace CalvaVo
         private void MiniPrompt_Load(object sender, EventArgs e)
         {
             this.Height = 30;
-            if (b.hp() == 1)
+            if (CurrentData.DarkModeValue() == 1)
             {
                 this.BackColor = Color.FromArgb(255, 27, 28, 33);
                 this.pnlDetails.BackColor = Color.FromArgb(255, 32, 34, 46);
-                this.btnClose.Image = x.auv();
+                this.btnClose.Image = Properties.Resources.closelight;
                 this.lblTitle.ForeColor = Color.White;
                 this.lblProcessName.ForeColor = Color.White;
                 this.lblPath.ForeColor = Color.White;
@@ -116,37 +116,37 @@ namespace CalvaVo
                 this.btnClose.FlatAppearance.MouseDownBackColor = Color.FromArgb(255, 27, 28, 33);
             }
 
-            string iconPath = this.processContainer.kq.ProcessPath;
-            if (this.processContainer.kq.ProcessPath.StartsWith(dq.bys("", 6)) | (!string.IsNullOrEmpty(this.processContainer.ks) && File.Exists(this.processContainer.ks)))
+            string iconPath = this.processContainer.newProcess.ProcessPath;
+            if (this.processContainer.newProcess.ProcessPath.StartsWith(dq.bys("", 6)) | (!string.IsNullOrEmpty(this.processContainer.ExecutablePath) && File.Exists(this.processContainer.ExecutablePath)))
             {
-                iconPath = this.processContainer.ks;
+                iconPath = this.processContainer.ExecutablePath;
             }
-            this.lblTitle.Text = b.gn.GetString(dq.bys("", 2));
-            this.lblDetails.Text = b.gn.GetString(dq.bys("", 4));
-            this.lblAction.Text = b.gn.GetString(dq.bys("", 0));
-            this.picProcessIcon.Image = w.aug(iconPath, 16);
-            this.lblProcessName.Text = this.processContainer.kq.ProcessName + dq.bys("", 4);
-            this.lblPath.Text = b.gn.GetString(dq.bys("", 1)) + dq.bys("", 8) + this.processContainer.kq.ProcessPath;
-            this.lblHashCaption.Text = b.gn.GetString(dq.bys("", 7));
-            this.lblHash.Text = this.processContainer.kq.ProcessHash;
-            this.lblCommandLine.Text = b.gn.GetString(dq.bys("", 0)) + dq.bys("", 8) + this.processContainer.kq.CommandLine.ToString();
-            double sizeInMegabytes = Math.Round(this.processContainer.kq.FileSize / 1.048576e+06, 2);
-            this.lblFileSize.Text = b.gn.GetString(dq.bys("", 4)) + dq.bys("", 6) + sizeInMegabytes.ToString(dq.bys("", 2)) + dq.bys("", 8);
-            this.lblParentName.Text = b.gn.GetString(dq.bys("", 3)) + dq.bys("", 6) + this.processContainer.kq.ParentProcessName;
-            this.lblParentPath.Text = b.gn.GetString(dq.bys("", 0)) + dq.bys("", 4) + this.processContainer.kq.ParentProcessPath;
+            this.lblTitle.Text = CurrentData.RM.GetString(dq.bys("", 2));
+            this.lblDetails.Text = CurrentData.RM.GetString(dq.bys("", 4));
+            this.lblAction.Text = CurrentData.RM.GetString(dq.bys("", 0));
+            this.picProcessIcon.Image = Utilities.GetAppIcon(iconPath, 16);
+            this.lblProcessName.Text = this.processContainer.newProcess.ProcessName + dq.bys("", 4);
+            this.lblPath.Text = CurrentData.RM.GetString(dq.bys("", 1)) + dq.bys("", 8) + this.processContainer.newProcess.ProcessPath;
+            this.lblHashCaption.Text = CurrentData.RM.GetString(dq.bys("", 7));
+            this.lblHash.Text = this.processContainer.newProcess.ProcessHash;
+            this.lblCommandLine.Text = CurrentData.RM.GetString(dq.bys("", 0)) + dq.bys("", 8) + this.processContainer.newProcess.CommandLine.ToString();
+            double sizeInMegabytes = Math.Round(this.processContainer.newProcess.FileSize / 1.048576e+06, 2);
+            this.lblFileSize.Text = CurrentData.RM.GetString(dq.bys("", 4)) + dq.bys("", 6) + sizeInMegabytes.ToString(dq.bys("", 2)) + dq.bys("", 8);
+            this.lblParentName.Text = CurrentData.RM.GetString(dq.bys("", 3)) + dq.bys("", 6) + this.processContainer.newProcess.ParentProcessName;
+            this.lblParentPath.Text = CurrentData.RM.GetString(dq.bys("", 0)) + dq.bys("", 4) + this.processContainer.newProcess.ParentProcessPath;
 
-            if (string.IsNullOrEmpty(this.processContainer.li))
+            if (string.IsNullOrEmpty(this.processContainer.SignerName))
             {
-                this.lblSigner.Text = b.gn.GetString(dq.bys("", 6));
+                this.lblSigner.Text = CurrentData.RM.GetString(dq.bys("", 6));
                 this.lblSigner.ForeColor = Color.FromArgb(255, 255, 85, 105);
-                this.lblSignatureState.Text = b.gn.GetString(dq.bys("", 5));
+                this.lblSignatureState.Text = CurrentData.RM.GetString(dq.bys("", 5));
                 this.lblSignatureState.ForeColor = Color.FromArgb(255, 255, 85, 105);
             }
             else
             {
-                this.lblSigner.Text = b.gn.GetString(dq.bys("", 4)) + dq.bys("", 1) + this.processContainer.li;
-                this.lblSignatureState.Text = b.gn.GetString(dq.bys("", 2)) + dq.bys("", 5) + this.processContainer.ll.ToString();
-                if (this.processContainer.ll && this.processContainer.lm == 1)
+                this.lblSigner.Text = CurrentData.RM.GetString(dq.bys("", 4)) + dq.bys("", 1) + this.processContainer.SignerName;
+                this.lblSignatureState.Text = CurrentData.RM.GetString(dq.bys("", 2)) + dq.bys("", 5) + this.processContainer.DigitalSignatureValid.ToString();
+                if (this.processContainer.DigitalSignatureValid && this.processContainer.DigitalSignatureVoodooVerified == 1)
                 {
                     this.lblSigner.ForeColor = Color.FromArgb(255, 75, 145, 255);
                     this.lblSignatureState.ForeColor = Color.FromArgb(255, 75, 145, 255);
@@ -158,21 +158,21 @@ namespace CalvaVo
                 }
             }
 
-            if (this.processContainer.lc && !b.hl(this.processContainer.kq.ProcessPath) && (b.eq || this.processContainer.ld))
+            if (this.processContainer.InternetIsActive && !CurrentData.IsSystemProcess(this.processContainer.newProcess.ProcessPath) && (CurrentData.ScanAndAllow || this.processContainer.ScanAndAllow))
             {
-                if (this.processContainer.kq.WhitelistCloudResult == -1)
+                if (this.processContainer.newProcess.WhitelistCloudResult == -1)
                 {
-                    this.lblCloudResult.Text = dq.bys("", 3) + b.gn.GetString(dq.bys("", 0));
+                    this.lblCloudResult.Text = dq.bys("", 3) + CurrentData.RM.GetString(dq.bys("", 0));
                     this.lblCloudResult.ForeColor = Color.FromArgb(255, 57, 255, 222);
                 }
-                else if (this.processContainer.kq.WhitelistCloudResult == 0)
+                else if (this.processContainer.newProcess.WhitelistCloudResult == 0)
                 {
-                    this.lblCloudResult.Text = dq.bys("", 8) + b.gn.GetString(dq.bys("", 4));
+                    this.lblCloudResult.Text = dq.bys("", 8) + CurrentData.RM.GetString(dq.bys("", 4));
                     this.lblCloudResult.ForeColor = Color.FromArgb(255, 255, 85, 105);
                 }
-                else if (this.processContainer.kq.WhitelistCloudResult == 1)
+                else if (this.processContainer.newProcess.WhitelistCloudResult == 1)
                 {
-                    this.lblCloudResult.Text = dq.bys("", 1) + b.gn.GetString(dq.bys("", 1));
+                    this.lblCloudResult.Text = dq.bys("", 1) + CurrentData.RM.GetString(dq.bys("", 1));
                     this.lblCloudResult.ForeColor = Color.FromArgb(255, 75, 145, 255);
                 }
             }
@@ -181,12 +181,12 @@ namespace CalvaVo
                 this.lblCloudResult.Visible = false;
             }
 
-            this.lblFooter.Text = dq.bys("", 1) + this.processContainer.kt.Substring(0, 2);
+            this.lblFooter.Text = dq.bys("", 1) + this.processContainer.RuleID.Substring(0, 2);
             this.lblHash.Left = this.lblHashCaption.Left + this.lblHashCaption.Width - 4;
             this.lblAction.Left = this.lblCountdown.Left - this.lblAction.Width - 9;
             this.lblDetails.Left = this.lblAction.Left - this.lblDetails.Width - 12;
 
-            if (!this.processContainer.ld)
+            if (!this.processContainer.ScanAndAllow)
             {
                 int headerWidth = this.lblTitle.Width + this.picProcessIcon.Width + this.lblProcessName.Width - 2;
                 int headerCenter = (this.lblDetails.Left - (this.btnClose.Left + this.btnClose.Width)) / 2 + this.btnClose.Left + this.btnClose.Width - 2;
@@ -199,20 +199,20 @@ namespace CalvaVo
                 this.picProcessIcon.Left = this.Width / 2 - (this.picProcessIcon.Width + this.lblProcessName.Width) / 2 + 4;
                 this.lblProcessName.Left = this.picProcessIcon.Left + this.picProcessIcon.Width + 2;
                 this.lblTitle.Visible = false;
-                this.lblProcessName.Text = this.processContainer.kq.ProcessName;
+                this.lblProcessName.Text = this.processContainer.newProcess.ProcessName;
                 this.lblDetails.Visible = false;
                 this.lblAction.Visible = false;
                 this.lblCommandLine.Visible = false;
                 this.lblParentName.Visible = false;
                 this.lblParentPath.Visible = false;
                 this.lblFooter.Visible = false;
-                if (b.hq(this.processContainer.kq.ProcessPath))
+                if (CurrentData.IsSignableFileType(this.processContainer.newProcess.ProcessPath))
                 {
                     this.lblSigner.Top = this.lblFileSize.Top;
                     this.lblFileSize.Top = this.lblCommandLine.Top;
                     this.lblSignatureState.Top = this.lblParentName.Top;
                     this.lblCloudResult.Top = this.lblParentPath.Top;
-                    if (this.processContainer.lc)
+                    if (this.processContainer.InternetIsActive)
                     {
                         this.lblCloudResult.Visible = true;
                         this.pnlDetails.Height = this.lblCloudResult.Top + this.lblCloudResult.Height + 12;
@@ -231,7 +231,7 @@ namespace CalvaVo
                     this.lblSignatureState.Visible = false;
                     this.lblCloudResult.Top = this.lblFileSize.Top;
                     this.lblFileSize.Top = this.lblCommandLine.Top;
-                    if (this.processContainer.lc)
+                    if (this.processContainer.InternetIsActive)
                     {
                         this.lblCloudResult.Visible = true;
                         this.pnlDetails.Height = this.lblCloudResult.Top + this.lblCloudResult.Height + 12;
@@ -251,7 +251,7 @@ namespace CalvaVo
         private void MiniPrompt_Paint(object sender, PaintEventArgs e)
         {
             Color borderColor = Color.FromArgb(255, 119, 121, 138);
-            if (b.hp() == 1)
+            if (CurrentData.DarkModeValue() == 1)
             {
                 borderColor = Color.FromArgb(255, 75, 145, 255);
             }
@@ -340,7 +340,7 @@ namespace CalvaVo
 
         private void UpdateCloudResult()
         {
-            if (!this.lblCloudResult.Text.StartsWith(dq.bys("", 7) + b.gn.GetString(dq.bys("", 3))))
+            if (!this.lblCloudResult.Text.StartsWith(dq.bys("", 7) + CurrentData.RM.GetString(dq.bys("", 3))))
             {
                 return;
             }
@@ -361,17 +361,17 @@ namespace CalvaVo
                 this.lblCloudResult.Text = this.lblCloudResult.Text + dq.bys("", 4);
             }
 
-            if (b.gg.Contains(new Tuple<string, int>(this.processContainer.kq.ProcessHash, 0)))
+            if (CurrentData.CloudVerdicts.Contains(new Tuple<string, int>(this.processContainer.newProcess.ProcessHash, 0)))
             {
-                this.processContainer.kq.WhitelistCloudResult = 0;
-                this.lblCloudResult.Text = dq.bys("", 8) + b.gn.GetString(dq.bys("", 6));
+                this.processContainer.newProcess.WhitelistCloudResult = 0;
+                this.lblCloudResult.Text = dq.bys("", 8) + CurrentData.RM.GetString(dq.bys("", 6));
                 this.lblCloudResult.ForeColor = Color.FromArgb(255, 255, 85, 105);
                 return;
             }
-            if (b.gg.Contains(new Tuple<string, int>(this.processContainer.kq.ProcessHash, 1)))
+            if (CurrentData.CloudVerdicts.Contains(new Tuple<string, int>(this.processContainer.newProcess.ProcessHash, 1)))
             {
-                this.processContainer.kq.WhitelistCloudResult = 1;
-                this.lblCloudResult.Text = dq.bys("", 7) + b.gn.GetString(dq.bys("", 1));
+                this.processContainer.newProcess.WhitelistCloudResult = 1;
+                this.lblCloudResult.Text = dq.bys("", 7) + CurrentData.RM.GetString(dq.bys("", 1));
                 this.lblCloudResult.ForeColor = Color.FromArgb(255, 75, 145, 255);
             }
         }

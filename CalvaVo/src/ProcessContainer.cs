@@ -30,17 +30,6 @@ namespace CalvaVo
         internal string SignerThumbprint = string.Empty;
         internal int DigitalSignatureVoodooVerified;
 
-        // the same members under the names MiniPrompt uses
-        internal ProcessItem kq { get => newProcess; set => newProcess = value; }
-        internal string ks { get => ExecutablePath; set => ExecutablePath = value; }
-        internal string kt { get => RuleID; set => RuleID = value; }
-        internal string li { get => SignerName; set => SignerName = value; }
-        internal bool ku { get => allows; set => allows = value; }
-        internal bool lc { get => InternetIsActive; set => InternetIsActive = value; }
-        internal bool ld { get => ScanAndAllow; set => ScanAndAllow = value; }
-        internal bool ll { get => DigitalSignatureValid; set => DigitalSignatureValid = value; }
-        internal int lm { get => DigitalSignatureVoodooVerified; set => DigitalSignatureVoodooVerified = value; }
-
         public void Dispose()
         {
             Dispose(disposing: true);

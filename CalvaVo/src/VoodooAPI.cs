@@ -19,7 +19,7 @@ namespace CalvaVo
                 if (_api == null)
                 {
                     _api = new CyberLockApi(CurrentData.CyberLockURL);
-                    _api.UserAgent = string.Format("VoodooShieldDesktop/" + CurrentData.AppVersion + " ({0})", Utilities.GetOSVersion());
+                    _api.UserAgent = string.Format("VoodooShieldDesktop/" + CurrentData.CurrentVersionNumber + " ({0})", Utilities.GetOSVersion());
                 }
 
                 if (string.IsNullOrEmpty(_api.MachineKey))

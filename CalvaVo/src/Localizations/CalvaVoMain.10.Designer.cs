@@ -15,7 +15,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Whitelist_all_events_from_the_last_30_days {
             get {
-                return ResourceManager.GetString("Whitelist_all_events_from_the_last_30_days", btr);
+                return ResourceManager.GetString("Whitelist_all_events_from_the_last_30_days", resourceCulture);
             }
         }
         
@@ -24,7 +24,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Whitelist_all_events_from_the_last_7_days {
             get {
-                return ResourceManager.GetString("Whitelist_all_events_from_the_last_7_days", btr);
+                return ResourceManager.GetString("Whitelist_all_events_from_the_last_7_days", resourceCulture);
             }
         }
         
@@ -33,7 +33,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string WhitelistCloud {
             get {
-                return ResourceManager.GetString("WhitelistCloud", btr);
+                return ResourceManager.GetString("WhitelistCloud", resourceCulture);
             }
         }
         
@@ -42,7 +42,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string WhitelistCloud___File_too_large {
             get {
-                return ResourceManager.GetString("WhitelistCloud___File_too_large", btr);
+                return ResourceManager.GetString("WhitelistCloud___File_too_large", resourceCulture);
             }
         }
         
@@ -51,7 +51,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string WhitelistCloud___No_Connection {
             get {
-                return ResourceManager.GetString("WhitelistCloud___No_Connection", btr);
+                return ResourceManager.GetString("WhitelistCloud___No_Connection", resourceCulture);
             }
         }
         
@@ -60,7 +60,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string WhitelistCloud___Offline_Mode {
             get {
-                return ResourceManager.GetString("WhitelistCloud___Offline_Mode", btr);
+                return ResourceManager.GetString("WhitelistCloud___Offline_Mode", resourceCulture);
             }
         }
         
@@ -69,7 +69,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Windows_Firewall {
             get {
-                return ResourceManager.GetString("Windows_Firewall", btr);
+                return ResourceManager.GetString("Windows_Firewall", resourceCulture);
             }
         }
         
@@ -78,7 +78,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Windows_Firewall_auto_reactivation {
             get {
-                return ResourceManager.GetString("Windows_Firewall_auto_reactivation", btr);
+                return ResourceManager.GetString("Windows_Firewall_auto_reactivation", resourceCulture);
             }
         }
         
@@ -87,7 +87,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Windows_Firewall_DefenderGuard {
             get {
-                return ResourceManager.GetString("Windows_Firewall_DefenderGuard", btr);
+                return ResourceManager.GetString("Windows_Firewall_DefenderGuard", resourceCulture);
             }
         }
         
@@ -96,7 +96,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Windows_Security {
             get {
-                return ResourceManager.GetString("Windows_Security", btr);
+                return ResourceManager.GetString("Windows_Security", resourceCulture);
             }
         }
         
@@ -105,7 +105,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Windows_Update {
             get {
-                return ResourceManager.GetString("Windows_Update", btr);
+                return ResourceManager.GetString("Windows_Update", resourceCulture);
             }
         }
         
@@ -114,7 +114,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string WMI {
             get {
-                return ResourceManager.GetString("WMI", btr);
+                return ResourceManager.GetString("WMI", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace CalvaVo.Localizations {
         internal static string Would_you_like_further_instructions_on_how_to_enable_the_CalvaVo_Windows_Sandbox_feature_ {
             get {
                 return ResourceManager.GetString("Would_you_like_further_instructions_on_how_to_enable_the_CalvaVo_Windows_Sandbox_f" +
-                        "eature_", btr);
+                        "eature_", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_activate_your_trial_now_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_activate_your_trial_now_", btr);
+                return ResourceManager.GetString("Would_you_like_to_activate_your_trial_now_", resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_download_and_install_the_new_version_now_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_download_and_install_the_new_version_now_", btr);
+                return ResourceManager.GetString("Would_you_like_to_download_and_install_the_new_version_now_", resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_perform_a_Full_Scan_now_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_perform_a_Full_Scan_now_", btr);
+                return ResourceManager.GetString("Would_you_like_to_perform_a_Full_Scan_now_", resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_permanently_disable_Smart_App_Control_and_enable_WDAC_Lockdown_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_permanently_disable_Smart_App_Control_and_enable_WDAC_Lockdown_", btr);
+                return ResourceManager.GetString("Would_you_like_to_permanently_disable_Smart_App_Control_and_enable_WDAC_Lockdown_", resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_place_WDAC_Lockdown_in_Training_mode_now_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_place_WDAC_Lockdown_in_Training_mode_now_", btr);
+                return ResourceManager.GetString("Would_you_like_to_place_WDAC_Lockdown_in_Training_mode_now_", resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_purchase_CalvaVo_Pro_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_purchase_CalvaVo_Pro_", btr);
+                return ResourceManager.GetString("Would_you_like_to_purchase_CalvaVo_Pro_", resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_register_and_activate_CalvaVo_Pro_now_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_register_and_activate_CalvaVo_Pro_now_", btr);
+                return ResourceManager.GetString("Would_you_like_to_register_and_activate_CalvaVo_Pro_now_", resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_renew_your_CalvaVo_Pro_subscription_now_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_renew_your_CalvaVo_Pro_subscription_now_", btr);
+                return ResourceManager.GetString("Would_you_like_to_renew_your_CalvaVo_Pro_subscription_now_", resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_reset_the {
             get {
-                return ResourceManager.GetString("Would_you_like_to_reset_the", btr);
+                return ResourceManager.GetString("Would_you_like_to_reset_the", resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_restart_your_computer_to_clear_and_repair_the_Protection_History_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_restart_your_computer_to_clear_and_repair_the_Protection_History_", btr);
+                return ResourceManager.GetString("Would_you_like_to_restart_your_computer_to_clear_and_repair_the_Protection_History_", resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Would_you_like_to_restart_your_computer_to_perform_the_Offline_scan_ {
             get {
-                return ResourceManager.GetString("Would_you_like_to_restart_your_computer_to_perform_the_Offline_scan_", btr);
+                return ResourceManager.GetString("Would_you_like_to_restart_your_computer_to_perform_the_Offline_scan_", resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Yes {
             get {
-                return ResourceManager.GetString("Yes", btr);
+                return ResourceManager.GetString("Yes", resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string You_are_running_a_beta_version_of_CalvaVo_and_a_software_upgrade_is_required_ {
             get {
-                return ResourceManager.GetString("You_are_running_a_beta_version_of_CalvaVo_and_a_software_upgrade_is_required_", btr);
+                return ResourceManager.GetString("You_are_running_a_beta_version_of_CalvaVo_and_a_software_upgrade_is_required_", resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string You_have_reached_the_maximum_number_of_seats_for_your_license_ {
             get {
-                return ResourceManager.GetString("You_have_reached_the_maximum_number_of_seats_for_your_license_", btr);
+                return ResourceManager.GetString("You_have_reached_the_maximum_number_of_seats_for_your_license_", resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Your_computer_needs_to_restart_to_clear_and_repair_the_Protection_History_ {
             get {
-                return ResourceManager.GetString("Your_computer_needs_to_restart_to_clear_and_repair_the_Protection_History_", btr);
+                return ResourceManager.GetString("Your_computer_needs_to_restart_to_clear_and_repair_the_Protection_History_", resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Your_computer_needs_to_restart_to_perform_an_Offline_scan_ {
             get {
-                return ResourceManager.GetString("Your_computer_needs_to_restart_to_perform_an_Offline_scan_", btr);
+                return ResourceManager.GetString("Your_computer_needs_to_restart_to_perform_an_Offline_scan_", resourceCulture);
             }
         }
         
@@ -278,7 +278,7 @@ namespace CalvaVo.Localizations {
         internal static string Your_computer_will_not_be_protected_with_CalvaVo_Pro_unless_you_register_the_Trial_or_Pro_Version_ {
             get {
                 return ResourceManager.GetString("Your_computer_will_not_be_protected_with_CalvaVo_Pro_unless_you_register_the_Trial" +
-                        "_or_Pro_Version_", btr);
+                        "_or_Pro_Version_", resourceCulture);
             }
         }
         
@@ -287,7 +287,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Your_CalvaVo_Pro_subscription_will_expire_on {
             get {
-                return ResourceManager.GetString("Your_CalvaVo_Pro_subscription_will_expire_on", btr);
+                return ResourceManager.GetString("Your_CalvaVo_Pro_subscription_will_expire_on", resourceCulture);
             }
         }
         
@@ -296,7 +296,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Your_CalvaVo_Pro_Trial_has_expired_ {
             get {
-                return ResourceManager.GetString("Your_CalvaVo_Pro_Trial_has_expired_", btr);
+                return ResourceManager.GetString("Your_CalvaVo_Pro_Trial_has_expired_", resourceCulture);
             }
         }
         
@@ -305,7 +305,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Your_registration_has_expired_ {
             get {
-                return ResourceManager.GetString("Your_registration_has_expired_", btr);
+                return ResourceManager.GetString("Your_registration_has_expired_", resourceCulture);
             }
         }
         
@@ -314,7 +314,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Zero_trust {
             get {
-                return ResourceManager.GetString("Zero_trust", btr);
+                return ResourceManager.GetString("Zero_trust", resourceCulture);
             }
         }
     }

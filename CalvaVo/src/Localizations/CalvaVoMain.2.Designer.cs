@@ -16,7 +16,7 @@ namespace CalvaVo.Localizations {
                 return ResourceManager.GetString("Audit_mode_won_t_block_or_prevent_apps__scripts__or_files_from_being_modified__However" +
                         "__the_Windows_Event_Log__Defender_Security_Log__will_record_events_as_if_the_fe" +
                         "atures_were_fully_enabled__With_audit_mode__you_can_review_the_event_log_to_see" +
-                        "_what_affect_the_feature_would_have_had_if_it_was_enabled_", btr);
+                        "_what_affect_the_feature_would_have_had_if_it_was_enabled_", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Audit_only {
             get {
-                return ResourceManager.GetString("Audit_only", btr);
+                return ResourceManager.GetString("Audit_only", resourceCulture);
             }
         }
         
@@ -35,7 +35,7 @@ namespace CalvaVo.Localizations {
         internal static string Audit_only___When_the_Audit_only_element_for_a_feature_is_blue__Audit_mode_is_enabled_ {
             get {
                 return ResourceManager.GetString("Audit_only___When_the_Audit_only_element_for_a_feature_is_blue__Audit_mode_is_enabled" +
-                        "_", btr);
+                        "_", resourceCulture);
             }
         }
         
@@ -44,7 +44,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_Allowed {
             get {
-                return ResourceManager.GetString("Auto_Allowed", btr);
+                return ResourceManager.GetString("Auto_Allowed", resourceCulture);
             }
         }
         
@@ -53,7 +53,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_block_paused {
             get {
-                return ResourceManager.GetString("Auto_block_paused", btr);
+                return ResourceManager.GetString("Auto_block_paused", resourceCulture);
             }
         }
         
@@ -62,7 +62,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_Blocked {
             get {
-                return ResourceManager.GetString("Auto_Blocked", btr);
+                return ResourceManager.GetString("Auto_Blocked", resourceCulture);
             }
         }
         
@@ -71,7 +71,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_build_a_folder_or_drive {
             get {
-                return ResourceManager.GetString("Auto_build_a_folder_or_drive", btr);
+                return ResourceManager.GetString("Auto_build_a_folder_or_drive", resourceCulture);
             }
         }
         
@@ -80,7 +80,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_build_C__drive {
             get {
-                return ResourceManager.GetString("Auto_build_C__drive", btr);
+                return ResourceManager.GetString("Auto_build_C__drive", resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_build_policy {
             get {
-                return ResourceManager.GetString("Auto_build_policy", btr);
+                return ResourceManager.GetString("Auto_build_policy", resourceCulture);
             }
         }
         
@@ -98,7 +98,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_build_Program_Files {
             get {
-                return ResourceManager.GetString("Auto_build_Program_Files", btr);
+                return ResourceManager.GetString("Auto_build_Program_Files", resourceCulture);
             }
         }
         
@@ -107,7 +107,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_build_ProgramData {
             get {
-                return ResourceManager.GetString("Auto_build_ProgramData", btr);
+                return ResourceManager.GetString("Auto_build_ProgramData", resourceCulture);
             }
         }
         
@@ -116,7 +116,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_build_user_space {
             get {
-                return ResourceManager.GetString("Auto_build_user_space", btr);
+                return ResourceManager.GetString("Auto_build_user_space", resourceCulture);
             }
         }
         
@@ -125,7 +125,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Auto_Reactivation {
             get {
-                return ResourceManager.GetString("Auto_Reactivation", btr);
+                return ResourceManager.GetString("Auto_Reactivation", resourceCulture);
             }
         }
         
@@ -136,7 +136,7 @@ namespace CalvaVo.Localizations {
             get {
                 return ResourceManager.GetString("Auto_Reactivation___This_feature_automatically_reactivates_Real_time_Protection__C" +
                         "loud_Delivered_Protection_and_the_Windows_Firewall_at_the_specified_time_interv" +
-                        "al_after_the_user_disables_real_time_protections_", btr);
+                        "al_after_the_user_disables_real_time_protections_", resourceCulture);
             }
         }
         
@@ -145,7 +145,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Automatic_sample_submission {
             get {
-                return ResourceManager.GetString("Automatic_sample_submission", btr);
+                return ResourceManager.GetString("Automatic_sample_submission", resourceCulture);
             }
         }
         
@@ -157,7 +157,7 @@ namespace CalvaVo.Localizations {
                 return ResourceManager.GetString("Automatic_sample_submission___This_feature_specifies_how_Microsoft_Defender_checks_" +
                         "for_user_consent_for_certain_samples__If_consent_has_previously_been_granted__M" +
                         "icrosoft_Defender_submits_the_samples__Otherwise__if_Cloud_Delivered_Protection" +
-                        "_is_not_disabled__Microsoft_Defender_prompts_the_user_for_consent_", btr);
+                        "_is_not_disabled__Microsoft_Defender_prompts_the_user_for_consent_", resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Automatically_allow_new_items_that_match_existing_digital_signature {
             get {
-                return ResourceManager.GetString("Automatically_allow_new_items_that_match_existing_digital_signature", btr);
+                return ResourceManager.GetString("Automatically_allow_new_items_that_match_existing_digital_signature", resourceCulture);
             }
         }
         
@@ -175,7 +175,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Average_CPU_utilization_while_scanning {
             get {
-                return ResourceManager.GetString("Average_CPU_utilization_while_scanning", btr);
+                return ResourceManager.GetString("Average_CPU_utilization_while_scanning", resourceCulture);
             }
         }
         
@@ -188,7 +188,7 @@ namespace CalvaVo.Localizations {
                         "tage_CPU_utilization_during_a_scan__This_setting_is_not_a_hard_limit_but_rather" +
                         "_a_guidance_for_the_scanning_engine_to_not_exceed_this_maximum_on_average__Pleas" +
                         "e_note__manually_run_scans_will_ignore_this_setting_and_run_without_any_CPU_limi" +
-                        "ts_", btr);
+                        "ts_", resourceCulture);
             }
         }
         
@@ -197,7 +197,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Basic {
             get {
-                return ResourceManager.GetString("Basic", btr);
+                return ResourceManager.GetString("Basic", resourceCulture);
             }
         }
         
@@ -206,7 +206,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string BDMO {
             get {
-                return ResourceManager.GetString("BDMO", btr);
+                return ResourceManager.GetString("BDMO", resourceCulture);
             }
         }
         
@@ -216,7 +216,7 @@ namespace CalvaVo.Localizations {
         internal static string BDMO__Block_Disk_Modification_Only____When_the_BDMO_element_is_blue__BDMO_mode_is_enabled_ {
             get {
                 return ResourceManager.GetString("BDMO__Block_Disk_Modification_Only____When_the_BDMO_element_is_blue__BDMO_mode_is_e" +
-                        "nabled_", btr);
+                        "nabled_", resourceCulture);
             }
         }
         
@@ -225,7 +225,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Behavior_monitoring {
             get {
-                return ResourceManager.GetString("Behavior_monitoring", btr);
+                return ResourceManager.GetString("Behavior_monitoring", resourceCulture);
             }
         }
         
@@ -234,7 +234,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block {
             get {
-                return ResourceManager.GetString("Block", btr);
+                return ResourceManager.GetString("Block", resourceCulture);
             }
         }
         
@@ -243,7 +243,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block__Safe_ {
             get {
-                return ResourceManager.GetString("Block__Safe_", btr);
+                return ResourceManager.GetString("Block__Safe_", resourceCulture);
             }
         }
         
@@ -252,7 +252,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_abuse_of_exploited_vulnerable_signed_drivers {
             get {
-                return ResourceManager.GetString("Block_abuse_of_exploited_vulnerable_signed_drivers", btr);
+                return ResourceManager.GetString("Block_abuse_of_exploited_vulnerable_signed_drivers", resourceCulture);
             }
         }
         
@@ -261,7 +261,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_Adobe_Reader_from_creating_child_processes {
             get {
-                return ResourceManager.GetString("Block_Adobe_Reader_from_creating_child_processes", btr);
+                return ResourceManager.GetString("Block_Adobe_Reader_from_creating_child_processes", resourceCulture);
             }
         }
         
@@ -270,7 +270,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_all_Office_applications_from_creating_child_processes {
             get {
-                return ResourceManager.GetString("Block_all_Office_applications_from_creating_child_processes", btr);
+                return ResourceManager.GetString("Block_all_Office_applications_from_creating_child_processes", resourceCulture);
             }
         }
         
@@ -279,7 +279,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_at_first_sight {
             get {
-                return ResourceManager.GetString("Block_at_first_sight", btr);
+                return ResourceManager.GetString("Block_at_first_sight", resourceCulture);
             }
         }
         
@@ -289,7 +289,7 @@ namespace CalvaVo.Localizations {
         internal static string Block_credential_stealing_from_the_Windows_local_security_authority_subsystem__lsass_exe_ {
             get {
                 return ResourceManager.GetString("Block_credential_stealing_from_the_Windows_local_security_authority_subsystem__lsass" +
-                        "_exe_", btr);
+                        "_exe_", resourceCulture);
             }
         }
         
@@ -298,7 +298,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_executable_content_from_email_client_and_webmail {
             get {
-                return ResourceManager.GetString("Block_executable_content_from_email_client_and_webmail", btr);
+                return ResourceManager.GetString("Block_executable_content_from_email_client_and_webmail", resourceCulture);
             }
         }
         
@@ -308,7 +308,7 @@ namespace CalvaVo.Localizations {
         internal static string Block_executable_files_from_running_unless_they_meet_a_prevalence__age__or_trusted_list_criteria {
             get {
                 return ResourceManager.GetString("Block_executable_files_from_running_unless_they_meet_a_prevalence__age__or_trusted_l" +
-                        "ist_criteria", btr);
+                        "ist_criteria", resourceCulture);
             }
         }
         
@@ -317,7 +317,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_execution_of_potentially_obfuscated_scripts {
             get {
-                return ResourceManager.GetString("Block_execution_of_potentially_obfuscated_scripts", btr);
+                return ResourceManager.GetString("Block_execution_of_potentially_obfuscated_scripts", resourceCulture);
             }
         }
         
@@ -326,7 +326,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_JavaScript_or_VBScript_from_launching_downloaded_executable_content {
             get {
-                return ResourceManager.GetString("Block_JavaScript_or_VBScript_from_launching_downloaded_executable_content", btr);
+                return ResourceManager.GetString("Block_JavaScript_or_VBScript_from_launching_downloaded_executable_content", resourceCulture);
             }
         }
         
@@ -335,7 +335,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_Office_applications_from_creating_executable_content {
             get {
-                return ResourceManager.GetString("Block_Office_applications_from_creating_executable_content", btr);
+                return ResourceManager.GetString("Block_Office_applications_from_creating_executable_content", resourceCulture);
             }
         }
         
@@ -344,7 +344,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_Office_applications_from_injecting_code_into_other_processes {
             get {
-                return ResourceManager.GetString("Block_Office_applications_from_injecting_code_into_other_processes", btr);
+                return ResourceManager.GetString("Block_Office_applications_from_injecting_code_into_other_processes", resourceCulture);
             }
         }
         
@@ -353,7 +353,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_Office_communication_applications_from_creating_child_processes {
             get {
-                return ResourceManager.GetString("Block_Office_communication_applications_from_creating_child_processes", btr);
+                return ResourceManager.GetString("Block_Office_communication_applications_from_creating_child_processes", resourceCulture);
             }
         }
         
@@ -362,7 +362,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_persistence_through_WMI_event_subscription {
             get {
-                return ResourceManager.GetString("Block_persistence_through_WMI_event_subscription", btr);
+                return ResourceManager.GetString("Block_persistence_through_WMI_event_subscription", resourceCulture);
             }
         }
         
@@ -371,7 +371,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_process_creations_originating_from_PSExec_and_WMI_commands {
             get {
-                return ResourceManager.GetString("Block_process_creations_originating_from_PSExec_and_WMI_commands", btr);
+                return ResourceManager.GetString("Block_process_creations_originating_from_PSExec_and_WMI_commands", resourceCulture);
             }
         }
         
@@ -380,7 +380,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_untrusted_and_unsigned_processes_that_run_from_USB {
             get {
-                return ResourceManager.GetString("Block_untrusted_and_unsigned_processes_that_run_from_USB", btr);
+                return ResourceManager.GetString("Block_untrusted_and_unsigned_processes_that_run_from_USB", resourceCulture);
             }
         }
         
@@ -389,7 +389,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Block_Win32_API_calls_from_Office_macros {
             get {
-                return ResourceManager.GetString("Block_Win32_API_calls_from_Office_macros", btr);
+                return ResourceManager.GetString("Block_Win32_API_calls_from_Office_macros", resourceCulture);
             }
         }
         
@@ -398,7 +398,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Blocking_in {
             get {
-                return ResourceManager.GetString("Blocking_in", btr);
+                return ResourceManager.GetString("Blocking_in", resourceCulture);
             }
         }
         
@@ -408,7 +408,7 @@ namespace CalvaVo.Localizations {
         internal static string By_monitoring_audit_data_and_adding_exclusions_for_necessary_applications__you_can_deploy_attack_surface_reduction_rules_without_reducing_productivity_ {
             get {
                 return ResourceManager.GetString("By_monitoring_audit_data_and_adding_exclusions_for_necessary_applications__you_can_" +
-                        "deploy_attack_surface_reduction_rules_without_reducing_productivity_", btr);
+                        "deploy_attack_surface_reduction_rules_without_reducing_productivity_", resourceCulture);
             }
         }
         
@@ -417,7 +417,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cancel_all_scans {
             get {
-                return ResourceManager.GetString("Cancel_all_scans", btr);
+                return ResourceManager.GetString("Cancel_all_scans", resourceCulture);
             }
         }
         
@@ -426,7 +426,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cancel_policy_update {
             get {
-                return ResourceManager.GetString("Cancel_policy_update", btr);
+                return ResourceManager.GetString("Cancel_policy_update", resourceCulture);
             }
         }
         
@@ -435,7 +435,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cancel_Scan {
             get {
-                return ResourceManager.GetString("Cancel_Scan", btr);
+                return ResourceManager.GetString("Cancel_Scan", resourceCulture);
             }
         }
         
@@ -444,7 +444,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Canceling_scan {
             get {
-                return ResourceManager.GetString("Canceling_scan", btr);
+                return ResourceManager.GetString("Canceling_scan", resourceCulture);
             }
         }
         
@@ -453,7 +453,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Chain_Allowed {
             get {
-                return ResourceManager.GetString("Chain_Allowed", btr);
+                return ResourceManager.GetString("Chain_Allowed", resourceCulture);
             }
         }
         
@@ -462,7 +462,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Change_Password {
             get {
-                return ResourceManager.GetString("Change_Password", btr);
+                return ResourceManager.GetString("Change_Password", resourceCulture);
             }
         }
         
@@ -471,7 +471,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Clean {
             get {
-                return ResourceManager.GetString("Clean", btr);
+                return ResourceManager.GetString("Clean", resourceCulture);
             }
         }
         
@@ -480,7 +480,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Clear_and_repair_Protection_History {
             get {
-                return ResourceManager.GetString("Clear_and_repair_Protection_History", btr);
+                return ResourceManager.GetString("Clear_and_repair_Protection_History", resourceCulture);
             }
         }
     }

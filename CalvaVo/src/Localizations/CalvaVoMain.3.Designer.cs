@@ -20,7 +20,7 @@ namespace CalvaVo.Localizations {
                 return ResourceManager.GetString("Clear_and_repair_Protection_History___Windows_Security_s_Protection_History_" +
                     "can_become_corrupt_on_occasion_and_needs_to_be_repaired___This_feature_allows_y" +
                     "ou_to_clear_and_repair_the_Protection_History_with_a_single_click___A_computer_" +
-                    "reboot_is_required_after_clearing_and_repairing_the_Protection_History_", btr);
+                    "reboot_is_required_after_clearing_and_repairing_the_Protection_History_", resourceCulture);
             }
         }
         
@@ -29,13 +29,13 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Click_to_stop_auto_block {
             get {
-                return ResourceManager.GetString("Click_to_stop_auto_block", btr);
+                return ResourceManager.GetString("Click_to_stop_auto_block", resourceCulture);
             }
         }
 
         internal static string Cloud_check_timeout {
             get {
-                return ResourceManager.GetString("Cloud_check_timeout", btr);
+                return ResourceManager.GetString("Cloud_check_timeout", resourceCulture);
             }
         }
 
@@ -44,7 +44,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cloud_delivered_protection {
             get {
-                return ResourceManager.GetString("Cloud_delivered_protection", btr);
+                return ResourceManager.GetString("Cloud_delivered_protection", resourceCulture);
             }
         }
 
@@ -53,7 +53,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cloud_delivered_protection_auto_reactivation {
             get {
-                return ResourceManager.GetString("Cloud_delivered_protection_auto_reactivation", btr);
+                return ResourceManager.GetString("Cloud_delivered_protection_auto_reactivation", resourceCulture);
             }
         }
         
@@ -62,7 +62,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cloud_delivered_protection_DefenderGuard {
             get {
-                return ResourceManager.GetString("Cloud_delivered_protection_DefenderGuard", btr);
+                return ResourceManager.GetString("Cloud_delivered_protection_DefenderGuard", resourceCulture);
             }
         }
         
@@ -71,7 +71,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Cloud_protection_level {
             get {
-                return ResourceManager.GetString("Cloud_protection_level", btr);
+                return ResourceManager.GetString("Cloud_protection_level", resourceCulture);
             }
         }
 
@@ -80,7 +80,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Command_Line {
             get {
-                return ResourceManager.GetString("Command_Line", btr);
+                return ResourceManager.GetString("Command_Line", resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Command_line_ {
             get {
-                return ResourceManager.GetString("Command_line_", btr);
+                return ResourceManager.GetString("Command_line_", resourceCulture);
             }
         }
         
@@ -98,7 +98,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Confirm_Password {
             get {
-                return ResourceManager.GetString("Confirm_Password", btr);
+                return ResourceManager.GetString("Confirm_Password", resourceCulture);
             }
         }
 
@@ -107,7 +107,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Continue__Y_N {
             get {
-                return ResourceManager.GetString("Continue__Y_N", btr);
+                return ResourceManager.GetString("Continue__Y_N", resourceCulture);
             }
         }
 
@@ -116,7 +116,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Control_Panel {
             get {
-                return ResourceManager.GetString("Control_Panel", btr);
+                return ResourceManager.GetString("Control_Panel", resourceCulture);
             }
         }
 
@@ -125,7 +125,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Controlled_folder_access__ransomware_protection_ {
             get {
-                return ResourceManager.GetString("Controlled_folder_access__ransomware_protection_", btr);
+                return ResourceManager.GetString("Controlled_folder_access__ransomware_protection_", resourceCulture);
             }
         }
 
@@ -134,7 +134,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Copy_analysis_results_to_Windows_clipboard {
             get {
-                return ResourceManager.GetString("Copy_analysis_results_to_Windows_clipboard", btr);
+                return ResourceManager.GetString("Copy_analysis_results_to_Windows_clipboard", resourceCulture);
             }
         }
         
@@ -143,7 +143,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Could_not_open_link_ {
             get {
-                return ResourceManager.GetString("Could_not_open_link_", btr);
+                return ResourceManager.GetString("Could_not_open_link_", resourceCulture);
             }
         }
 
@@ -152,7 +152,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Create_golden_image {
             get {
-                return ResourceManager.GetString("Create_golden_image", btr);
+                return ResourceManager.GetString("Create_golden_image", resourceCulture);
             }
         }
 
@@ -161,7 +161,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Create_path_rules_only {
             get {
-                return ResourceManager.GetString("Create_path_rules_only", btr);
+                return ResourceManager.GetString("Create_path_rules_only", resourceCulture);
             }
         }
 
@@ -170,7 +170,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Create_signer_rules_only {
             get {
-                return ResourceManager.GetString("Create_signer_rules_only", btr);
+                return ResourceManager.GetString("Create_signer_rules_only", resourceCulture);
             }
         }
 
@@ -179,7 +179,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Custom_Profile {
             get {
-                return ResourceManager.GetString("Custom_Profile", btr);
+                return ResourceManager.GetString("Custom_Profile", resourceCulture);
             }
         }
         
@@ -188,7 +188,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Custom_scan {
             get {
-                return ResourceManager.GetString("Custom_scan", btr);
+                return ResourceManager.GetString("Custom_scan", resourceCulture);
             }
         }
 
@@ -197,7 +197,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Dark_mode {
             get {
-                return ResourceManager.GetString("Dark_mode", btr);
+                return ResourceManager.GetString("Dark_mode", resourceCulture);
             }
         }
         
@@ -206,7 +206,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Default {
             get {
-                return ResourceManager.GetString("Default", btr);
+                return ResourceManager.GetString("Default", resourceCulture);
             }
         }
 
@@ -215,7 +215,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Default_Profile {
             get {
-                return ResourceManager.GetString("Default_Profile", btr);
+                return ResourceManager.GetString("Default_Profile", resourceCulture);
             }
         }
 
@@ -224,7 +224,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Defender_Security_Log {
             get {
-                return ResourceManager.GetString("Defender_Security_Log", btr);
+                return ResourceManager.GetString("Defender_Security_Log", resourceCulture);
             }
         }
 
@@ -239,7 +239,7 @@ namespace CalvaVo.Localizations {
                     "_log_under_Applications_and_Services_Logs___Microsoft___Windows___Windows_Defen" +
                     "der___Operational_are_displayed_in_the_Defender_Security_Log___The_events_in_th" +
                     "e_Defender_Security_Log_are_filtered_to_only_display_relevant_events__for_the_l" +
-                    "ast_30_days_", btr);
+                    "ast_30_days_", resourceCulture);
             }
         }
 
@@ -248,7 +248,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string DefenderGuard {
             get {
-                return ResourceManager.GetString("DefenderGuard", btr);
+                return ResourceManager.GetString("DefenderGuard", resourceCulture);
             }
         }
 
@@ -259,7 +259,7 @@ namespace CalvaVo.Localizations {
             get {
                 return ResourceManager.GetString("DefenderGuard___This_feature_actively_monitors_Real_time_Protection__Cloud_Del" +
                     "ivered_Protection_and_the_Windows_Firewall_to_ensure_these_real_time_protection" +
-                    "s_are_not_unknowingly_disabled_by_malware_or_other_software_", btr);
+                    "s_are_not_unknowingly_disabled_by_malware_or_other_software_", resourceCulture);
             }
         }
         
@@ -271,7 +271,7 @@ namespace CalvaVo.Localizations {
                 return ResourceManager.GetString("DefenderGuard___This_feature_actively_monitors_Real_time_Protection__Cloud_Del" +
                     "ivered_Protection_and_the_Windows_Firewall_to_ensure_these_real_time_protection" +
                     "s_are_not_unknowingly_disabled_by_malware_or_other_software___This_feature_is_n" +
-                    "ot_quite_finished_yet__", btr);
+                    "ot_quite_finished_yet__", resourceCulture);
             }
         }
 
@@ -280,7 +280,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo {
             get {
-                return ResourceManager.GetString("CalvaVo", btr);
+                return ResourceManager.GetString("CalvaVo", resourceCulture);
             }
         }
 
@@ -289,7 +289,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Add_Exclusion {
             get {
-                return ResourceManager.GetString("CalvaVo_Add_Exclusion", btr);
+                return ResourceManager.GetString("CalvaVo_Add_Exclusion", resourceCulture);
             }
         }
         
@@ -298,7 +298,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_blocked_this_item_ {
             get {
-                return ResourceManager.GetString("CalvaVo_blocked_this_item_", btr);
+                return ResourceManager.GetString("CalvaVo_blocked_this_item_", resourceCulture);
             }
         }
 
@@ -307,7 +307,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Custom_Profile {
             get {
-                return ResourceManager.GetString("CalvaVo_Custom_Profile", btr);
+                return ResourceManager.GetString("CalvaVo_Custom_Profile", resourceCulture);
             }
         }
 
@@ -316,7 +316,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Delete_All {
             get {
-                return ResourceManager.GetString("CalvaVo_Delete_All", btr);
+                return ResourceManager.GetString("CalvaVo_Delete_All", resourceCulture);
             }
         }
         
@@ -325,7 +325,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Delete_Item {
             get {
-                return ResourceManager.GetString("CalvaVo_Delete_Item", btr);
+                return ResourceManager.GetString("CalvaVo_Delete_Item", resourceCulture);
             }
         }
         
@@ -334,7 +334,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Disable_Smart_App_Control {
             get {
-                return ResourceManager.GetString("CalvaVo_Disable_Smart_App_Control", btr);
+                return ResourceManager.GetString("CalvaVo_Disable_Smart_App_Control", resourceCulture);
             }
         }
         
@@ -344,7 +344,7 @@ namespace CalvaVo.Localizations {
         internal static string CalvaVo_does_not_yet_scan_this_file_type__but_probably_will_in_a_future_release_ {
             get {
                 return ResourceManager.GetString("CalvaVo_does_not_yet_scan_this_file_type__but_probably_will_in_a_future_rel" +
-                    "ease_", btr);
+                    "ease_", resourceCulture);
             }
         }
         
@@ -354,7 +354,7 @@ namespace CalvaVo.Localizations {
         internal static string CalvaVo_failed_to_initialize_one_of_the_required_components___Please_restart_your_computer_to_attempt_repair_of_the_required_components_ {
             get {
                 return ResourceManager.GetString("CalvaVo_failed_to_initialize_one_of_the_required_components___Please_resta" +
-                    "rt_your_computer_to_attempt_repair_of_the_required_components_", btr);
+                    "rt_your_computer_to_attempt_repair_of_the_required_components_", resourceCulture);
             }
         }
 
@@ -363,7 +363,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_False_Positive {
             get {
-                return ResourceManager.GetString("CalvaVo_False_Positive", btr);
+                return ResourceManager.GetString("CalvaVo_False_Positive", resourceCulture);
             }
         }
         
@@ -372,7 +372,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Full_Scan {
             get {
-                return ResourceManager.GetString("CalvaVo_Full_Scan", btr);
+                return ResourceManager.GetString("CalvaVo_Full_Scan", resourceCulture);
             }
         }
         
@@ -381,7 +381,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_is_analyzing_ {
             get {
-                return ResourceManager.GetString("CalvaVo_is_analyzing_", btr);
+                return ResourceManager.GetString("CalvaVo_is_analyzing_", resourceCulture);
             }
         }
 
@@ -390,7 +390,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_is_in_Prompt_Lockdown_mode_ {
             get {
-                return ResourceManager.GetString("CalvaVo_is_in_Prompt_Lockdown_mode_", btr);
+                return ResourceManager.GetString("CalvaVo_is_in_Prompt_Lockdown_mode_", resourceCulture);
             }
         }
 
@@ -400,7 +400,7 @@ namespace CalvaVo.Localizations {
         internal static string CalvaVo_is_not_able_to_connect_to_the_CalvaVo_driver__please_reboot_your_computer_to_start_CalvaVo_ {
             get {
                 return ResourceManager.GetString("CalvaVo_is_not_able_to_connect_to_the_CalvaVo_driver__please_reboot_your" +
-                    "_computer_to_start_CalvaVo_", btr);
+                    "_computer_to_start_CalvaVo_", resourceCulture);
             }
         }
 
@@ -410,7 +410,7 @@ namespace CalvaVo.Localizations {
         internal static string CalvaVo_is_not_able_to_connect_to_the_CalvaVoService__please_restart_your_computer_to_start_CalvaVo_ {
             get {
                 return ResourceManager.GetString("CalvaVo_is_not_able_to_connect_to_the_CalvaVoService__please_restart_you" +
-                    "r_computer_to_start_CalvaVo_", btr);
+                    "r_computer_to_start_CalvaVo_", resourceCulture);
             }
         }
         
@@ -419,7 +419,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_is_unable_to_communicate_with_the_server_ {
             get {
-                return ResourceManager.GetString("CalvaVo_is_unable_to_communicate_with_the_server_", btr);
+                return ResourceManager.GetString("CalvaVo_is_unable_to_communicate_with_the_server_", resourceCulture);
             }
         }
 
@@ -428,7 +428,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_is_unable_to_communicate_with_the_server_to_apply_Custom_Profile_ {
             get {
-                return ResourceManager.GetString("CalvaVo_is_unable_to_communicate_with_the_server_to_apply_Custom_Profile_", btr);
+                return ResourceManager.GetString("CalvaVo_is_unable_to_communicate_with_the_server_to_apply_Custom_Profile_", resourceCulture);
             }
         }
 
@@ -437,7 +437,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Kernel_Lockdown {
             get {
-                return ResourceManager.GetString("CalvaVo_Kernel_Lockdown", btr);
+                return ResourceManager.GetString("CalvaVo_Kernel_Lockdown", resourceCulture);
             }
         }
 
@@ -446,7 +446,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Password {
             get {
-                return ResourceManager.GetString("CalvaVo_Password", btr);
+                return ResourceManager.GetString("CalvaVo_Password", resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace CalvaVo.Localizations {
             get {
                 return ResourceManager.GetString("CalvaVo_Pro_also_includes_a_customized_version_of_the_Microsoft_WDAC_Wizar" +
                     "d_that_allows_you_to_effortlessly_create_WDAC_policies_from_scratch_that_are_au" +
-                    "tomatically_deployed_within_CalvaVo_Pro_", btr);
+                    "tomatically_deployed_within_CalvaVo_Pro_", resourceCulture);
             }
         }
 
@@ -466,7 +466,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Pro_is_unable_to_connect_to_the_internet_ {
             get {
-                return ResourceManager.GetString("CalvaVo_Pro_is_unable_to_connect_to_the_internet_", btr);
+                return ResourceManager.GetString("CalvaVo_Pro_is_unable_to_connect_to_the_internet_", resourceCulture);
             }
         }
 
@@ -475,7 +475,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Pro_is_unable_to_connect_to_the_internet_to_activate_your_Trial_ {
             get {
-                return ResourceManager.GetString("CalvaVo_Pro_is_unable_to_connect_to_the_internet_to_activate_your_Trial_", btr);
+                return ResourceManager.GetString("CalvaVo_Pro_is_unable_to_connect_to_the_internet_to_activate_your_Trial_", resourceCulture);
             }
         }
 
@@ -484,7 +484,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Pro_Login {
             get {
-                return ResourceManager.GetString("CalvaVo_Pro_Login", btr);
+                return ResourceManager.GetString("CalvaVo_Pro_Login", resourceCulture);
             }
         }
 
@@ -493,7 +493,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string CalvaVo_Pro_Registration {
             get {
-                return ResourceManager.GetString("CalvaVo_Pro_Registration", btr);
+                return ResourceManager.GetString("CalvaVo_Pro_Registration", resourceCulture);
             }
         }
     }

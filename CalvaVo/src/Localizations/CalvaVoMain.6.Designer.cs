@@ -14,147 +14,147 @@ namespace CalvaVo.Localizations {
             get {
                 return ResourceManager.GetString("In_order_to_run_the_CalvaVo_Pro_Trial__please_use_the_box_on_the_right_a" +
                         "nd_enter_a_valid_email_address__then_click_the_Register_CalvaVo_Pro_Trial_bu" +
-                        "tton_", btr);
+                        "tton_", resourceCulture);
             }
         }
 
         internal static string
    In_order_to_update_the_policies__WDAC_Lockdown_must_be_placed_in_Audit_Mode_ {
             get {
-                return ResourceManager.GetString("In_order_to_update_the_policies__WDAC_Lockdown_must_be_placed_in_Audit_Mode_", btr);
+                return ResourceManager.GetString("In_order_to_update_the_policies__WDAC_Lockdown_must_be_placed_in_Audit_Mode_", resourceCulture);
             }
         }
 
         internal static string
    Incorrect_Password_ {
             get {
-                return ResourceManager.GetString("Incorrect_Password_", btr);
+                return ResourceManager.GetString("Incorrect_Password_", resourceCulture);
             }
         }
 
         internal static string
    Insufficient_tokens {
             get {
-                return ResourceManager.GetString("Insufficient_tokens", btr);
+                return ResourceManager.GetString("Insufficient_tokens", resourceCulture);
             }
         }
 
         internal static string
    Interactive {
             get {
-                return ResourceManager.GetString("Interactive", btr);
+                return ResourceManager.GetString("Interactive", resourceCulture);
             }
         }
 
         internal static string
    Interactive_Profile {
             get {
-                return ResourceManager.GetString("Interactive_Profile", btr);
+                return ResourceManager.GetString("Interactive_Profile", resourceCulture);
             }
         }
 
         internal static string
    Internet_connection_not_detected_ {
             get {
-                return ResourceManager.GetString("Internet_connection_not_detected_", btr);
+                return ResourceManager.GetString("Internet_connection_not_detected_", resourceCulture);
             }
         }
 
         internal static string
    Internet_Down {
             get {
-                return ResourceManager.GetString("Internet_Down", btr);
+                return ResourceManager.GetString("Internet_Down", resourceCulture);
             }
         }
 
         internal static string
    Invalid_email_address_ {
             get {
-                return ResourceManager.GetString("Invalid_email_address_", btr);
+                return ResourceManager.GetString("Invalid_email_address_", resourceCulture);
             }
         }
 
         internal static string
    Invalid_email_address_or_password_ {
             get {
-                return ResourceManager.GetString("Invalid_email_address_or_password_", btr);
+                return ResourceManager.GetString("Invalid_email_address_or_password_", resourceCulture);
             }
         }
 
         internal static string
    is_registered_as_a_CalvaVo_Pro_account_ {
             get {
-                return ResourceManager.GetString("is_registered_as_a_CalvaVo_Pro_account_", btr);
+                return ResourceManager.GetString("is_registered_as_a_CalvaVo_Pro_account_", resourceCulture);
             }
         }
 
         internal static string
    Kernel_Lockdown {
             get {
-                return ResourceManager.GetString("Kernel_Lockdown", btr);
+                return ResourceManager.GetString("Kernel_Lockdown", resourceCulture);
             }
         }
 
         internal static string
    Language {
             get {
-                return ResourceManager.GetString("Language", btr);
+                return ResourceManager.GetString("Language", resourceCulture);
             }
         }
 
         internal static string
    Last_update_ {
             get {
-                return ResourceManager.GetString("Last_update_", btr);
+                return ResourceManager.GetString("Last_update_", resourceCulture);
             }
         }
 
         internal static string
    Last_update__removing {
             get {
-                return ResourceManager.GetString("Last_update__removing", btr);
+                return ResourceManager.GetString("Last_update__removing", resourceCulture);
             }
         }
 
         internal static string
    Last_update__updating {
             get {
-                return ResourceManager.GetString("Last_update__updating", btr);
+                return ResourceManager.GetString("Last_update__updating", resourceCulture);
             }
         }
 
         internal static string
    Less_info {
             get {
-                return ResourceManager.GetString("Less_info", btr);
+                return ResourceManager.GetString("Less_info", resourceCulture);
             }
         }
 
         internal static string
    License_expires_ {
             get {
-                return ResourceManager.GetString("License_expires_", btr);
+                return ResourceManager.GetString("License_expires_", resourceCulture);
             }
         }
 
         internal static string
    Load_Custom_Profile {
             get {
-                return ResourceManager.GetString("Load_Custom_Profile", btr);
+                return ResourceManager.GetString("Load_Custom_Profile", resourceCulture);
             }
         }
 
         internal static string
    Lockdown {
             get {
-                return ResourceManager.GetString("Lockdown", btr);
+                return ResourceManager.GetString("Lockdown", resourceCulture);
             }
         }
 
         internal static string
    Low_CPU_priority {
             get {
-                return ResourceManager.GetString("Low_CPU_priority", btr);
+                return ResourceManager.GetString("Low_CPU_priority", resourceCulture);
             }
         }
 
@@ -162,42 +162,42 @@ namespace CalvaVo.Localizations {
    Low_CPU_Priority___This_feature_allows_you_to_enable_or_disable_low_CPU_priority_for_scheduled_scans_ {
             get {
                 return ResourceManager.GetString("Low_CPU_Priority___This_feature_allows_you_to_enable_or_disable_low_CPU_pr" +
-                        "iority_for_scheduled_scans_", btr);
+                        "iority_for_scheduled_scans_", resourceCulture);
             }
         }
 
         internal static string
    Low_threat {
             get {
-                return ResourceManager.GetString("Low_threat", btr);
+                return ResourceManager.GetString("Low_threat", resourceCulture);
             }
         }
 
         internal static string
    Machine_ID_ {
             get {
-                return ResourceManager.GetString("Machine_ID_", btr);
+                return ResourceManager.GetString("Machine_ID_", resourceCulture);
             }
         }
 
         internal static string
    Machine_ID__Cannot_retrieve_MachineID_ {
             get {
-                return ResourceManager.GetString("Machine_ID__Cannot_retrieve_MachineID_", btr);
+                return ResourceManager.GetString("Machine_ID__Cannot_retrieve_MachineID_", resourceCulture);
             }
         }
 
         internal static string
    Machine_Name_ {
             get {
-                return ResourceManager.GetString("Machine_Name_", btr);
+                return ResourceManager.GetString("Machine_Name_", resourceCulture);
             }
         }
 
         internal static string
    Manage_exclusions {
             get {
-                return ResourceManager.GetString("Manage_exclusions", btr);
+                return ResourceManager.GetString("Manage_exclusions", resourceCulture);
             }
         }
 
@@ -206,14 +206,14 @@ namespace CalvaVo.Localizations {
             get {
                 return ResourceManager.GetString("Manage_Exclusions___The_feature_allows_you_to_quickly_and_easily_manage_and" +
                         "_remove_File___Folder__File_type__Process_and_Attack_Surface_Reduction_exclusio" +
-                        "ns_", btr);
+                        "ns_", resourceCulture);
             }
         }
 
         internal static string
    Maximum_number_of_seats_reached_ {
             get {
-                return ResourceManager.GetString("Maximum_number_of_seats_reached_", btr);
+                return ResourceManager.GetString("Maximum_number_of_seats_reached_", resourceCulture);
             }
         }
 
@@ -223,28 +223,28 @@ namespace CalvaVo.Localizations {
                 return ResourceManager.GetString("Microsoft_Defender_is_not_currently_set_as_the_primary_security_provider_" +
                         "__If_you_wish_to_utilize_all_of_the_features_that_CalvaVo_has_to_offer__pleas" +
                         "e_uninstall_third_party_antivirus_software_or_set_Microsoft_Defender_as_the_pri" +
-                        "mary_security_provider_", btr);
+                        "mary_security_provider_", resourceCulture);
             }
         }
 
         internal static string
    Microsoft_Defender_Offline_scan {
             get {
-                return ResourceManager.GetString("Microsoft_Defender_Offline_scan", btr);
+                return ResourceManager.GetString("Microsoft_Defender_Offline_scan", resourceCulture);
             }
         }
 
         internal static string
    Microsoft_Defender_signatures_ {
             get {
-                return ResourceManager.GetString("Microsoft_Defender_signatures_", btr);
+                return ResourceManager.GetString("Microsoft_Defender_signatures_", resourceCulture);
             }
         }
 
         internal static string
    Microsoft_Defender_will_notify_you_if_a_threat_was_detected_ {
             get {
-                return ResourceManager.GetString("Microsoft_Defender_will_notify_you_if_a_threat_was_detected_", btr);
+                return ResourceManager.GetString("Microsoft_Defender_will_notify_you_if_a_threat_was_detected_", resourceCulture);
             }
         }
 
@@ -254,7 +254,7 @@ namespace CalvaVo.Localizations {
                 return ResourceManager.GetString("Microsoft_Defender_will_send_notifications_with_critical_information_abou" +
                         "t_the_health_and_security_of_your_device__and_is_also_able_to_send_enhanced_not" +
                         "ifications_to_ensure_you_are_informed_about_the_health_of_your_PC___You_can_spe" +
-                        "cify_which_informational_notifications_you_would_like_to_receive_", btr);
+                        "cify_which_informational_notifications_you_would_like_to_receive_", resourceCulture);
             }
         }
 
@@ -262,7 +262,7 @@ namespace CalvaVo.Localizations {
    Microsoft_Smart_App_Control_is_currently_in_Enforcement_Mode_on_your_computer_and_must_be_permanently_disabled_in_order_to_enable_WDAC_Lockdown_ {
             get {
                 return ResourceManager.GetString("Microsoft_Smart_App_Control_is_currently_in_Enforcement_Mode_on_your_compu" +
-                        "ter_and_must_be_permanently_disabled_in_order_to_enable_WDAC_Lockdown_", btr);
+                        "ter_and_must_be_permanently_disabled_in_order_to_enable_WDAC_Lockdown_", resourceCulture);
             }
         }
 
@@ -270,105 +270,105 @@ namespace CalvaVo.Localizations {
    Microsoft_Smart_App_Control_is_currently_in_Evaluation_Mode_on_your_computer_and_must_be_permanently_disabled_in_order_to_enable_WDAC_Lockdown_ {
             get {
                 return ResourceManager.GetString("Microsoft_Smart_App_Control_is_currently_in_Evaluation_Mode_on_your_comput" +
-                        "er_and_must_be_permanently_disabled_in_order_to_enable_WDAC_Lockdown_", btr);
+                        "er_and_must_be_permanently_disabled_in_order_to_enable_WDAC_Lockdown_", resourceCulture);
             }
         }
 
         internal static string
    minutes {
             get {
-                return ResourceManager.GetString("minutes", btr);
+                return ResourceManager.GetString("minutes", resourceCulture);
             }
         }
 
         internal static string
    Miscellaneous {
             get {
-                return ResourceManager.GetString("Miscellaneous", btr);
+                return ResourceManager.GetString("Miscellaneous", resourceCulture);
             }
         }
 
         internal static string
    Moderate {
             get {
-                return ResourceManager.GetString("Moderate", btr);
+                return ResourceManager.GetString("Moderate", resourceCulture);
             }
         }
 
         internal static string
    Moderate_threat {
             get {
-                return ResourceManager.GetString("Moderate_threat", btr);
+                return ResourceManager.GetString("Moderate_threat", resourceCulture);
             }
         }
 
         internal static string
    More_info {
             get {
-                return ResourceManager.GetString("More_info", btr);
+                return ResourceManager.GetString("More_info", resourceCulture);
             }
         }
 
         internal static string
    Network_protection {
             get {
-                return ResourceManager.GetString("Network_protection", btr);
+                return ResourceManager.GetString("Network_protection", resourceCulture);
             }
         }
 
         internal static string
    No {
             get {
-                return ResourceManager.GetString("No", btr);
+                return ResourceManager.GetString("No", resourceCulture);
             }
         }
 
         internal static string
    No_Action {
             get {
-                return ResourceManager.GetString("No_Action", btr);
+                return ResourceManager.GetString("No_Action", resourceCulture);
             }
         }
 
         internal static string
    No_analysis_report_available_ {
             get {
-                return ResourceManager.GetString("No_analysis_report_available_", btr);
+                return ResourceManager.GetString("No_analysis_report_available_", resourceCulture);
             }
         }
 
         internal static string
    No_Connection {
             get {
-                return ResourceManager.GetString("No_Connection", btr);
+                return ResourceManager.GetString("No_Connection", resourceCulture);
             }
         }
 
         internal static string
    Not_Available {
             get {
-                return ResourceManager.GetString("Not_Available", btr);
+                return ResourceManager.GetString("Not_Available", resourceCulture);
             }
         }
 
         internal static string
    Not_Safe {
             get {
-                return ResourceManager.GetString("Not_Safe", btr);
+                return ResourceManager.GetString("Not_Safe", resourceCulture);
             }
         }
 
         internal static string
    Not_signed_ {
             get {
-                return ResourceManager.GetString("Not_signed_", btr);
+                return ResourceManager.GetString("Not_signed_", resourceCulture);
             }
         }
 
         internal static string
    Notifications {
             get {
-                return ResourceManager.GetString("Notifications", btr);
+                return ResourceManager.GetString("Notifications", resourceCulture);
             }
         }
 
@@ -377,35 +377,35 @@ namespace CalvaVo.Localizations {
             get {
                 return ResourceManager.GetString("Obviously__the_Prevent_malware_from_ever_infecting_this_system_feature_is_" +
                         "intended_for_entertainment_purposes_only__but_if_you_would_like_to_try_the_only" +
-                        "_toggling_computer_lock__please_visit_", btr);
+                        "_toggling_computer_lock__please_visit_", resourceCulture);
             }
         }
 
         internal static string
    Office____Apps {
             get {
-                return ResourceManager.GetString("Office____Apps", btr);
+                return ResourceManager.GetString("Office____Apps", resourceCulture);
             }
         }
 
         internal static string
    Offline_scan {
             get {
-                return ResourceManager.GetString("Offline_scan", btr);
+                return ResourceManager.GetString("Offline_scan", resourceCulture);
             }
         }
 
         internal static string
    OK {
             get {
-                return ResourceManager.GetString("OK", btr);
+                return ResourceManager.GetString("OK", resourceCulture);
             }
         }
 
         internal static string
    ON {
             get {
-                return ResourceManager.GetString("ON", btr);
+                return ResourceManager.GetString("ON", resourceCulture);
             }
         }
 
@@ -413,112 +413,112 @@ namespace CalvaVo.Localizations {
    Once_the_policies_are_built__WDAC_Lockdown_will_automatically_return_to_the_following_mode_ {
             get {
                 return ResourceManager.GetString("Once_the_policies_are_built__WDAC_Lockdown_will_automatically_return_to_th" +
-                        "e_following_mode_", btr);
+                        "e_following_mode_", resourceCulture);
             }
         }
 
         internal static string
    Open_Code_Integrity_Active_Policies_Folder {
             get {
-                return ResourceManager.GetString("Open_Code_Integrity_Active_Policies_Folder", btr);
+                return ResourceManager.GetString("Open_Code_Integrity_Active_Policies_Folder", resourceCulture);
             }
         }
 
         internal static string
    Open_User_Policies_Folder {
             get {
-                return ResourceManager.GetString("Open_User_Policies_Folder", btr);
+                return ResourceManager.GetString("Open_User_Policies_Folder", resourceCulture);
             }
         }
 
         internal static string
    Open_with {
             get {
-                return ResourceManager.GetString("Open_with", btr);
+                return ResourceManager.GetString("Open_with", resourceCulture);
             }
         }
 
         internal static string
    Parent_process_ {
             get {
-                return ResourceManager.GetString("Parent_process_", btr);
+                return ResourceManager.GetString("Parent_process_", resourceCulture);
             }
         }
 
         internal static string
    Parent_process_path_ {
             get {
-                return ResourceManager.GetString("Parent_process_path_", btr);
+                return ResourceManager.GetString("Parent_process_path_", resourceCulture);
             }
         }
 
         internal static string
    Password {
             get {
-                return ResourceManager.GetString("Password", btr);
+                return ResourceManager.GetString("Password", resourceCulture);
             }
         }
 
         internal static string
    Password__not_required_if_using_product_key_ {
             get {
-                return ResourceManager.GetString("Password__not_required_if_using_product_key_", btr);
+                return ResourceManager.GetString("Password__not_required_if_using_product_key_", resourceCulture);
             }
         }
 
         internal static string
    Passwords_do_not_match_ {
             get {
-                return ResourceManager.GetString("Passwords_do_not_match_", btr);
+                return ResourceManager.GetString("Passwords_do_not_match_", resourceCulture);
             }
         }
 
         internal static string
    Path_Exclusion {
             get {
-                return ResourceManager.GetString("Path_Exclusion", btr);
+                return ResourceManager.GetString("Path_Exclusion", resourceCulture);
             }
         }
 
         internal static string
    PayPal {
             get {
-                return ResourceManager.GetString("PayPal", btr);
+                return ResourceManager.GetString("PayPal", resourceCulture);
             }
         }
 
         internal static string
    Performing_custom_scan {
             get {
-                return ResourceManager.GetString("Performing_custom_scan", btr);
+                return ResourceManager.GetString("Performing_custom_scan", resourceCulture);
             }
         }
 
         internal static string
    Performing_custom_scan_on {
             get {
-                return ResourceManager.GetString("Performing_custom_scan_on", btr);
+                return ResourceManager.GetString("Performing_custom_scan_on", resourceCulture);
             }
         }
 
         internal static string
    Performing_full_scan {
             get {
-                return ResourceManager.GetString("Performing_full_scan", btr);
+                return ResourceManager.GetString("Performing_full_scan", resourceCulture);
             }
         }
 
         internal static string
    Performing_quick_scan {
             get {
-                return ResourceManager.GetString("Performing_quick_scan", btr);
+                return ResourceManager.GetString("Performing_quick_scan", resourceCulture);
             }
         }
 
         internal static string
    Please_check_your_internet_connection_and_try_again_ {
             get {
-                return ResourceManager.GetString("Please_check_your_internet_connection_and_try_again_", btr);
+                return ResourceManager.GetString("Please_check_your_internet_connection_and_try_again_", resourceCulture);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_either_register_as_a_CalvaVo_Pro_account_using_the_email_and_password_boxes_on_the_left_or_use_a_different_email_address_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 7), btr);
+                return ResourceManager.GetString(fq.cqa("", 7), resourceCulture);
             }
         }
         
@@ -21,7 +21,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_ensure_that_you_have_entered_the_correct_email_address_and_password_OR_Product_Key_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
         
@@ -30,7 +30,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_ensure_that_your_device_is_connected_to_the_internet_and_that_a_firewall_is_not_blocking_CalvaVo_Pro_s_communication_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
         
@@ -39,7 +39,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_Enter_CalvaVo_Password {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -48,7 +48,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_enter_your_email_address_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -57,7 +57,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_enter_your_password_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -66,7 +66,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_purchase_additional_licenses_to_confirm_your_registration_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -75,7 +75,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_remember_to_click_the__i__at_the_bottom_right_of_each_panel_for_more_information_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -84,7 +84,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_remove_inactive_devices_from_the_Web_Management_Console__www_cyberlock_global__or_purchase_additional_licenses_to_confirm_your_registration_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -93,7 +93,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_renew_your_registration_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_select_a_Security_Profile {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_select_at_least_one_directory_to_scan_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -120,7 +120,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_select_the_initial_Security_Profile {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -129,7 +129,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Please_Set_CalvaVo_Password {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -138,7 +138,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Policy_update_complete {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -147,7 +147,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Prefer_signer_rules__path_fallback {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -156,7 +156,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Prevent_malware_from_ever_infecting_this_system {
             get {
-                return ResourceManager.GetString(fq.cqa("", 7), btr);
+                return ResourceManager.GetString(fq.cqa("", 7), resourceCulture);
             }
         }
         
@@ -165,7 +165,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Privacy {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -174,7 +174,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Process {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -183,7 +183,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Process_exclusions {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -192,7 +192,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Process_hash_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 7), btr);
+                return ResourceManager.GetString(fq.cqa("", 7), resourceCulture);
             }
         }
         
@@ -201,7 +201,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Process_path_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Prompt {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -219,7 +219,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Protected_folders {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -228,7 +228,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Protection_History___Quarantine {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
         
@@ -237,7 +237,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Protection_History___Quarantine___This_feature_is_a_direct_link_to_Protection_History_in_Windows_Security_Settings__so_you_can_view_the_latest_protection_actions_and_recommendations_from_Windows_Security_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -246,7 +246,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Protection_Off {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -255,7 +255,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string PUA_protection {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -264,7 +264,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Publisher_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -274,7 +274,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Publisher__Not_signed_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
         
@@ -283,7 +283,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Purchase_a_License_Online {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -292,7 +292,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Quarantine {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -301,7 +301,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Quarantined {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -310,7 +310,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Quick_scan {
             get {
-                return ResourceManager.GetString(fq.cqa("", 7), btr);
+                return ResourceManager.GetString(fq.cqa("", 7), resourceCulture);
             }
         }
         
@@ -319,7 +319,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Real_time_protection {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -328,7 +328,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Real_time_protection_auto_reactivation {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
         
@@ -337,7 +337,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Real_time_protection_DefenderGuard {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -346,7 +346,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Realtime {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -355,7 +355,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Recent_activity_and_scan_results {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -364,7 +364,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Recommended {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -373,7 +373,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Recommended_Profile {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Register_CalvaVo_Pro {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -391,7 +391,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Register_CalvaVo_Pro_Trial {
             get {
-                return ResourceManager.GetString(fq.cqa("", 4), btr);
+                return ResourceManager.GetString(fq.cqa("", 4), resourceCulture);
             }
         }
         
@@ -400,7 +400,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Registration_Confirmed_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -409,7 +409,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Registration_Error_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -418,7 +418,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Remove {
             get {
-                return ResourceManager.GetString(fq.cqa("", 7), btr);
+                return ResourceManager.GetString(fq.cqa("", 7), resourceCulture);
             }
         }
         
@@ -427,7 +427,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Remove_allowed_app {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -436,7 +436,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Remove_exclusions {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -445,7 +445,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Remove_protected_folder {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_Command_Lines {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -463,7 +463,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_Microsoft_Defender_signatures {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -472,7 +472,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_signatures {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -481,7 +481,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_signatures__current_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -490,7 +490,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_signatures__Internet_down_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 4), btr);
+                return ResourceManager.GetString(fq.cqa("", 4), resourceCulture);
             }
         }
         
@@ -499,7 +499,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_signatures__removing_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -508,7 +508,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_signatures__updating_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -517,7 +517,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_User_Policies {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
         
@@ -526,7 +526,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_User_Policies__resetting_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 4), btr);
+                return ResourceManager.GetString(fq.cqa("", 4), resourceCulture);
             }
         }
         
@@ -535,7 +535,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Reset_Whitelist {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -544,7 +544,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Run_file_in_Windows_Sandbox {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -553,7 +553,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Safe {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -562,7 +562,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Sandboxed {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -571,7 +571,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Save_Custom_Profile {
             get {
-                return ResourceManager.GetString(fq.cqa("", 0), btr);
+                return ResourceManager.GetString(fq.cqa("", 0), resourceCulture);
             }
         }
         
@@ -580,7 +580,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan {
             get {
-                return ResourceManager.GetString(fq.cqa("", 4), btr);
+                return ResourceManager.GetString(fq.cqa("", 4), resourceCulture);
             }
         }
         
@@ -589,7 +589,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_all_downloaded_files_and_attachments {
             get {
-                return ResourceManager.GetString(fq.cqa("", 1), btr);
+                return ResourceManager.GetString(fq.cqa("", 1), resourceCulture);
             }
         }
         
@@ -598,7 +598,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_archives {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -607,7 +607,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_complete_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 2), btr);
+                return ResourceManager.GetString(fq.cqa("", 2), resourceCulture);
             }
         }
         
@@ -616,7 +616,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_email {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -625,7 +625,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_email___This_feature_Indicates_whether_Microsoft_Defender_parses_the_mailbox_and_mail_files__according_to_their_specific_format__in_order_to_analyze_mail_bodies_and_attachments__Microsoft_Defender_supports_several_formats__including__pst___dbx___mbx___mime__and__binhex_ {
             get {
-                return ResourceManager.GetString(fq.cqa("", 8), btr);
+                return ResourceManager.GetString(fq.cqa("", 8), resourceCulture);
             }
         }
         
@@ -634,7 +634,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_lasted {
             get {
-                return ResourceManager.GetString(fq.cqa("", 3), btr);
+                return ResourceManager.GetString(fq.cqa("", 3), resourceCulture);
             }
         }
         
@@ -643,7 +643,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_lasted_1_hour_and {
             get {
-                return ResourceManager.GetString(fq.cqa("", 7), btr);
+                return ResourceManager.GetString(fq.cqa("", 7), resourceCulture);
             }
         }
         
@@ -652,7 +652,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_lasted_1_second {
             get {
-                return ResourceManager.GetString(fq.cqa("", 6), btr);
+                return ResourceManager.GetString(fq.cqa("", 6), resourceCulture);
             }
         }
         
@@ -661,7 +661,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_mapped_network_drives {
             get {
-                return ResourceManager.GetString(fq.cqa("", 4), btr);
+                return ResourceManager.GetString(fq.cqa("", 4), resourceCulture);
             }
         }
         
@@ -670,7 +670,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_network_files {
             get {
-                return ResourceManager.GetString(fq.cqa("", 4), btr);
+                return ResourceManager.GetString(fq.cqa("", 4), resourceCulture);
             }
         }
         
@@ -679,7 +679,7 @@ namespace CalvaVo.Localizations {
         /// </summary>
         internal static string Scan_non_whitelisted_files_before_automatically_allowing {
             get {
-                return ResourceManager.GetString(fq.cqa("", 5), btr);
+                return ResourceManager.GetString(fq.cqa("", 5), resourceCulture);
             }
         }
     }

@@ -17,7 +17,6 @@ namespace CalvaVo.Localizations {
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
-        private static global::System.Globalization.CultureInfo btr => resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal CalvaVoMain() {
