@@ -80,7 +80,7 @@ namespace CalvaVo
                 CurrentData.WriteHKURegistryValue($@"{WindowsIdentity.GetCurrent().User.ToString()}\SOFTWARE\Microsoft\Windows\CurrentVersion\Notifications\Settings\ThreatNotificationAndRemediation", "", "Enabled", 4);
 
                 this.chkControlledFolderAccess.Checked = false;
-                this.SetControlsEnabled(false);
+                this.SetControlledFolderAccessOptionsEnabled(false);
                 this.chkNetworkProtection.Checked = true;
                 this.lblNetworkProtectionAuditMode.ForeColor = this.alertColor;
                 this.lblNetworkProtectionAuditMode.Visible = true;

@@ -9,7 +9,7 @@ namespace CalvaVo
 	{
 		private async void AuditPeriodSelectionChanged(object sender, EventArgs e)
 		{
-			if (!agu)
+			if (!handlersEnabled)
 			{
 				return;
 			}
@@ -36,13 +36,13 @@ namespace CalvaVo
 				{
 					return;
 				}
-				await awl(1);
+				await SetWdacModeAsync(1);
 			}
 			CurrentData.WDACPolicyUpdating = true;
 			CurrentData.BuildingWDACPolicy = true;
 			aux.Enabled = true;
 			BeginInvoke(new Action(ayo));
-			aul.ForeColor = ahh;
+			aul.ForeColor = updatingColor;
 			avm.Top = aul.Top + 3;
 			avm.Visible = true;
 			switch (aul.SelectedIndex)
@@ -66,7 +66,7 @@ namespace CalvaVo
 		{
 			br state = new br();
 			state.ccb = this;
-			if (!agu)
+			if (!handlersEnabled)
 			{
 				return;
 			}
@@ -103,10 +103,10 @@ namespace CalvaVo
 			{
 				if (agj != -1)
 				{
-					await awl(1);
+					await SetWdacModeAsync(1);
 				}
 				BeginInvoke(new Action(state.ccd));
-				avb.ForeColor = ahh;
+				avb.ForeColor = updatingColor;
 				avm.Top = avb.Top + 3;
 				avm.Visible = true;
 				aux.Enabled = true;
@@ -126,10 +126,10 @@ namespace CalvaVo
 				{
 					if (agj != -1)
 					{
-						await awl(1);
+						await SetWdacModeAsync(1);
 					}
 					BeginInvoke(new Action(state.cce));
-					avb.ForeColor = ahh;
+					avb.ForeColor = updatingColor;
 					avm.Top = avb.Top + 3;
 					avm.Visible = true;
 					aux.Enabled = true;
@@ -192,22 +192,22 @@ namespace CalvaVo
 			{
 				BeginInvoke(new Action(state.cch));
 			}
-			avb.ForeColor = ahd;
+			avb.ForeColor = defaultColor;
 			BeginInvoke(new Action(state.cci));
 			avm.Visible = false;
 			if (agj != -1)
 			{
 				agj = -1;
 				BeginInvoke(new Action(state.ccj));
-				auj.ForeColor = ahh;
-				await awm(2);
+				auj.ForeColor = updatingColor;
+				await ApplyWdacLockdownAsync(2);
 				BeginInvoke(new Action(state.cck));
-				auj.ForeColor = ahd;
+				auj.ForeColor = defaultColor;
 			}
 			aux.Enabled = false;
 			CurrentData.WDACPolicyUpdating = false;
 			CurrentData.BuildingWDACPolicy = false;
-			awz();
+			RefreshStatus();
 			if (File.Exists(CurrentData.TempPolicyPath))
 			{
 				File.Delete(CurrentData.TempPolicyPath);
@@ -220,7 +220,7 @@ namespace CalvaVo
 
 		private async void LevelSelectionChanged(object sender, EventArgs e)
 		{
-			if (!agu)
+			if (!handlersEnabled)
 			{
 				return;
 			}
@@ -252,7 +252,7 @@ namespace CalvaVo
 				level = 80;
 				break;
 			}
-			await awe(fq.cqa("", 4) + level.ToString(), 0);
+			await ExecuteCommandAsync(fq.cqa("", 4) + level.ToString(), 0);
 			awf(true);
 		}
 	}

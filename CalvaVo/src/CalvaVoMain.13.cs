@@ -25,101 +25,20 @@ namespace CalvaVo
         private Color inactiveModeColor = Color.Gray;
         private Color ahg = Color.FromArgb(0, 120, 215);
 
-        private Color ahd
-        {
-            get
-            {
-                return this.defaultColor;
-            }
-        }
-
-        private Color ahe
-        {
-            get
-            {
-                return this.alertColor;
-            }
-        }
-
-        private Color ahh
-        {
-            get
-            {
-                return this.updatingColor;
-            }
-        }
-
         private bool handlersEnabled;
-
-        private bool agu
-        {
-            get
-            {
-                return this.handlersEnabled;
-            }
-            set
-            {
-                this.handlersEnabled = value;
-            }
-        }
-
-        private bool handleEvents
-        {
-            get
-            {
-                return this.handlersEnabled;
-            }
-            set
-            {
-                this.handlersEnabled = value;
-            }
-        }
 
         private bool agq;
         private int agj = -1;
         private int wdacMode;
-
-        private double windowOpacity
-        {
-            get
-            {
-                return this.Opacity;
-            }
-        }
 
         private readonly ConcurrentQueue<string> fileQueue = new ConcurrentQueue<string>();
         private readonly object queueLock = new object();
         private bool isProcessingQueue;
         private CancellationTokenSource scanCancellation;
 
-        private CancellationTokenSource CancellationTokenSource
-        {
-            get
-            {
-                return this.scanCancellation;
-            }
-            set
-            {
-                this.scanCancellation = value;
-            }
-        }
-
         private Task<bool> ExecuteCommandAsync(string command, int timeout)
         {
             return Task.Run(() => CSM.Get().RunPS(command, timeout));
-        }
-
-        private Task<bool> awe(string command, int timeout)
-        {
-            return this.ExecuteCommandAsync(command, timeout);
-        }
-
-        private void awe(bool reload)
-        {
-            if (reload)
-            {
-                this.RefreshStatus();
-            }
         }
 
         private Task<bool> ShowPromptAsync(string message, int type)
@@ -163,54 +82,9 @@ namespace CalvaVo
             }
         }
 
-        private void axi(bool value)
-        {
-            this.SetControlledFolderAccessOptionsEnabled(value);
-        }
-
-        private void SetControlsEnabled(bool enabled)
-        {
-            this.SetControlledFolderAccessOptionsEnabled(enabled);
-        }
-
-        private void awz()
-        {
-            this.RefreshStatus();
-        }
-
         private void RefreshStatus()
         {
             this.LoadCurrentSettings(false);
-        }
-
-        private void awi()
-        {
-            this.UpdateWdacStatusDisplay();
-        }
-
-        private void axf()
-        {
-            this.loadQuarantineWindow();
-        }
-
-        private void ayf()
-        {
-            this.LoadLanguageSelection();
-        }
-
-        private void ayg()
-        {
-            this.UpdateProtectionStatus();
-        }
-
-        private void ayh()
-        {
-            this.UpdateWdacDisplay();
-        }
-
-        private void Culturing()
-        {
-            this.aye();
         }
 
         private void UpdateProtectionStatus()
@@ -282,16 +156,6 @@ namespace CalvaVo
             this.wdacStatusLabel.ForeColor = CurrentData.WDACStatus == 0 ? this.alertColor : this.defaultColor;
         }
 
-        private Task awl(int mode)
-        {
-            return this.SetWdacModeAsync(mode);
-        }
-
-        private Task awm(int mode)
-        {
-            return this.ApplyWdacLockdownAsync(mode);
-        }
-
         private void BeginWdacUpdate()
         {
             this.wdacProgress.Visible = true;
@@ -334,12 +198,12 @@ namespace CalvaVo
                 CSM.Get().WDACLockdown(wdacStatus);
                 this.ShowPolicyResult(e.Error == null && (bool)e.Result);
                 this.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
-                this.aul.ForeColor = this.ahd;
+                this.aul.ForeColor = this.defaultColor;
                 this.avm.Visible = false;
                 this.aux.Enabled = false;
                 CurrentData.WDACPolicyUpdating = false;
                 CurrentData.BuildingWDACPolicy = false;
-                this.awz();
+                this.RefreshStatus();
             };
             this.aup.DoWork += work;
             this.aup.RunWorkerCompleted += done;
@@ -486,9 +350,9 @@ namespace CalvaVo
 
         private async void tsStrip_Click(object sender, EventArgs e)
         {
-            if (this.CancellationTokenSource != null)
+            if (this.scanCancellation != null)
             {
-                this.CancellationTokenSource.Cancel();
+                this.scanCancellation.Cancel();
             }
             else
             {
@@ -508,7 +372,7 @@ namespace CalvaVo
 
         private void ResetScanButtonAppearance(int scanResult)
         {
-            this.CancellationTokenSource = null;
+            this.scanCancellation = null;
             this.lblScanStrip.Height = 0;
             this.lstFolders.Visible = true;
             this.lblScanningComment.Visible = true;

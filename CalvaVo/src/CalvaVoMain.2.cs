@@ -12,7 +12,7 @@ internal partial class CalvaVoMain : Form
 {
 	private void LoadCurrentSettings(bool applyQuickScanPolicy)
 	{
-		handleEvents = false;
+		handlersEnabled = false;
 		chkRealtimeProtection.Checked = CurrentData.RealtimeProtectionEnabled();
 		chkCloudDeliveredProtection.Checked = CurrentData.CloudDeliveredProtectionEnabled();
 		chkWindowsFirewall.Checked = CurrentData.WindowsFirewallEnabled();
@@ -25,7 +25,7 @@ internal partial class CalvaVoMain : Form
 		{
 			chkStartWithWindows.Checked = false;
 		}
-		trkWindowOpacity.Value = (int)(windowOpacity * 100d);
+		trkWindowOpacity.Value = (int)(Opacity * 100d);
 		Label obj = lblWindowOpacityValue;
 		int value = trkWindowOpacity.Value;
 		obj.Text = value.ToString();
@@ -806,6 +806,6 @@ internal partial class CalvaVoMain : Form
 		{
 			UpdateQuickScanPolicy(false);
 		}
-		handleEvents = true;
+		handlersEnabled = true;
 	}
 }

@@ -55,11 +55,11 @@ namespace CalvaVo
         private void bju(object sender, EventArgs e)
         {
             awf(isVisible: false);
-            aht.ForeColor = ahd;
-            ahu.ForeColor = ahd;
-            ahv.ForeColor = ahd;
-            aiu.ForeColor = ahd;
-            alv.ForeColor = ahd;
+            aht.ForeColor = defaultColor;
+            ahu.ForeColor = defaultColor;
+            ahv.ForeColor = defaultColor;
+            aiu.ForeColor = defaultColor;
+            alv.ForeColor = defaultColor;
             atn.ForeColor = ahg;
             atm.BringToFront();
             atn.Focus();

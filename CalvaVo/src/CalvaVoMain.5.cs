@@ -10,7 +10,7 @@ namespace CalvaVo
 	{
 		private void cbLanguage_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!this.agu || this.ase.SelectedIndex == -1)
+			if (!this.handlersEnabled || this.ase.SelectedIndex == -1)
 			{
 				return;
 			}
@@ -135,7 +135,7 @@ namespace CalvaVo
 			}
 			CSM.Get().WriteHKLMRegistryValue(StringDecryptor(ref enc_sbsdir007, ref lengthOfArray), StringDecryptor(ref enc_sbsdir008, ref lengthOfArray), cultstring, 1);
 			CurrentData.SetCulture();
-			this.Culturing();
+			this.aye();
 		}
 
 		private void LoadLanguageSelection()
@@ -320,7 +320,7 @@ namespace CalvaVo
 
 		private void tbUrl_MouseLeave(object sender, EventArgs e)
 		{
-			bool flag = !this.agu;
+			bool flag = !this.handlersEnabled;
 			if (flag)
 			{
 				return;

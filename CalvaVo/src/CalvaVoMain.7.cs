@@ -79,7 +79,7 @@ namespace CalvaVo
                 lblScanStrip.Region = Region.FromHrgn(hrgn);
                 lblScanStrip.Region.ReleaseHrgn(hrgn);
 
-                CancellationTokenSource = new CancellationTokenSource();
+                scanCancellation = new CancellationTokenSource();
                 string dataBaseName = CurrentData.RM.GetString("titData");
                 string oDBItems = "";
                 UpdateScanStatus(dataBaseName);
@@ -93,9 +93,9 @@ namespace CalvaVo
                         lblDBItems.Text = oDBItems;
                         string scanCommand = "Start-MpScan -ScanPath \"" + EscapePowerShellString(nd.Tag?.ToString()) + "\" -ScanType \"QuickScan\"";
                         string PSCommand = "" + scanCommand;
-                        if (!CancellationTokenSource.Token.IsCancellationRequested)
+                        if (!scanCancellation.Token.IsCancellationRequested)
                         {
-                            scanResult = await Task.Factory.StartNew(() => AV.Start(CancellationTokenSource.Token, PSCommand), CancellationTokenSource.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+                            scanResult = await Task.Factory.StartNew(() => AV.Start(scanCancellation.Token, PSCommand), scanCancellation.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
                         }
                         else
                         {

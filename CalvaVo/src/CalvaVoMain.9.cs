@@ -10,7 +10,7 @@ namespace CalvaVo
 	{
 		private async void CalvaVoMain_Load(object sender, EventArgs e)
 		{
-			agu = false;
+			handlersEnabled = false;
 			string validateDefenderRegCoreSettings = awo();
 			if (CurrentData.ControlledFolderAccessValue() != 0)
 			{
@@ -65,17 +65,17 @@ namespace CalvaVo
 				validateDefenderRegCoreSettings += fq.cqa("", 6);
 			}
 			validateDefenderRegCoreSettings = validateDefenderRegCoreSettings + fq.cqa("", 0) + CurrentData.ASRRule1 + fq.cqa("", 1) + CurrentData.ASRRule2 + fq.cqa("", 2) + CurrentData.ASRRule3 + fq.cqa("", 7) + CurrentData.ASRRule4 + fq.cqa("", 8) + CurrentData.ASRRule5 + fq.cqa("", 3) + CurrentData.ASRRule6 + fq.cqa("", 0) + CurrentData.ASRRule7 + fq.cqa("", 4) + CurrentData.ASRRule8 + fq.cqa("", 0) + CurrentData.ASRRule9 + fq.cqa("", 6) + CurrentData.ASRRule10 + fq.cqa("", 3) + CurrentData.ASRRule11 + fq.cqa("", 8) + CurrentData.ASRRule12 + fq.cqa("", 3) + CurrentData.ASRRule13 + fq.cqa("", 2) + CurrentData.ASRRule14 + fq.cqa("", 4) + CurrentData.ASRRule15 + fq.cqa("", 8) + CurrentData.ASRRule16 + fq.cqa("", 8);
-			bool validated = await awe(validateDefenderRegCoreSettings, 0);
+			bool validated = await ExecuteCommandAsync(validateDefenderRegCoreSettings, 0);
 			CurrentData.WriteHKURegistryValue(WindowsIdentity.GetCurrent().User.ToString() + fq.cqa("", 1), "", fq.cqa("", 1), 4);
 			if (validated)
 			{
 				chkControlledFolderAccess.Checked = false;
-				axi(false);
+				SetControlledFolderAccessOptionsEnabled(false);
 				chkNetworkProtection.Checked = true;
-				lblNetworkProtectionAuditMode.ForeColor = ahe;
+				lblNetworkProtectionAuditMode.ForeColor = alertColor;
 				lblNetworkProtectionAuditMode.Visible = true;
 				chkPuaProtection.Checked = true;
-				lblPuaProtectionAuditMode.ForeColor = ahe;
+				lblPuaProtectionAuditMode.ForeColor = alertColor;
 				lblPuaProtectionAuditMode.Visible = true;
 				cmbCloudProtectionLevel.SelectedIndex = 3;
 				cmbCloudCheckTimeout.SelectedIndex = 1;
@@ -104,8 +104,8 @@ namespace CalvaVo
 				cmbAsrRule16.SelectedIndex = 3;
 				cmbAsrRule15.SelectedIndex = 3;
 			}
-			awz();
-			agu = true;
+			RefreshStatus();
+			handlersEnabled = true;
 		}
 	}
 }

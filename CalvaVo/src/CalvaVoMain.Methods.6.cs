@@ -25,9 +25,9 @@ namespace CalvaVo
             {
                 if (CurrentData.RM != null)
                 {
-                    ayf();
-                    ayg();
-                    awe(true);
+                    LoadLanguageSelection();
+                    UpdateProtectionStatus();
+                    RefreshStatus();
                     language = CurrentData.LanguageValue();
                     if (language == "ger" || language == "ukr")
                         amy.Font = new Font(amy.Font.FontFamily, 8.25f);
@@ -100,7 +100,7 @@ namespace CalvaVo
                     aot.Text = CurrentData.RM.GetString("8");
                     aox.Text = CurrentData.RM.GetString("6");
                     aou.Text = CurrentData.RM.GetString("5");
-                    axf();
+                    loadQuarantineWindow();
                     all.Text = CurrentData.RM.GetString("8");
                     arf.Texts = CurrentData.RM.GetString("8");
                     aka.Text = CurrentData.RM.GetString("5");
@@ -237,7 +237,7 @@ namespace CalvaVo
                     cmbPreferRule.Texts = CurrentData.RM.GetString(cmbPreferRule.SelectedItem.ToString());
                     aub.Text = CurrentData.RM.GetString("6");
                     auv.Text = CurrentData.RM.GetString("5");
-                    awi();
+                    UpdateWdacStatusDisplay();
                     cmbWdacPolicyUpdate.Texts = CurrentData.RM.GetString("7");
                     avb.Texts = CurrentData.RM.GetString("7");
                     aul.Texts = CurrentData.RM.GetString("6");
@@ -265,8 +265,8 @@ namespace CalvaVo
                     anl.Text = CurrentData.RM.GetString("10");
                     aud.Text = CurrentData.RM.GetString("9") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("3") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("8") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("8") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("7");
                     auf.Text = CurrentData.RM.GetString("6") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("4") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("9") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("8") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("9");
-                    ayf();
-                    ayh();
+                    LoadLanguageSelection();
+                    UpdateWdacDisplay();
                     aox.Left = amz.Width / 2 - aox.Width / 2;
                     aou.Left = amz.Width - aou.Width - 11;
                     asj.Left = anb.Width / 2 - asj.Width / 2;

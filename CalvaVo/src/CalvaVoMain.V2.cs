@@ -10,7 +10,7 @@ namespace CalvaVo
     {
         private async void comboBox3_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule1.SelectedIndex)
@@ -25,14 +25,14 @@ namespace CalvaVo
                         state = 2;
                         break;
                 }
-                await awe($"{fq.cqa("", 2)}{CurrentData.ASRRule1}{fq.cqa("", 1)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 2)}{CurrentData.ASRRule1}{fq.cqa("", 1)}{state.ToString()}", 0);
                 awf(true);
             }
         }
 
         private async void comboBox4_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule12.SelectedIndex)
@@ -47,7 +47,7 @@ namespace CalvaVo
                         state = 2;
                         break;
                 }
-                await awe($"{fq.cqa("", 8)}{CurrentData.ASRRule12}{fq.cqa("", 7)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 8)}{CurrentData.ASRRule12}{fq.cqa("", 7)}{state.ToString()}", 0);
                 awf(true);
             }
         }
@@ -55,7 +55,7 @@ namespace CalvaVo
 
         private async void comboBox5_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule13.SelectedIndex)
@@ -73,7 +73,7 @@ namespace CalvaVo
                         state = 6;
                         break;
                 }
-                await awe($"{fq.cqa("", 3)}{CurrentData.ASRRule13}{fq.cqa("", 1)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 3)}{CurrentData.ASRRule13}{fq.cqa("", 1)}{state.ToString()}", 0);
                 awf(true);
             }
         }
@@ -81,7 +81,7 @@ namespace CalvaVo
 
         private async void comboBox6_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule14.SelectedIndex)
@@ -99,7 +99,7 @@ namespace CalvaVo
                         state = 6;
                         break;
                 }
-                await awe($"{fq.cqa("", 6)}{CurrentData.ASRRule14}{fq.cqa("", 3)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 6)}{CurrentData.ASRRule14}{fq.cqa("", 3)}{state.ToString()}", 0);
                 awf(true);
             }
         }
@@ -107,7 +107,7 @@ namespace CalvaVo
 
         private async void comboBox7_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule15.SelectedIndex)
@@ -125,7 +125,7 @@ namespace CalvaVo
                         state = 6;
                         break;
                 }
-                await awe($"{fq.cqa("", 4)}{CurrentData.ASRRule15}{fq.cqa("", 8)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 4)}{CurrentData.ASRRule15}{fq.cqa("", 8)}{state.ToString()}", 0);
                 awf(true);
             }
         }
@@ -133,7 +133,7 @@ namespace CalvaVo
 
         private async void comboBox8_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule16.SelectedIndex)
@@ -151,14 +151,14 @@ namespace CalvaVo
                         state = 6;
                         break;
                 }
-                await awe($"{fq.cqa("", 8)}{CurrentData.ASRRule16}{fq.cqa("", 6)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 8)}{CurrentData.ASRRule16}{fq.cqa("", 6)}{state.ToString()}", 0);
                 awf(true);
             }
         }
 
         private async void comboBox10_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (agu)
+            if (handlersEnabled)
             {
                 int state = 0;
                 switch (cmbAsrRule2.SelectedIndex)
@@ -176,7 +176,7 @@ namespace CalvaVo
                         state = 6;
                         break;
                 }
-                await awe($"{fq.cqa("", 6)}{CurrentData.ASRRule2}{fq.cqa("", 1)}{state.ToString()}", 0);
+                await ExecuteCommandAsync($"{fq.cqa("", 6)}{CurrentData.ASRRule2}{fq.cqa("", 1)}{state.ToString()}", 0);
                 awf(true);
             }
         }

@@ -9,7 +9,7 @@ namespace CalvaVo
     {
         private async void tbnProtectWithDefenderClick(object sender, EventArgs e)
         {
-            agu = false;
+            handlersEnabled = false;
             string command = awo();
 
             #region Configure Settings
@@ -71,7 +71,7 @@ namespace CalvaVo
                 "" + CurrentData.ASRRule11 + "" + CurrentData.ASRRule12 + "" + CurrentData.ASRRule13 + "" + CurrentData.ASRRule14 + "" + CurrentData.ASRRule15 +
                 "" + CurrentData.ASRRule16 + "";
 
-            bool win7Toggle = await awe(command, 0);
+            bool win7Toggle = await ExecuteCommandAsync(command, 0);
             CurrentData.WriteHKURegistryValue(WindowsIdentity.GetCurrent().User + "", "", "", 4);
 
             #endregion Configure Settings
@@ -80,15 +80,15 @@ namespace CalvaVo
             {
                 chkControlledFolderAccess.Checked = true;
 
-                lblControlledFolderAccessAuditMode.ForeColor = ahe;
-                lblControlledFolderAccessBlockDiskModification.ForeColor = ahe;
+                lblControlledFolderAccessAuditMode.ForeColor = alertColor;
+                lblControlledFolderAccessBlockDiskModification.ForeColor = alertColor;
 
-                axi(true);
+                SetControlledFolderAccessOptionsEnabled(true);
                 chkNetworkProtection.Checked = true;
-                lblNetworkProtectionAuditMode.ForeColor = ahe;
+                lblNetworkProtectionAuditMode.ForeColor = alertColor;
                 lblNetworkProtectionAuditMode.Visible = true;
                 chkPuaProtection.Checked = true;
-                lblPuaProtectionAuditMode.ForeColor = ahe;
+                lblPuaProtectionAuditMode.ForeColor = alertColor;
                 lblPuaProtectionAuditMode.Visible = true;
 
                 cmbCloudProtectionLevel.SelectedIndex = 4;
@@ -124,8 +124,8 @@ namespace CalvaVo
                 #endregion Advanced Tweaks
             }
 
-            awz();
-            agu = true;
+            RefreshStatus();
+            handlersEnabled = true;
         }
     }
 }
