@@ -15,7 +15,7 @@ namespace CalvaVo
 			}
 			if (CurrentData.WDACPolicyUpdating || CurrentData.BuildingWDACPolicy)
 			{
-				BeginInvoke(new Action(ayn));
+				BeginInvoke(new Action(ShowPolicyUpdatingMessage));
 				return;
 			}
 			if (CurrentData.WDACStatus == 2)
@@ -41,7 +41,7 @@ namespace CalvaVo
 			CurrentData.WDACPolicyUpdating = true;
 			CurrentData.BuildingWDACPolicy = true;
 			aux.Enabled = true;
-			BeginInvoke(new Action(ayo));
+			BeginInvoke(new Action(ShowAnalyzingOnBuildButton));
 			aul.ForeColor = updatingColor;
 			avm.Top = aul.Top + 3;
 			avm.Visible = true;
@@ -64,15 +64,15 @@ namespace CalvaVo
 
 		private async void ScanLocationSelectionChanged(object sender, EventArgs e)
 		{
-			br state = new br();
-			state.ccb = this;
+			ScanLocationBuildState state = new ScanLocationBuildState();
+			state.owner = this;
 			if (!handlersEnabled)
 			{
 				return;
 			}
 			if (CurrentData.WDACPolicyUpdating || CurrentData.BuildingWDACPolicy)
 			{
-				BeginInvoke(new Action(state.ccc));
+				BeginInvoke(new Action(state.ShowPolicyUpdating));
 				return;
 			}
 			if (CurrentData.WDACStatus == 2)
@@ -93,7 +93,7 @@ namespace CalvaVo
 				{
 					return;
 				}
-				agj = 3;
+				wdacRestoreState = 3;
 			}
 			CurrentData.WDACPolicyUpdating = true;
 			CurrentData.BuildingWDACPolicy = true;
@@ -101,11 +101,11 @@ namespace CalvaVo
 			state.scanPaths = null;
 			if (avb.SelectedIndex > 0)
 			{
-				if (agj != -1)
+				if (wdacRestoreState != -1)
 				{
 					await SetWdacModeAsync(1);
 				}
-				BeginInvoke(new Action(state.ccd));
+				BeginInvoke(new Action(state.ShowAnalyzing));
 				avb.ForeColor = updatingColor;
 				avm.Top = avb.Top + 3;
 				avm.Visible = true;
@@ -124,11 +124,11 @@ namespace CalvaVo
 				dialog.InitialDirectory = Environment.GetEnvironmentVariable(fq.cqa("", 5));
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
-					if (agj != -1)
+					if (wdacRestoreState != -1)
 					{
 						await SetWdacModeAsync(1);
 					}
-					BeginInvoke(new Action(state.cce));
+					BeginInvoke(new Action(state.ShowAnalyzingForChosenPath));
 					avb.ForeColor = updatingColor;
 					avm.Top = avb.Top + 3;
 					avm.Visible = true;
@@ -177,7 +177,7 @@ namespace CalvaVo
 			{
 				try
 				{
-					await Task.Run(new Action(state.ccf));
+					await Task.Run(new Action(state.BuildPolicy));
 				}
 				catch
 				{
@@ -186,22 +186,22 @@ namespace CalvaVo
 			CSM.Get().WDACLockdown(CurrentData.WDACStatus);
 			if (state.result)
 			{
-				BeginInvoke(new Action(state.ccg));
+				BeginInvoke(new Action(state.ShowPolicySucceeded));
 			}
 			else
 			{
-				BeginInvoke(new Action(state.cch));
+				BeginInvoke(new Action(state.ShowPolicyFailed));
 			}
 			avb.ForeColor = defaultColor;
-			BeginInvoke(new Action(state.cci));
+			BeginInvoke(new Action(state.RestoreBuildButtonText));
 			avm.Visible = false;
-			if (agj != -1)
+			if (wdacRestoreState != -1)
 			{
-				agj = -1;
-				BeginInvoke(new Action(state.ccj));
+				wdacRestoreState = -1;
+				BeginInvoke(new Action(state.StartWdacUpdate));
 				auj.ForeColor = updatingColor;
 				await ApplyWdacLockdownAsync(2);
-				BeginInvoke(new Action(state.cck));
+				BeginInvoke(new Action(state.FinishWdacUpdate));
 				auj.ForeColor = defaultColor;
 			}
 			aux.Enabled = false;
@@ -253,7 +253,7 @@ namespace CalvaVo
 				break;
 			}
 			await ExecuteCommandAsync(fq.cqa("", 4) + level.ToString(), 0);
-			awf(true);
+			SetNotificationPanelVisible(true);
 		}
 	}
 }

@@ -23,12 +23,12 @@ namespace CalvaVo
         private Color highlightColor = Color.FromArgb(0, 120, 215);
         private Color activeModeColor = Color.FromArgb(0, 120, 215);
         private Color inactiveModeColor = Color.Gray;
-        private Color ahg = Color.FromArgb(0, 120, 215);
+        private Color selectedMenuColor = Color.FromArgb(0, 120, 215);
 
         private bool handlersEnabled;
 
         private bool agq;
-        private int agj = -1;
+        private int wdacRestoreState = -1;
         private int wdacMode;
 
         private readonly ConcurrentQueue<string> fileQueue = new ConcurrentQueue<string>();
@@ -65,12 +65,12 @@ namespace CalvaVo
         }
 
         // the Defender command's hidden start
-        private string awo()
+        private string GetDefenderCommandPrefix()
         {
             return string.Empty;
         }
 
-        private void awf(bool isVisible)
+        private void SetNotificationPanelVisible(bool isVisible)
         {
             if (isVisible)
             {
@@ -134,7 +134,7 @@ namespace CalvaVo
                 this.cmbAsrRule9, this.cmbAsrRule10, this.cmbAsrRule11, this.cmbAsrRule12, this.cmbAsrRule13, this.cmbAsrRule14, this.cmbAsrRule15, this.cmbAsrRule16 };
             string[] ids = { CurrentData.ASRRule1, CurrentData.ASRRule2, CurrentData.ASRRule3, CurrentData.ASRRule4, CurrentData.ASRRule5, CurrentData.ASRRule6, CurrentData.ASRRule7, CurrentData.ASRRule8,
                 CurrentData.ASRRule9, CurrentData.ASRRule10, CurrentData.ASRRule11, CurrentData.ASRRule12, CurrentData.ASRRule13, CurrentData.ASRRule14, CurrentData.ASRRule15, CurrentData.ASRRule16 };
-            await this.ExecuteCommandAsync(this.awo() + string.Join(",", ids) +
+            await this.ExecuteCommandAsync(this.GetDefenderCommandPrefix() + string.Join(",", ids) +
                 " " + string.Join(",", rules.Select(rule => actions[Math.Max(0, Math.Min(3, rule.SelectedIndex))])), 0);
         }
 
@@ -170,12 +170,12 @@ namespace CalvaVo
             this.UpdateWdacDisplay();
         }
 
-        private void ayn()
+        private void ShowPolicyUpdatingMessage()
         {
             MessageBox.Show(this, CurrentData.RM.GetString("WDACPolicyUpdating"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        private void ayo()
+        private void ShowAnalyzingOnBuildButton()
         {
             this.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("Analyzing");
         }
@@ -210,55 +210,55 @@ namespace CalvaVo
             this.aup.RunWorkerAsync();
         }
 
-        private sealed class br
+        private sealed class ScanLocationBuildState
         {
-            public CalvaVoMain ccb;
+            public CalvaVoMain owner;
             public bool result;
             public string[] scanPaths;
 
-            internal void ccc()
+            internal void ShowPolicyUpdating()
             {
-                this.ccb.ayn();
+                this.owner.ShowPolicyUpdatingMessage();
             }
 
-            internal void ccd()
+            internal void ShowAnalyzing()
             {
-                this.ccb.ayo();
+                this.owner.ShowAnalyzingOnBuildButton();
             }
 
-            internal void cce()
+            internal void ShowAnalyzingForChosenPath()
             {
-                this.ccb.ayo();
+                this.owner.ShowAnalyzingOnBuildButton();
             }
 
-            internal void ccf()
+            internal void BuildPolicy()
             {
                 this.result = CSM.Get().AutoBuildPolicy(this.scanPaths, CurrentData.PreferRule);
             }
 
-            internal void ccg()
+            internal void ShowPolicySucceeded()
             {
-                this.ccb.ShowPolicyResult(true);
+                this.owner.ShowPolicyResult(true);
             }
 
-            internal void cch()
+            internal void ShowPolicyFailed()
             {
-                this.ccb.ShowPolicyResult(false);
+                this.owner.ShowPolicyResult(false);
             }
 
-            internal void cci()
+            internal void RestoreBuildButtonText()
             {
-                this.ccb.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
+                this.owner.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
             }
 
-            internal void ccj()
+            internal void StartWdacUpdate()
             {
-                this.ccb.BeginWdacUpdate();
+                this.owner.BeginWdacUpdate();
             }
 
-            internal void cck()
+            internal void FinishWdacUpdate()
             {
-                this.ccb.EndWdacUpdate();
+                this.owner.EndWdacUpdate();
             }
         }
 
@@ -276,7 +276,7 @@ namespace CalvaVo
         private void setQuarantineNoti()
         {
             this.loadQuarantineWindow();
-            this.awf(true);
+            this.SetNotificationPanelVisible(true);
         }
 
         private void execute2FaHelpLink(int value)

@@ -54,13 +54,13 @@ namespace CalvaVo
 
         private void bju(object sender, EventArgs e)
         {
-            awf(isVisible: false);
+            SetNotificationPanelVisible(isVisible: false);
             aht.ForeColor = defaultColor;
             ahu.ForeColor = defaultColor;
             ahv.ForeColor = defaultColor;
             aiu.ForeColor = defaultColor;
             alv.ForeColor = defaultColor;
-            atn.ForeColor = ahg;
+            atn.ForeColor = selectedMenuColor;
             atm.BringToFront();
             atn.Focus();
         }
@@ -175,7 +175,7 @@ namespace CalvaVo
             aru.Font = new Font(aru.Font, FontStyle.Regular);
         }
 
-        private void bkm(object sender, EventArgs e)
+        private void cbWelcomeLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
             int selectedIndex = atd.SelectedIndex;
             string cultureName = "en-US";
@@ -353,7 +353,7 @@ namespace CalvaVo
             CSM.Get().WriteHKLMRegistryValue("HKEY_CURRENT_USER\\Software\\CyberLock\\Elite\\Defender", "Language", cultureName, 1);
             CurrentData.SetCulture();
 
-            aye();
+            ApplyLocalization();
             aof.Text = CurrentData.RM.GetString("LanguageSettings");
             avj.Text = CurrentData.RM.GetString("Emails");
             avk.Text = CurrentData.RM.GetString("Egent");

@@ -135,7 +135,7 @@ namespace CalvaVo
 			}
 			CSM.Get().WriteHKLMRegistryValue(StringDecryptor(ref enc_sbsdir007, ref lengthOfArray), StringDecryptor(ref enc_sbsdir008, ref lengthOfArray), cultstring, 1);
 			CurrentData.SetCulture();
-			this.aye();
+			this.ApplyLocalization();
 		}
 
 		private void LoadLanguageSelection()

@@ -11,7 +11,7 @@ namespace CalvaVo
 		private async void CalvaVoMain_Load(object sender, EventArgs e)
 		{
 			handlersEnabled = false;
-			string validateDefenderRegCoreSettings = awo();
+			string validateDefenderRegCoreSettings = GetDefenderCommandPrefix();
 			if (CurrentData.ControlledFolderAccessValue() != 0)
 			{
 				validateDefenderRegCoreSettings += fq.cqa("", 0);

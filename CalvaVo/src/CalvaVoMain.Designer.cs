@@ -12,7 +12,7 @@ namespace CalvaVo
             InitializeComponent();
             DefenderListToComboListBox();
             ProgramsBreakList();
-            aye();
+            ApplyLocalization();
         }
 
         private void InitializeComponent()
@@ -613,7 +613,7 @@ namespace CalvaVo
             this.arv.Click += new EventHandler(this.bkj);
             this.aru.MouseEnter += new EventHandler(this.bkk);
             this.aru.MouseLeave += new EventHandler(this.bkl);
-            this.atd.SelectedIndexChanged += new EventHandler(this.bkm);
+            this.atd.SelectedIndexChanged += new EventHandler(this.cbWelcomeLanguage_SelectedIndexChanged);
             this.ase.SelectedIndexChanged += new EventHandler(this.cbLanguage_SelectedIndexChanged);
             this.ati.TextChanged += new EventHandler(this.tbUrl_TextChanged);
             this.ati.MouseLeave += new EventHandler(this.tbUrl_MouseLeave);
@@ -651,22 +651,22 @@ namespace CalvaVo
             this.lstFolders.DragEnter += new DragEventHandler(this.lstFolders_DragEnter);
             this.lstFolders.DragDrop += new DragEventHandler(this.lstFolders_DragDrop);
             this.tsStrip.Click += new EventHandler(this.tsStrip_Click);
-            this.cmbAsrRule1.SelectedIndexChanged += new EventHandler(this.comboBox3_SelectedIndexChanged);
-            this.cmbAsrRule2.SelectedIndexChanged += new EventHandler(this.comboBox10_SelectedIndexChanged);
-            this.cmbAsrRule3.SelectedIndexChanged += new EventHandler(this.ajzChanged);
-            this.cmbAsrRule4.SelectedIndexChanged += new EventHandler(this.akaChanged);
-            this.cmbAsrRule5.SelectedIndexChanged += new EventHandler(this.akc);
-            this.cmbAsrRule6.SelectedIndexChanged += new EventHandler(this.akeChanged);
-            this.cmbAsrRule7.SelectedIndexChanged += new EventHandler(this.akgChanged);
-            this.cmbAsrRule8.SelectedIndexChanged += new EventHandler(this.aki);
-            this.cmbAsrRule9.SelectedIndexChanged += new EventHandler(this.akjChanged);
+            this.cmbAsrRule1.SelectedIndexChanged += new EventHandler(this.AsrRule1Changed);
+            this.cmbAsrRule2.SelectedIndexChanged += new EventHandler(this.AsrRule2Changed);
+            this.cmbAsrRule3.SelectedIndexChanged += new EventHandler(this.AsrRule3Changed);
+            this.cmbAsrRule4.SelectedIndexChanged += new EventHandler(this.AsrRule4Changed);
+            this.cmbAsrRule5.SelectedIndexChanged += new EventHandler(this.AsrRule5Changed);
+            this.cmbAsrRule6.SelectedIndexChanged += new EventHandler(this.AsrRule6Changed);
+            this.cmbAsrRule7.SelectedIndexChanged += new EventHandler(this.AsrRule7Changed);
+            this.cmbAsrRule8.SelectedIndexChanged += new EventHandler(this.AsrRule8Changed);
+            this.cmbAsrRule9.SelectedIndexChanged += new EventHandler(this.AsrRule9Changed);
             this.cmbAsrRule10.SelectedIndexChanged += new EventHandler(this.AsrRule10Changed);
             this.cmbAsrRule11.SelectedIndexChanged += new EventHandler(this.AsrRule11Changed);
-            this.cmbAsrRule12.SelectedIndexChanged += new EventHandler(this.comboBox4_SelectedIndexChanged);
-            this.cmbAsrRule13.SelectedIndexChanged += new EventHandler(this.comboBox5_SelectedIndexChanged);
-            this.cmbAsrRule14.SelectedIndexChanged += new EventHandler(this.comboBox6_SelectedIndexChanged);
-            this.cmbAsrRule15.SelectedIndexChanged += new EventHandler(this.comboBox7_SelectedIndexChanged);
-            this.cmbAsrRule16.SelectedIndexChanged += new EventHandler(this.comboBox8_SelectedIndexChanged);
+            this.cmbAsrRule12.SelectedIndexChanged += new EventHandler(this.AsrRule12Changed);
+            this.cmbAsrRule13.SelectedIndexChanged += new EventHandler(this.AsrRule13Changed);
+            this.cmbAsrRule14.SelectedIndexChanged += new EventHandler(this.AsrRule14Changed);
+            this.cmbAsrRule15.SelectedIndexChanged += new EventHandler(this.AsrRule15Changed);
+            this.cmbAsrRule16.SelectedIndexChanged += new EventHandler(this.AsrRule16Changed);
             this.ClientSize = new Size(900, 650);
             this.Controls.Add(this.pnlMain);
             this.Name = "CalvaVoMain";

@@ -17,7 +17,7 @@ namespace CalvaVo
 {
     partial class CalvaVoMain : Form
     {
-        private void aye()
+        private void ApplyLocalization()
         {
             string language;
             int panelWidth;

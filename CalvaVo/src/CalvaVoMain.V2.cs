@@ -8,7 +8,7 @@ namespace CalvaVo
 {
     internal partial class CalvaVoMain : Form
     {
-        private async void comboBox3_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule1Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -26,11 +26,11 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 2)}{CurrentData.ASRRule1}{fq.cqa("", 1)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
 
-        private async void comboBox4_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule12Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -48,12 +48,12 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 8)}{CurrentData.ASRRule12}{fq.cqa("", 7)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
 
 
-        private async void comboBox5_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule13Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -74,12 +74,12 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 3)}{CurrentData.ASRRule13}{fq.cqa("", 1)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
 
 
-        private async void comboBox6_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule14Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -100,12 +100,12 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 6)}{CurrentData.ASRRule14}{fq.cqa("", 3)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
 
 
-        private async void comboBox7_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule15Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -126,12 +126,12 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 4)}{CurrentData.ASRRule15}{fq.cqa("", 8)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
 
 
-        private async void comboBox8_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule16Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -152,11 +152,11 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 8)}{CurrentData.ASRRule16}{fq.cqa("", 6)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
 
-        private async void comboBox10_SelectedIndexChanged(object sender, EventArgs e)
+        private async void AsrRule2Changed(object sender, EventArgs e)
         {
             if (handlersEnabled)
             {
@@ -177,7 +177,7 @@ namespace CalvaVo
                         break;
                 }
                 await ExecuteCommandAsync($"{fq.cqa("", 6)}{CurrentData.ASRRule2}{fq.cqa("", 1)}{state.ToString()}", 0);
-                awf(true);
+                SetNotificationPanelVisible(true);
             }
         }
     }

@@ -10,7 +10,7 @@ namespace CalvaVo
         private async void tbnProtectWithDefenderClick(object sender, EventArgs e)
         {
             handlersEnabled = false;
-            string command = awo();
+            string command = GetDefenderCommandPrefix();
 
             #region Configure Settings
 
