@@ -40,12 +40,12 @@ namespace CalvaVo
 			}
 			CurrentData.WDACPolicyUpdating = true;
 			CurrentData.BuildingWDACPolicy = true;
-			aux.Enabled = true;
+			lblPolicyBuilding.Enabled = true;
 			BeginInvoke(new Action(ShowAnalyzingOnBuildButton));
-			aul.ForeColor = updatingColor;
-			avm.Top = aul.Top + 3;
-			avm.Visible = true;
-			switch (aul.SelectedIndex)
+			cmbAuditPeriod.ForeColor = updatingColor;
+			btnClose.Top = cmbAuditPeriod.Top + 3;
+			btnClose.Visible = true;
+			switch (cmbAuditPeriod.SelectedIndex)
 			{
 			case 0:
 				BackgroundWorkerAuditWhitelistHandler(CurrentData.GetWDACStatus(), -1);
@@ -99,19 +99,19 @@ namespace CalvaVo
 			CurrentData.BuildingWDACPolicy = true;
 			state.result = false;
 			state.scanPaths = null;
-			if (avb.SelectedIndex > 0)
+			if (cmbScanLocation.SelectedIndex > 0)
 			{
 				if (wdacRestoreState != -1)
 				{
 					await SetWdacModeAsync(1);
 				}
 				BeginInvoke(new Action(state.ShowAnalyzing));
-				avb.ForeColor = updatingColor;
-				avm.Top = avb.Top + 3;
-				avm.Visible = true;
-				aux.Enabled = true;
+				cmbScanLocation.ForeColor = updatingColor;
+				btnClose.Top = cmbScanLocation.Top + 3;
+				btnClose.Visible = true;
+				lblPolicyBuilding.Enabled = true;
 			}
-			switch (avb.SelectedIndex)
+			switch (cmbScanLocation.SelectedIndex)
 			{
 			case 0:
 			{
@@ -129,10 +129,10 @@ namespace CalvaVo
 						await SetWdacModeAsync(1);
 					}
 					BeginInvoke(new Action(state.ShowAnalyzingForChosenPath));
-					avb.ForeColor = updatingColor;
-					avm.Top = avb.Top + 3;
-					avm.Visible = true;
-					aux.Enabled = true;
+					cmbScanLocation.ForeColor = updatingColor;
+					btnClose.Top = cmbScanLocation.Top + 3;
+					btnClose.Visible = true;
+					lblPolicyBuilding.Enabled = true;
 					state.scanPaths = new string[]
 					{
 						dialog.FileName
@@ -192,19 +192,19 @@ namespace CalvaVo
 			{
 				BeginInvoke(new Action(state.ShowPolicyFailed));
 			}
-			avb.ForeColor = defaultColor;
+			cmbScanLocation.ForeColor = defaultColor;
 			BeginInvoke(new Action(state.RestoreBuildButtonText));
-			avm.Visible = false;
+			btnClose.Visible = false;
 			if (wdacRestoreState != -1)
 			{
 				wdacRestoreState = -1;
 				BeginInvoke(new Action(state.StartWdacUpdate));
-				auj.ForeColor = updatingColor;
+				cmbWdacLockdown.ForeColor = updatingColor;
 				await ApplyWdacLockdownAsync(2);
 				BeginInvoke(new Action(state.FinishWdacUpdate));
-				auj.ForeColor = defaultColor;
+				cmbWdacLockdown.ForeColor = defaultColor;
 			}
-			aux.Enabled = false;
+			lblPolicyBuilding.Enabled = false;
 			CurrentData.WDACPolicyUpdating = false;
 			CurrentData.BuildingWDACPolicy = false;
 			RefreshStatus();

@@ -74,11 +74,11 @@ namespace CalvaVo
         {
             if (isVisible)
             {
-                this.avd.BringToFront();
+                this.pnlNotify.BringToFront();
             }
             else
             {
-                this.avd.SendToBack();
+                this.pnlNotify.SendToBack();
             }
         }
 
@@ -193,21 +193,21 @@ namespace CalvaVo
             RunWorkerCompletedEventHandler done = null;
             done = (s, e) =>
             {
-                this.aup.DoWork -= work;
-                this.aup.RunWorkerCompleted -= done;
+                this.bgwAuditWhitelist.DoWork -= work;
+                this.bgwAuditWhitelist.RunWorkerCompleted -= done;
                 CSM.Get().WDACLockdown(wdacStatus);
                 this.ShowPolicyResult(e.Error == null && (bool)e.Result);
                 this.btnBuildWdacPolicy.Texts = CurrentData.RM.GetString("WGS_2");
-                this.aul.ForeColor = this.defaultColor;
-                this.avm.Visible = false;
-                this.aux.Enabled = false;
+                this.cmbAuditPeriod.ForeColor = this.defaultColor;
+                this.btnClose.Visible = false;
+                this.lblPolicyBuilding.Enabled = false;
                 CurrentData.WDACPolicyUpdating = false;
                 CurrentData.BuildingWDACPolicy = false;
                 this.RefreshStatus();
             };
-            this.aup.DoWork += work;
-            this.aup.RunWorkerCompleted += done;
-            this.aup.RunWorkerAsync();
+            this.bgwAuditWhitelist.DoWork += work;
+            this.bgwAuditWhitelist.RunWorkerCompleted += done;
+            this.bgwAuditWhitelist.RunWorkerAsync();
         }
 
         private sealed class ScanLocationBuildState
@@ -270,7 +270,7 @@ namespace CalvaVo
                 table.Columns["ProcessPath"].SetOrdinal(0);
                 table.Columns["ProcessHash"].SetOrdinal(1);
             }
-            this.avs.DataSource = table;
+            this.dgvQuarantine.DataSource = table;
         }
 
         private void setQuarantineNoti()

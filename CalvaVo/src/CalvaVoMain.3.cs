@@ -42,10 +42,10 @@ namespace CalvaVo
 			this.cmbCloudDeliveredProtectionReactivation.Items.Clear();
 			this.cmbWindowsFirewallReactivation.Items.Clear();
 			this.cmbPreferRule.Items.Clear();
-			this.auj.Items.Clear();
+			this.cmbWdacLockdown.Items.Clear();
 			this.cmbWdacPolicyUpdate.Items.Clear();
-			this.avb.Items.Clear();
-			this.aul.Items.Clear();
+			this.cmbScanLocation.Items.Clear();
+			this.cmbAuditPeriod.Items.Clear();
 		}
 
 		private void ProgramsBreakList()
@@ -242,7 +242,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbfn, 5),
 			fq.cqa(Resources.fbfo, 7),
 			fq.cqa(Resources.fbfp, 5)});
-			this.auj.Items.AddRange(new object[] {
+			this.cmbWdacLockdown.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbfq, 4),
 			fq.cqa(Resources.fbfr, 3),
 			fq.cqa(Resources.fbfs, 6),
@@ -251,7 +251,7 @@ namespace CalvaVo
 			fq.cqa(Resources.fbfu, 6),
 			fq.cqa(Resources.fbfv, 3),
 			fq.cqa(Resources.fbfw, 5)});
-			this.avb.Items.AddRange(new object[] {
+			this.cmbScanLocation.Items.AddRange(new object[] {
 				fq.cqa(Resources.fbfx, 5),
 				fq.cqa(Resources.fbfy, 4),
 				fq.cqa(Resources.fbfz, 3),
@@ -259,7 +259,7 @@ namespace CalvaVo
 				fq.cqa(Resources.fbgb, 4),
 				fq.cqa(Resources.fbgc, 5)
 			});
-			this.aul.Items.AddRange(new object[] {
+			this.cmbAuditPeriod.Items.AddRange(new object[] {
 			fq.cqa(Resources.fbgd, 8),
 			fq.cqa(Resources.fbge, 2),
 			fq.cqa(Resources.fbgf, 6),

@@ -177,175 +177,175 @@ namespace CalvaVo
 
         private void cbWelcomeLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = atd.SelectedIndex;
+            int selectedIndex = cmbWelcomeLanguage.SelectedIndex;
             string cultureName = "en-US";
             switch (selectedIndex)
             {
                 case 0:
                     cultureName = "bg-BG";
-                    ase.Texts = "English - US";
+                    cmbLanguage.Texts = "English - US";
                     pbFlag.Image = Resources.flag_bg_BG;
                     pbWelcomeFlag.Image = Resources.flag_bg_BG;
                     break;
                 case 1:
                     cultureName = "zh-CN";
-                    ase.Texts = "Полски - BG";
+                    cmbLanguage.Texts = "Полски - BG";
                     pbFlag.Image = Resources.flag_zh_CN;
                     pbWelcomeFlag.Image = Resources.flag_zh_CN;
                     break;
                 case 2:
                     cultureName = "cs-CZ";
-                    ase.Texts = "Полски - BG";
+                    cmbLanguage.Texts = "Полски - BG";
                     pbFlag.Image = Resources.flag_cs_CZ;
                     pbWelcomeFlag.Image = Resources.flag_cs_CZ;
                     break;
                 case 3:
                     cultureName = "da-DK";
-                    ase.Texts = "Dansk - DK";
+                    cmbLanguage.Texts = "Dansk - DK";
                     pbFlag.Image = Resources.flag_da_DK;
                     pbWelcomeFlag.Image = Resources.flag_da_DK;
                     break;
                 case 4:
                     cultureName = "nl-NL";
-                    ase.Texts = "Dansk - DK";
+                    cmbLanguage.Texts = "Dansk - DK";
                     pbFlag.Image = Resources.flag_nl_NL;
                     pbWelcomeFlag.Image = Resources.flag_nl_NL;
                     break;
                 case 5:
                     cultureName = "en-US";
-                    ase.Texts = "English - US";
+                    cmbLanguage.Texts = "English - US";
                     pbFlag.Image = Resources.flag_en_US;
                     pbWelcomeFlag.Image = Resources.flag_en_US;
                     break;
                 case 6:
                     cultureName = "et-EE";
-                    ase.Texts = "Eesti - EE";
+                    cmbLanguage.Texts = "Eesti - EE";
                     pbFlag.Image = Resources.flag_et_EE;
                     pbWelcomeFlag.Image = Resources.flag_et_EE;
                     break;
                 case 7:
                     cultureName = "fi-FI";
-                    ase.Texts = "Eesti - EE";
+                    cmbLanguage.Texts = "Eesti - EE";
                     pbFlag.Image = Resources.flag_fi_FI;
                     pbWelcomeFlag.Image = Resources.flag_fi_FI;
                     break;
                 case 8:
                     cultureName = "fr-FR";
-                    ase.Texts = "Français - FR";
+                    cmbLanguage.Texts = "Français - FR";
                     pbFlag.Image = Resources.flag_fr_FR;
                     pbWelcomeFlag.Image = Resources.flag_fr_FR;
                     break;
                 case 9:
                     cultureName = "de-DE";
-                    ase.Texts = "Polski - BG";
+                    cmbLanguage.Texts = "Polski - BG";
                     pbFlag.Image = Resources.flag_de_DE;
                     pbWelcomeFlag.Image = Resources.flag_de_DE;
                     break;
                 case 10:
                     cultureName = "el-GR";
-                    ase.Texts = "Polski - BG";
+                    cmbLanguage.Texts = "Polski - BG";
                     pbFlag.Image = Resources.flag_el_GR;
                     pbWelcomeFlag.Image = Resources.flag_el_GR;
                     break;
                 case 11:
                     cultureName = "hu-HU";
-                    ase.Texts = "Deutsch - DE";
+                    cmbLanguage.Texts = "Deutsch - DE";
                     pbFlag.Image = Resources.flag_hu_HU;
                     pbWelcomeFlag.Image = Resources.flag_hu_HU;
                     break;
                 case 12:
                     cultureName = "it-IT";
-                    ase.Texts = "Polski - BG";
+                    cmbLanguage.Texts = "Polski - BG";
                     pbFlag.Image = Resources.flag_it_IT;
                     pbWelcomeFlag.Image = Resources.flag_it_IT;
                     break;
                 case 13:
                     cultureName = "ja-JP";
-                    ase.Texts = "English - US";
+                    cmbLanguage.Texts = "English - US";
                     pbFlag.Image = Resources.flag_ja_JP;
                     pbWelcomeFlag.Image = Resources.flag_ja_JP;
                     break;
                 case 14:
                     cultureName = "ko-KR";
-                    ase.Texts = "Azərbaycan - AZ";
+                    cmbLanguage.Texts = "Azərbaycan - AZ";
                     pbFlag.Image = Resources.flag_ko_KR;
                     pbWelcomeFlag.Image = Resources.flag_ko_KR;
                     break;
                 case 15:
                     cultureName = "lv-LV";
-                    ase.Texts = "Magyar - HU";
+                    cmbLanguage.Texts = "Magyar - HU";
                     pbFlag.Image = Resources.flag_lv_LV;
                     pbWelcomeFlag.Image = Resources.flag_lv_LV;
                     break;
                 case 16:
                     cultureName = "lt-LT";
-                    ase.Texts = "Azərbaycan - AZ";
+                    cmbLanguage.Texts = "Azərbaycan - AZ";
                     pbFlag.Image = Resources.flag_lt_LT;
                     pbWelcomeFlag.Image = Resources.flag_lt_LT;
                     break;
                 case 17:
                     cultureName = "pl-PL";
-                    ase.Texts = "Polski - BG";
+                    cmbLanguage.Texts = "Polski - BG";
                     pbFlag.Image = Resources.flag_pl_PL;
                     pbWelcomeFlag.Image = Resources.flag_pl_PL;
                     break;
                 case 18:
                     cultureName = "pt-PT";
-                    ase.Texts = "English - US";
+                    cmbLanguage.Texts = "English - US";
                     pbFlag.Image = Resources.flag_pt_PT;
                     pbWelcomeFlag.Image = Resources.flag_pt_PT;
                     break;
                 case 19:
                     cultureName = "pt-BR";
-                    ase.Texts = "English - US";
+                    cmbLanguage.Texts = "English - US";
                     pbFlag.Image = Resources.flag_pt_BR;
                     pbWelcomeFlag.Image = Resources.flag_pt_BR;
                     break;
                 case 20:
                     cultureName = "ro-RO";
-                    ase.Texts = "Dansk - DK";
+                    cmbLanguage.Texts = "Dansk - DK";
                     pbFlag.Image = Resources.flag_ro_RO;
                     pbWelcomeFlag.Image = Resources.flag_ro_RO;
                     break;
                 case 21:
                     cultureName = "ru-RU";
-                    ase.Texts = "Azərbaycan - AZ";
+                    cmbLanguage.Texts = "Azərbaycan - AZ";
                     pbFlag.Image = Resources.flag_ru_RU;
                     pbWelcomeFlag.Image = Resources.flag_ru_RU;
                     break;
                 case 22:
                     cultureName = "sk-SK";
-                    ase.Texts = "Čeština - CS";
+                    cmbLanguage.Texts = "Čeština - CS";
                     pbFlag.Image = Resources.flag_sk_SK;
                     pbWelcomeFlag.Image = Resources.flag_sk_SK;
                     break;
                 case 23:
                     cultureName = "sl-SI";
-                    ase.Texts = "Polski - BG";
+                    cmbLanguage.Texts = "Polski - BG";
                     pbFlag.Image = Resources.flag_sl_SI;
                     pbWelcomeFlag.Image = Resources.flag_sl_SI;
                     break;
                 case 24:
                     cultureName = "es-ES";
-                    ase.Texts = "Español - ES";
+                    cmbLanguage.Texts = "Español - ES";
                     pbFlag.Image = Resources.flag_es_ES;
                     pbWelcomeFlag.Image = Resources.flag_es_ES;
                     break;
                 case 25:
                     cultureName = "sv-SE";
-                    ase.Texts = "Nederlands - EN";
+                    cmbLanguage.Texts = "Nederlands - EN";
                     pbFlag.Image = Resources.flag_sv_SE;
                     pbWelcomeFlag.Image = Resources.flag_sv_SE;
                     break;
                 case 26:
                     cultureName = "tr-TR";
-                    ase.Texts = "Türkçe - TR";
+                    cmbLanguage.Texts = "Türkçe - TR";
                     pbFlag.Image = Resources.flag_tr_TR;
                     pbWelcomeFlag.Image = Resources.flag_tr_TR;
                     break;
                 case 27:
                     cultureName = "uk-UA";
-                    ase.Texts = "Polski - BG";
+                    cmbLanguage.Texts = "Polski - BG";
                     pbFlag.Image = Resources.flag_uk_UA;
                     pbWelcomeFlag.Image = Resources.flag_uk_UA;
                     break;
@@ -358,8 +358,8 @@ namespace CalvaVo
             avj.Text = CurrentData.RM.GetString("Emails");
             avk.Text = CurrentData.RM.GetString("Egent");
             avi.Text = CurrentData.RM.GetString("Filters");
-            avh.Text = CurrentData.RM.GetString("Egent");
-            avg.Text = CurrentData.RM.GetString("Thoughts");
+            lbl2faHelpLink.Text = CurrentData.RM.GetString("Egent");
+            lblMoreInfo.Text = CurrentData.RM.GetString("Thoughts");
             avf.Text = CurrentData.RM.GetString("AddressBook");
         }
     }

@@ -10,14 +10,14 @@ namespace CalvaVo
 	{
 		private void cbLanguage_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!this.handlersEnabled || this.ase.SelectedIndex == -1)
+			if (!this.handlersEnabled || this.cmbLanguage.SelectedIndex == -1)
 			{
 				return;
 			}
 
 			var lengthOfArray = 3;
 			var cultstring = StringDecryptor(ref enc_0003e022, ref lengthOfArray);
-			var lcid = this.ase.SelectedIndex;
+			var lcid = this.cmbLanguage.SelectedIndex;
 			switch (lcid)
 			{
 				case 0:
@@ -148,159 +148,159 @@ namespace CalvaVo
 
 			if (language == StringDecryptor(ref enc_language01))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName01);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName01);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_bg_BG;
 			}
 			else if (language == StringDecryptor(ref enc_language02))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName02);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName02);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_zh_CN;
 			}
 			else if (language == StringDecryptor(ref enc_language03))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName03);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName03);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_cs_CZ;
 			}
 			else if (language == StringDecryptor(ref enc_language04))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName04);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName04);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_da_DK;
 			}
 			else if (language == StringDecryptor(ref enc_language05))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName05);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName05);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_nl_NL;
 			}
 			else if (language == StringDecryptor(ref enc_language06))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName06);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName06);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_en_US;
 			}
 			else if (language == StringDecryptor(ref enc_language07))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName07);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName07);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_et_EE;
 			}
 			else if (language == StringDecryptor(ref enc_language08))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName08);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName08);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_fi_FI;
 			}
 			else if (language == StringDecryptor(ref enc_language09))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName09);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName09);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_fr_FR;
 			}
 			else if (language == StringDecryptor(ref enc_language10))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName10);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName10);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_de_DE;
 			}
 			else if (language == StringDecryptor(ref enc_language11))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName11);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName11);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_el_GR;
 			}
 			else if (language == StringDecryptor(ref enc_language12))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName12);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName12);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_hu_HU;
 			}
 			else if (language == StringDecryptor(ref enc_language13))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName13);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName13);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_it_IT;
 			}
 			else if (language == StringDecryptor(ref enc_language14))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName14);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName14);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_ja_JP;
 			}
 			else if (language == StringDecryptor(ref enc_language15))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName15);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName15);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_ko_KR;
 			}
 			else if (language == StringDecryptor(ref enc_language16))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName16);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName16);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_lv_LV;
 			}
 			else if (language == StringDecryptor(ref enc_language17))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName17);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName17);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_lt_LT;
 			}
 			else if (language == StringDecryptor(ref enc_language18))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName18);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName18);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_pl_PL;
 			}
 			else if (language == StringDecryptor(ref enc_language19))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName19);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName19);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_pt_PT;
 			}
 			else if (language == StringDecryptor(ref enc_language20))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName20);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName20);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_pt_BR;
 			}
 			else if (language == StringDecryptor(ref enc_language21))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName21);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName21);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_ro_RO;
 			}
 			else if (language == StringDecryptor(ref enc_language22))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName22);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName22);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_ru_RU;
 			}
 			else if (language == StringDecryptor(ref enc_language23))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName23);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName23);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_sk_SK;
 			}
 			else if (language == StringDecryptor(ref enc_language24))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName24);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName24);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_sl_SI;
 			}
 			else if (language == StringDecryptor(ref enc_language25))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName25);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName25);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_es_ES;
 			}
 			else if (language == StringDecryptor(ref enc_language26))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName26);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName26);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_sv_SE;
 			}
 			else if (language == StringDecryptor(ref enc_language27))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName27);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName27);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_tr_TR;
 			}
 			else if (language == StringDecryptor(ref enc_language28))
 			{
-				this.ase.Texts = StringDecryptor(ref enc_languageName28);
+				this.cmbLanguage.Texts = StringDecryptor(ref enc_languageName28);
 				this.pbFlag.Image = CalvaVo.Properties.Resources.flag_uk_UA;
 			}
 		}
 
 		private void tbUrl_TextChanged(object sender, EventArgs e)
 		{
-			this.atj.SetToolTip(this.ati, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)) + Environment.NewLine + CurrentData.RM.GetString(StringDecryptor(ref enc________00t)) + Environment.NewLine + CurrentData.RM.GetString(StringDecryptor(ref enc_______00u)));
+			this.toolTip.SetToolTip(this.tbUrl, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)) + Environment.NewLine + CurrentData.RM.GetString(StringDecryptor(ref enc________00t)) + Environment.NewLine + CurrentData.RM.GetString(StringDecryptor(ref enc_______00u)));
 		}
 
 		private void pbDownloadCustomProfile_MouseHover(object sender, EventArgs e)
 		{
-			this.atj.SetToolTip(this.pbDownloadCustomProfile, CurrentData.RM.GetString(StringDecryptor(ref enc_______00v)));
+			this.toolTip.SetToolTip(this.pbDownloadCustomProfile, CurrentData.RM.GetString(StringDecryptor(ref enc_______00v)));
 		}
 
 		private void pbSaveCustomProfile_MouseHover(object sender, EventArgs e)
 		{
-			this.atj.SetToolTip(this.pbSaveCustomProfile, CurrentData.RM.GetString(StringDecryptor(ref enc________00w)));
+			this.toolTip.SetToolTip(this.pbSaveCustomProfile, CurrentData.RM.GetString(StringDecryptor(ref enc________00w)));
 		}
 
 		private void pbSaveCustomProfile_MouerLeave(object sender, EventArgs e)
@@ -315,7 +315,7 @@ namespace CalvaVo
 
 		private void pbFlag_MouseHover(object sender, EventArgs e)
 		{
-			this.atj.SetToolTip(this.pbFlag, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)));
+			this.toolTip.SetToolTip(this.pbFlag, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)));
 		}
 
 		private void tbUrl_MouseLeave(object sender, EventArgs e)
@@ -325,7 +325,7 @@ namespace CalvaVo
 			{
 				return;
 			}
-			bool flag2 = this.ati.Text.Length == 5;
+			bool flag2 = this.tbUrl.Text.Length == 5;
 			if (flag2)
 			{
 				this.pbDownloadCustomProfile.Image = CalvaVo.Properties.Resources.downloadicon;
@@ -338,60 +338,60 @@ namespace CalvaVo
 
 		private void btnCloseNotify_MouseLeave(object sender, EventArgs e)
 		{
-			this.avl.Image = CalvaVo.Properties.Resources.closegrey;
+			this.btnCloseNotify.Image = CalvaVo.Properties.Resources.closegrey;
 		}
 
 		private void btnCloseNotify_MouseEnter(object sender, EventArgs e)
 		{
 			if (CurrentData.DarkMode)
 			{
-				this.avl.Image = CalvaVo.Properties.Resources.closelight;
+				this.btnCloseNotify.Image = CalvaVo.Properties.Resources.closelight;
 			}
 			else
 			{
-				this.avl.Image = CalvaVo.Properties.Resources.closedark;
+				this.btnCloseNotify.Image = CalvaVo.Properties.Resources.closedark;
 			}
 		}
 
 		private void btnCloseNotify_Click(object sender, EventArgs e)
 		{
-			this.avd.SendToBack();
+			this.pnlNotify.SendToBack();
 		}
 
 		private void lbl2faHelpLink_MouseEnter(object sender, EventArgs e)
 		{
-			this.avh.Font = new Font(this.avh.Font, FontStyle.Bold | FontStyle.Underline);
+			this.lbl2faHelpLink.Font = new Font(this.lbl2faHelpLink.Font, FontStyle.Bold | FontStyle.Underline);
 		}
 
 		private void lbl2faHelpLink_MouseLeave(object sender, EventArgs e)
 		{
-			this.avh.Font = new Font(this.avh.Font, FontStyle.Bold);
+			this.lbl2faHelpLink.Font = new Font(this.lbl2faHelpLink.Font, FontStyle.Bold);
 		}
 
 		private void lbl2faHelpLink_Click(object sender, EventArgs e)
 		{
-			this.avd.SendToBack();
+			this.pnlNotify.SendToBack();
 			this.execute2FaHelpLink(1);
 		}
 
 		private void lblMoreInfo_MouseEnter(object sender, EventArgs e)
 		{
-			this.avg.Font = new Font(this.avg.Font, FontStyle.Bold | FontStyle.Underline);
+			this.lblMoreInfo.Font = new Font(this.lblMoreInfo.Font, FontStyle.Bold | FontStyle.Underline);
 		}
 
 		private void lblMoreInfo_MouseLeave(object sender, EventArgs e)
 		{
-			this.avg.Font = new Font(this.avg.Font, FontStyle.Bold);
+			this.lblMoreInfo.Font = new Font(this.lblMoreInfo.Font, FontStyle.Bold);
 		}
 
 		private void lblMoreInfo_Click(object sender, EventArgs e)
 		{
-			this.avd.SendToBack();
+			this.pnlNotify.SendToBack();
 		}
 
 		private void btnOpenNotify_MouseEnter(object sender, EventArgs e)
 		{
-			this.atj.SetToolTip(this.avm, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)));
+			this.toolTip.SetToolTip(this.btnClose, CurrentData.RM.GetString(StringDecryptor(ref enc_______00s)));
 		}
 
 		internal bool IsSimpleMiniPromptOpen()
@@ -417,9 +417,9 @@ namespace CalvaVo
 					VC.allows = smp.AllowsValue;
 					VC.newProcess.UserManuallyAllowed = smp.UserManuallyAllowedValue;
 					VC.newProcess.UserFalsePositive = smp.UserFalsePositiveValue;
-					this.avo.Text = StringDecryptor(ref enc_c03e028) + CurrentData.CurrentTokens.ToString(StringDecryptor(ref enc_020416029));
-					this.avo.Left = 728 - this.avo.Width;
-					this.avn.Left = this.avo.Left - 16;
+					this.lblCurrentTokens.Text = StringDecryptor(ref enc_c03e028) + CurrentData.CurrentTokens.ToString(StringDecryptor(ref enc_020416029));
+					this.lblCurrentTokens.Left = 728 - this.lblCurrentTokens.Width;
+					this.avn.Left = this.lblCurrentTokens.Left - 16;
 				}
 				bool flag = CurrentData._quarantineStorage.GetQuarantineLogTable().Rows.Count > 0;
 				if (flag)

@@ -8,27 +8,27 @@ namespace CalvaVo
 	{
 		private void btnClose_MouseEnter(object sender, EventArgs e)
 		{
-			this.avm.Image = Properties.Resources.closegrey;
+			this.btnClose.Image = Properties.Resources.closegrey;
 		}
 
 		private void btnClose_MouseLeave(object sender, EventArgs e)
 		{
-			this.avm.Image = Properties.Resources.closered;
+			this.btnClose.Image = Properties.Resources.closered;
 		}
 
 		private void btnClose_MouseClick(object sender, EventArgs e)
 		{
-			if (this.aup.IsBusy)
+			if (this.bgwAuditWhitelist.IsBusy)
 			{
-				this.aup.CancelAsync();
+				this.bgwAuditWhitelist.CancelAsync();
 			}
 			CSM.Get().CancelPolicyUpdateOperation();
-			this.avm.Visible = false;
+			this.btnClose.Visible = false;
 		}
 
 		private void restoreFileMenuItem_Click(object sender, EventArgs e)
 		{
-			string text = this.avs.SelectedRows[0].Cells[0].Value?.ToString();
+			string text = this.dgvQuarantine.SelectedRows[0].Cells[0].Value?.ToString();
 			if (MessageBox.Show(CurrentData.RM.GetString("File_is_going_to_be_Restored") + Environment.NewLine + Environment.NewLine + text, CurrentData.RM.GetString("Restore_a_file"), MessageBoxButtons.YesNo) == DialogResult.No)
 			{
 				return;
@@ -36,7 +36,7 @@ namespace CalvaVo
 			try
 			{
 				string fileName = Path.GetFileName(text);
-				string value = this.avs.SelectedRows[0].Cells[1].Value?.ToString();
+				string value = this.dgvQuarantine.SelectedRows[0].Cells[1].Value?.ToString();
 				string text2 = Array.Find(Directory.GetFiles(CurrentData.QuarantinePath, Path.GetFileName(text) + "*.quarantine"), f => Crypto.GetSHA256(f) == value) ?? CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
 				if (File.Exists(text2))
 				{
@@ -54,7 +54,7 @@ namespace CalvaVo
 
 		private void deleteFileMenuItem_Click(object sender, EventArgs e)
 		{
-			string text = this.avs.SelectedRows[0].Cells[0].Value?.ToString();
+			string text = this.dgvQuarantine.SelectedRows[0].Cells[0].Value?.ToString();
 			if (MessageBox.Show(CurrentData.RM.GetString("File_is_going_to_be_Deleted") + Environment.NewLine + Environment.NewLine + text, CurrentData.RM.GetString("Delete_a_file"), MessageBoxButtons.YesNo) == DialogResult.No)
 			{
 				return;
@@ -62,7 +62,7 @@ namespace CalvaVo
 			try
 			{
 				string fileName = Path.GetFileName(text);
-				string value = this.avs.SelectedRows[0].Cells[1].Value?.ToString();
+				string value = this.dgvQuarantine.SelectedRows[0].Cells[1].Value?.ToString();
 				string text2 = Array.Find(Directory.GetFiles(CurrentData.QuarantinePath, Path.GetFileName(text) + "*.quarantine"), f => Crypto.GetSHA256(f) == value) ?? CurrentData.QuarantinePath + Path.GetFileName(text) + ".quarantine";
 				if (File.Exists(text2))
 				{
@@ -136,17 +136,17 @@ namespace CalvaVo
 			{
 				return;
 			}
-			this.avs.ClearSelection();
-			this.avs.Rows[e.RowIndex].Selected = true;
-			this.awa.Show(this.avs, this.avs.PointToClient(Cursor.Position));
+			this.dgvQuarantine.ClearSelection();
+			this.dgvQuarantine.Rows[e.RowIndex].Selected = true;
+			this.cmsQuarantine.Show(this.dgvQuarantine, this.dgvQuarantine.PointToClient(Cursor.Position));
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && this.ahp != null)
+			if (disposing && this.components != null)
 			{
 				CSM.Get().Close();
-				this.ahp.Dispose();
+				this.components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

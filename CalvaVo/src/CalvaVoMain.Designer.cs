@@ -17,7 +17,7 @@ namespace CalvaVo
 
         private void InitializeComponent()
         {
-            this.ahp = new Container();
+            this.components = new Container();
             this.pnlMain = new FlowLayoutPanel();
             this.actionButton = new Button();
             this.ahq = new Label();
@@ -149,7 +149,7 @@ namespace CalvaVo
             this.ary = new Label();
             this.asb = new Label();
             this.asc = new Label();
-            this.ase = new TextsComboBox();
+            this.cmbLanguage = new TextsComboBox();
             this.asf = new Label();
             this.asg = new Label();
             this.asi = new Label();
@@ -162,10 +162,10 @@ namespace CalvaVo
             this.ast = new Label();
             this.asu = new Label();
             this.asv = new Label();
-            this.atd = new ComboBox();
+            this.cmbWelcomeLanguage = new ComboBox();
             this.ath = new Label();
-            this.ati = new TextBox();
-            this.atj = new ToolTip(this.ahp);
+            this.tbUrl = new TextBox();
+            this.toolTip = new ToolTip(this.components);
             this.atm = new Panel();
             this.atn = new Label();
             this.ats = new Label();
@@ -177,28 +177,28 @@ namespace CalvaVo
             this.aud = new Label();
             this.auf = new Label();
             this.aui = new Label();
-            this.auj = new ComboBox();
-            this.aul = new TextsComboBox();
+            this.cmbWdacLockdown = new ComboBox();
+            this.cmbAuditPeriod = new TextsComboBox();
             this.aun = new Label();
-            this.aup = new System.ComponentModel.BackgroundWorker();
+            this.bgwAuditWhitelist = new System.ComponentModel.BackgroundWorker();
             this.auu = new Label();
             this.auv = new Label();
-            this.aux = new Label();
+            this.lblPolicyBuilding = new Label();
             this.ava = new Label();
-            this.avb = new TextsComboBox();
-            this.avd = new Panel();
+            this.cmbScanLocation = new TextsComboBox();
+            this.pnlNotify = new Panel();
             this.avf = new Label();
-            this.avg = new Label();
-            this.avh = new Label();
+            this.lblMoreInfo = new Label();
+            this.lbl2faHelpLink = new Label();
             this.avi = new Label();
             this.avj = new Label();
             this.avk = new Label();
-            this.avl = new PictureBox();
-            this.avm = new PictureBox();
+            this.btnCloseNotify = new PictureBox();
+            this.btnClose = new PictureBox();
             this.avn = new Label();
-            this.avo = new Label();
-            this.avs = new DataGridView();
-            this.awa = new ContextMenuStrip();
+            this.lblCurrentTokens = new Label();
+            this.dgvQuarantine = new DataGridView();
+            this.cmsQuarantine = new ContextMenuStrip();
             this.btnBuildWdacPolicy = new TextsComboBox();
             this.btnOpenNotify = new PictureBox();
             this.cbxActive = new CheckBox();
@@ -295,29 +295,29 @@ namespace CalvaVo
             this.restoreFileMenuItem = new ToolStripMenuItem();
             this.statusLabel = new TextsComboBox();
             this.tbnProtectWithDefender = new Button();
-            this.tmCloudDeliveredProtectionAutoReactivation = new System.Windows.Forms.Timer(this.ahp);
-            this.tmFiveMinuteTimer = new System.Windows.Forms.Timer(this.ahp);
-            this.tmRealtimeProtectionAutoReactivation = new System.Windows.Forms.Timer(this.ahp);
-            this.tmWindowsFirewallAutoReactivation = new System.Windows.Forms.Timer(this.ahp);
+            this.tmCloudDeliveredProtectionAutoReactivation = new System.Windows.Forms.Timer(this.components);
+            this.tmFiveMinuteTimer = new System.Windows.Forms.Timer(this.components);
+            this.tmRealtimeProtectionAutoReactivation = new System.Windows.Forms.Timer(this.components);
+            this.tmWindowsFirewallAutoReactivation = new System.Windows.Forms.Timer(this.components);
             this.trkWindowOpacity = new TrackBar();
             this.tsStrip = new Panel();
             this.wdacProgress = new ProgressBar();
             this.wdacStatusLabel = new Label();
             this.SuspendLayout();
             object[] languages = { "Bulgarian", "Chinese", "Czech", "Danish", "Dutch", "English", "Estonian", "Finnish", "French", "German", "Greek", "Hungarian", "Italian", "Japanese", "Korean", "Latvian", "Lithuanian", "Polish", "Portuguese", "Portuguese (Brazil)", "Romanian", "Russian", "Slovak", "Slovenian", "Spanish", "Swedish", "Turkish", "Ukrainian" };
-            this.ase.Items.AddRange(languages);
-            this.atd.Items.AddRange(languages);
+            this.cmbLanguage.Items.AddRange(languages);
+            this.cmbWelcomeLanguage.Items.AddRange(languages);
             this.trkWindowOpacity.Maximum = 100;
-            this.aup.WorkerSupportsCancellation = true;
-            this.avs.Size = new Size(600, 150);
-            this.avs.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.avs.ReadOnly = true;
-            this.avs.AllowUserToAddRows = false;
+            this.bgwAuditWhitelist.WorkerSupportsCancellation = true;
+            this.dgvQuarantine.Size = new Size(600, 150);
+            this.dgvQuarantine.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            this.dgvQuarantine.ReadOnly = true;
+            this.dgvQuarantine.AllowUserToAddRows = false;
             this.lstFolders.Size = new Size(300, 100);
             this.restoreFileMenuItem.Text = "Restore";
             this.deleteFileMenuItem.Text = "Delete";
             this.deleteAllLocalItemMenuItem.Text = "Delete all";
-            this.awa.Items.AddRange(new ToolStripItem[] { this.restoreFileMenuItem, this.deleteFileMenuItem, this.deleteAllLocalItemMenuItem });
+            this.cmsQuarantine.Items.AddRange(new ToolStripItem[] { this.restoreFileMenuItem, this.deleteFileMenuItem, this.deleteAllLocalItemMenuItem });
             this.ahq.AutoSize = true;
             this.aht.AutoSize = true;
             this.ahu.AutoSize = true;
@@ -471,16 +471,16 @@ namespace CalvaVo
             this.aun.AutoSize = true;
             this.auu.AutoSize = true;
             this.auv.AutoSize = true;
-            this.aux.AutoSize = true;
+            this.lblPolicyBuilding.AutoSize = true;
             this.ava.AutoSize = true;
             this.avf.AutoSize = true;
-            this.avg.AutoSize = true;
-            this.avh.AutoSize = true;
+            this.lblMoreInfo.AutoSize = true;
+            this.lbl2faHelpLink.AutoSize = true;
             this.avi.AutoSize = true;
             this.avj.AutoSize = true;
             this.avk.AutoSize = true;
             this.avn.AutoSize = true;
-            this.avo.AutoSize = true;
+            this.lblCurrentTokens.AutoSize = true;
             this.cbxActive.AutoSize = true;
             this.cbxPassive.AutoSize = true;
             this.cbxQuiet.AutoSize = true;
@@ -561,15 +561,15 @@ namespace CalvaVo
                 this.aqq, this.aqs, this.aqu, this.aqw, this.aqx, this.ara,
                 this.ard, this.arf, this.arh, this.ari, this.ark, this.arl,
                 this.arm, this.arn, this.aro, this.arr, this.aru, this.arv,
-                this.arx, this.ary, this.asb, this.asc, this.ase, this.asf,
+                this.arx, this.ary, this.asb, this.asc, this.cmbLanguage, this.asf,
                 this.asg, this.asi, this.asj, this.aso, this.asp, this.asq,
-                this.asr, this.ass, this.ast, this.asu, this.asv, this.atd,
-                this.ath, this.ati, this.atm, this.atn, this.ats, this.att,
+                this.asr, this.ass, this.ast, this.asu, this.asv, this.cmbWelcomeLanguage,
+                this.ath, this.tbUrl, this.atm, this.atn, this.ats, this.att,
                 this.aty, this.atz, this.aua, this.aub, this.aud, this.auf,
-                this.aui, this.auj, this.aul, this.aun, this.auu, this.auv,
-                this.aux, this.ava, this.avb, this.avd, this.avf, this.avg,
-                this.avh, this.avi, this.avj, this.avk, this.avl, this.avm,
-                this.avn, this.avo, this.avs, this.btnBuildWdacPolicy, this.btnOpenNotify, this.cbxActive,
+                this.aui, this.cmbWdacLockdown, this.cmbAuditPeriod, this.aun, this.auu, this.auv,
+                this.lblPolicyBuilding, this.ava, this.cmbScanLocation, this.pnlNotify, this.avf, this.lblMoreInfo,
+                this.lbl2faHelpLink, this.avi, this.avj, this.avk, this.btnCloseNotify, this.btnClose,
+                this.avn, this.lblCurrentTokens, this.dgvQuarantine, this.btnBuildWdacPolicy, this.btnOpenNotify, this.cbxActive,
                 this.cbxPassive, this.cbxQuiet, this.chkAllowByDigitalSignature, this.chkAutomaticSampleSubmission, this.chkBehaviorMonitoring, this.chkBlockAtFirstSight,
                 this.chkCloudDeliveredProtection, this.chkCloudDeliveredProtectionGuard, this.chkContextualEngine, this.chkControlledFolderAccess, this.chkDynamicSecurityPostures, this.chkFileHashComputation,
                 this.chkKernelLockdown, this.chkLowCpuPriority, this.chkNetworkProtection, this.chkPrivacyMode, this.chkPuaProtection, this.chkRealtimeProtection,
@@ -613,39 +613,39 @@ namespace CalvaVo
             this.arv.Click += new EventHandler(this.bkj);
             this.aru.MouseEnter += new EventHandler(this.bkk);
             this.aru.MouseLeave += new EventHandler(this.bkl);
-            this.atd.SelectedIndexChanged += new EventHandler(this.cbWelcomeLanguage_SelectedIndexChanged);
-            this.ase.SelectedIndexChanged += new EventHandler(this.cbLanguage_SelectedIndexChanged);
-            this.ati.TextChanged += new EventHandler(this.tbUrl_TextChanged);
-            this.ati.MouseLeave += new EventHandler(this.tbUrl_MouseLeave);
+            this.cmbWelcomeLanguage.SelectedIndexChanged += new EventHandler(this.cbWelcomeLanguage_SelectedIndexChanged);
+            this.cmbLanguage.SelectedIndexChanged += new EventHandler(this.cbLanguage_SelectedIndexChanged);
+            this.tbUrl.TextChanged += new EventHandler(this.tbUrl_TextChanged);
+            this.tbUrl.MouseLeave += new EventHandler(this.tbUrl_MouseLeave);
             this.pbDownloadCustomProfile.MouseHover += new EventHandler(this.pbDownloadCustomProfile_MouseHover);
             this.pbSaveCustomProfile.MouseHover += new EventHandler(this.pbSaveCustomProfile_MouseHover);
             this.pbSaveCustomProfile.MouseLeave += new EventHandler(this.pbSaveCustomProfile_MouerLeave);
             this.pbSaveCustomProfile.MouseEnter += new EventHandler(this.pbSaveCustomProfile_MouseEnter);
             this.pbFlag.MouseHover += new EventHandler(this.pbFlag_MouseHover);
-            this.avl.MouseLeave += new EventHandler(this.btnCloseNotify_MouseLeave);
-            this.avl.MouseEnter += new EventHandler(this.btnCloseNotify_MouseEnter);
-            this.avl.Click += new EventHandler(this.btnCloseNotify_Click);
-            this.avh.MouseEnter += new EventHandler(this.lbl2faHelpLink_MouseEnter);
-            this.avh.MouseLeave += new EventHandler(this.lbl2faHelpLink_MouseLeave);
-            this.avh.Click += new EventHandler(this.lbl2faHelpLink_Click);
-            this.avg.MouseEnter += new EventHandler(this.lblMoreInfo_MouseEnter);
-            this.avg.MouseLeave += new EventHandler(this.lblMoreInfo_MouseLeave);
-            this.avg.Click += new EventHandler(this.lblMoreInfo_Click);
+            this.btnCloseNotify.MouseLeave += new EventHandler(this.btnCloseNotify_MouseLeave);
+            this.btnCloseNotify.MouseEnter += new EventHandler(this.btnCloseNotify_MouseEnter);
+            this.btnCloseNotify.Click += new EventHandler(this.btnCloseNotify_Click);
+            this.lbl2faHelpLink.MouseEnter += new EventHandler(this.lbl2faHelpLink_MouseEnter);
+            this.lbl2faHelpLink.MouseLeave += new EventHandler(this.lbl2faHelpLink_MouseLeave);
+            this.lbl2faHelpLink.Click += new EventHandler(this.lbl2faHelpLink_Click);
+            this.lblMoreInfo.MouseEnter += new EventHandler(this.lblMoreInfo_MouseEnter);
+            this.lblMoreInfo.MouseLeave += new EventHandler(this.lblMoreInfo_MouseLeave);
+            this.lblMoreInfo.Click += new EventHandler(this.lblMoreInfo_Click);
             this.btnOpenNotify.MouseEnter += new EventHandler(this.btnOpenNotify_MouseEnter);
-            this.avm.MouseEnter += new EventHandler(this.btnClose_MouseEnter);
-            this.avm.MouseLeave += new EventHandler(this.btnClose_MouseLeave);
-            this.avm.MouseClick += new MouseEventHandler(this.btnClose_MouseClick);
+            this.btnClose.MouseEnter += new EventHandler(this.btnClose_MouseEnter);
+            this.btnClose.MouseLeave += new EventHandler(this.btnClose_MouseLeave);
+            this.btnClose.MouseClick += new MouseEventHandler(this.btnClose_MouseClick);
             this.restoreFileMenuItem.Click += new EventHandler(this.restoreFileMenuItem_Click);
             this.deleteFileMenuItem.Click += new EventHandler(this.deleteFileMenuItem_Click);
             this.deleteAllLocalItemMenuItem.Click += new EventHandler(this.deleteAllLocalItemMenuItem_Click);
-            this.avs.CellMouseDown += new DataGridViewCellMouseEventHandler(this.DataGridView1_CellMouseDown);
+            this.dgvQuarantine.CellMouseDown += new DataGridViewCellMouseEventHandler(this.DataGridView1_CellMouseDown);
             this.cbxActive.CheckedChanged += new EventHandler(this.cbxActive_CheckedChanged);
             this.cbxPassive.CheckedChanged += new EventHandler(this.cbxPassive_CheckedChanged);
             this.cbxQuiet.CheckedChanged += new EventHandler(this.cbxQuiet_CheckedChanged);
             this.RecommendedSettings.Click += new EventHandler(this.RecommendedSettings_Click);
             this.tbnProtectWithDefender.Click += new EventHandler(this.tbnProtectWithDefenderClick);
-            this.aul.SelectedIndexChanged += new EventHandler(this.AuditPeriodSelectionChanged);
-            this.avb.SelectedIndexChanged += new EventHandler(this.ScanLocationSelectionChanged);
+            this.cmbAuditPeriod.SelectedIndexChanged += new EventHandler(this.AuditPeriodSelectionChanged);
+            this.cmbScanLocation.SelectedIndexChanged += new EventHandler(this.ScanLocationSelectionChanged);
             this.cmbAverageCpuLoad.SelectedIndexChanged += new EventHandler(this.LevelSelectionChanged);
             this.lstFolders.AllowDrop = true;
             this.lstFolders.DragEnter += new DragEventHandler(this.lstFolders_DragEnter);
@@ -674,7 +674,7 @@ namespace CalvaVo
             this.ResumeLayout(false);
         }
 
-        private IContainer ahp;
+        private IContainer components;
         private FlowLayoutPanel pnlMain;
         private Button actionButton;
         private Label ahq;
@@ -806,7 +806,7 @@ namespace CalvaVo
         private Label ary;
         private Label asb;
         private Label asc;
-        private TextsComboBox ase;
+        private TextsComboBox cmbLanguage;
         private Label asf;
         private Label asg;
         private Label asi;
@@ -819,10 +819,10 @@ namespace CalvaVo
         private Label ast;
         private Label asu;
         private Label asv;
-        private ComboBox atd;
+        private ComboBox cmbWelcomeLanguage;
         private Label ath;
-        private TextBox ati;
-        private ToolTip atj;
+        private TextBox tbUrl;
+        private ToolTip toolTip;
         private Panel atm;
         private Label atn;
         private Label ats;
@@ -834,28 +834,28 @@ namespace CalvaVo
         private Label aud;
         private Label auf;
         private Label aui;
-        private ComboBox auj;
-        private TextsComboBox aul;
+        private ComboBox cmbWdacLockdown;
+        private TextsComboBox cmbAuditPeriod;
         private Label aun;
-        private System.ComponentModel.BackgroundWorker aup;
+        private System.ComponentModel.BackgroundWorker bgwAuditWhitelist;
         private Label auu;
         private Label auv;
-        private Label aux;
+        private Label lblPolicyBuilding;
         private Label ava;
-        private TextsComboBox avb;
-        private Panel avd;
+        private TextsComboBox cmbScanLocation;
+        private Panel pnlNotify;
         private Label avf;
-        private Label avg;
-        private Label avh;
+        private Label lblMoreInfo;
+        private Label lbl2faHelpLink;
         private Label avi;
         private Label avj;
         private Label avk;
-        private PictureBox avl;
-        private PictureBox avm;
+        private PictureBox btnCloseNotify;
+        private PictureBox btnClose;
         private Label avn;
-        private Label avo;
-        private DataGridView avs;
-        private ContextMenuStrip awa;
+        private Label lblCurrentTokens;
+        private DataGridView dgvQuarantine;
+        private ContextMenuStrip cmsQuarantine;
         private TextsComboBox btnBuildWdacPolicy;
         private PictureBox btnOpenNotify;
         private CheckBox cbxActive;

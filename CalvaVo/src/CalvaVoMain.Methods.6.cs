@@ -239,8 +239,8 @@ namespace CalvaVo
                     auv.Text = CurrentData.RM.GetString("5");
                     UpdateWdacStatusDisplay();
                     cmbWdacPolicyUpdate.Texts = CurrentData.RM.GetString("7");
-                    avb.Texts = CurrentData.RM.GetString("7");
-                    aul.Texts = CurrentData.RM.GetString("6");
+                    cmbScanLocation.Texts = CurrentData.RM.GetString("7");
+                    cmbAuditPeriod.Texts = CurrentData.RM.GetString("6");
                     auu.Text = CurrentData.RM.GetString("7");
                     aui.Text = CurrentData.RM.GetString("5");
                     asf.Text = CurrentData.RM.GetString("7");
