@@ -11,7 +11,7 @@ namespace CalvaVo
         internal static readonly string x64_CalvaVo_RegPath = @"SOFTWARE\WOW6432Node\CalvaVo";
         internal static readonly string generalRegPath = @"SOFTWARE\CalvaVo\General";
         internal static readonly string SysKeyFolder = @"SOFTWARE\CalvaVo\System";
-        internal static readonly string SysKeyName = "CustomProfile";
+        internal static readonly string CustomProfileValueName = "CustomProfile";
         internal static readonly string TrialKeyFolder = @"SOFTWARE\CalvaVo\Registration";
         internal static readonly string VersionNumberName = "VersionNumber";
         internal static readonly string StartupRegistryKeyFolder = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run";

@@ -75,7 +75,7 @@ namespace CalvaVo
         }
 
         private static readonly Regex Collapse = new Regex(@"\s+", RegexOptions.Compiled);
-        private static readonly Regex WinPath = new Regex(@"\\+", RegexOptions.Compiled);
+        private static readonly Regex BackslashRun = new Regex(@"\\+", RegexOptions.Compiled);
         private static readonly Regex LeadingSlashToBackslash = new Regex(@"^\/", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex TrailingSlash = new Regex(@"\/\/*$", RegexOptions.Compiled);
         private static readonly Regex BackslashSpread = new Regex(@"\\{2,}", RegexOptions.Compiled);
@@ -122,7 +122,7 @@ namespace CalvaVo
             s = LeadingSlashToBackslash.Replace(s, @"\");
             s = MsiSwitchToken.Replace(s, "$1");
             s = MsiSwitchBlock.Replace(s, " ");
-            s = WinPath.Replace(s, @"\");
+            s = BackslashRun.Replace(s, @"\");
             s = BackslashSpread.Replace(s, @"\");
             s = TrailingSlash.Replace(s, string.Empty);
 
@@ -334,15 +334,15 @@ namespace CalvaVo
             int[] prev = new int[n + 1];
             int[] curr = new int[n + 1];
 
-            for (int ai = 1; ai <= m; ai++)
+            for (int bIndex = 1; bIndex <= m; bIndex++)
             {
-                string addr = b[ai - 1];
-                for (int bi = 1; bi <= n; bi++)
+                string bToken = b[bIndex - 1];
+                for (int aIndex = 1; aIndex <= n; aIndex++)
                 {
-                    if (a[bi - 1] == addr)
-                        curr[bi] = prev[bi - 1] + 1;
+                    if (a[aIndex - 1] == bToken)
+                        curr[aIndex] = prev[aIndex - 1] + 1;
                     else
-                        curr[bi] = prev[bi] >= curr[bi - 1] ? prev[bi] : curr[bi - 1];
+                        curr[aIndex] = prev[aIndex] >= curr[aIndex - 1] ? prev[aIndex] : curr[aIndex - 1];
                 }
                 int[] swap = prev;
                 prev = curr;

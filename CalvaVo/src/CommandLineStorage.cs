@@ -453,11 +453,11 @@ namespace CalvaVo
             {
                 using (DataTable dataTable = new DataTable())
                 {
-                    dataTable.Columns.Add(StorageSql.CurCommandLinePaneColumnIndex);
-                    dataTable.Columns.Add(StorageSql.CurActionPaneColumnIndex);
-                    dataTable.Columns.Add(StorageSql.CurProcessPanelPaneColumnIndex);
-                    dataTable.Columns.Add(StorageSql.CurParentProcessPanelPaneColumnIndex);
-                    dataTable.Columns.Add(StorageSql.CurSiriusLLMResultPaneColumnIndex);
+                    dataTable.Columns.Add(StorageSql.PaneCommandLineColumn);
+                    dataTable.Columns.Add(StorageSql.PaneActionColumn);
+                    dataTable.Columns.Add(StorageSql.PaneProcessPathColumn);
+                    dataTable.Columns.Add(StorageSql.PaneParentProcessPathColumn);
+                    dataTable.Columns.Add(StorageSql.PaneSiriusLLMResultColumn);
 
                     using (SQLiteConnection dbConnection = Storage.GetConnection(_filePath))
                     using (SQLiteCommand dbCommand = new SQLiteCommand(dbConnection))
@@ -472,34 +472,34 @@ namespace CalvaVo
                             while (dbReader.Read())
                             {
                                 var row = dataTable.NewRow();
-                                row[StorageSql.CurCommandLinePaneColumnIndex] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.CurCommandLinePaneColumnIndex));
-                                row[StorageSql.CurProcessPanelPaneColumnIndex] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.CurProcessPanelPaneColumnIndex));
+                                row[StorageSql.PaneCommandLineColumn] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.PaneCommandLineColumn));
+                                row[StorageSql.PaneProcessPathColumn] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.PaneProcessPathColumn));
 
-                                if (!dbReader.IsDBNull(dbReader.GetOrdinal(StorageSql.CurActionPaneColumnIndex)))
+                                if (!dbReader.IsDBNull(dbReader.GetOrdinal(StorageSql.PaneActionColumn)))
                                 {
-                                    row[StorageSql.CurActionPaneColumnIndex] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.CurActionPaneColumnIndex));
+                                    row[StorageSql.PaneActionColumn] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.PaneActionColumn));
                                 }
                                 else
                                 {
-                                    row[StorageSql.CurActionPaneColumnIndex] = string.Empty;
+                                    row[StorageSql.PaneActionColumn] = string.Empty;
                                 }
 
-                                if (!dbReader.IsDBNull(dbReader.GetOrdinal(StorageSql.CurParentProcessPanelPaneColumnIndex)))
+                                if (!dbReader.IsDBNull(dbReader.GetOrdinal(StorageSql.PaneParentProcessPathColumn)))
                                 {
-                                    row[StorageSql.CurParentProcessPanelPaneColumnIndex] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.CurParentProcessPanelPaneColumnIndex));
+                                    row[StorageSql.PaneParentProcessPathColumn] = dbReader.GetString(dbReader.GetOrdinal(StorageSql.PaneParentProcessPathColumn));
                                 }
                                 else
                                 {
-                                    row[StorageSql.CurParentProcessPanelPaneColumnIndex] = string.Empty;
+                                    row[StorageSql.PaneParentProcessPathColumn] = string.Empty;
                                 }
 
-                                if (!dbReader.IsDBNull(dbReader.GetOrdinal(StorageSql.CurSiriusLLMResultPaneColumnIndex)))
+                                if (!dbReader.IsDBNull(dbReader.GetOrdinal(StorageSql.PaneSiriusLLMResultColumn)))
                                 {
-                                    row[StorageSql.CurSiriusLLMResultPaneColumnIndex] = dbReader.GetInt32(dbReader.GetOrdinal(StorageSql.CurSiriusLLMResultPaneColumnIndex));
+                                    row[StorageSql.PaneSiriusLLMResultColumn] = dbReader.GetInt32(dbReader.GetOrdinal(StorageSql.PaneSiriusLLMResultColumn));
                                 }
                                 else
                                 {
-                                    row[StorageSql.CurSiriusLLMResultPaneColumnIndex] = 0;
+                                    row[StorageSql.PaneSiriusLLMResultColumn] = 0;
                                 }
 
                                 dataTable.Rows.Add(row);

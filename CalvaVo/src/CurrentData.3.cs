@@ -335,7 +335,7 @@ namespace CalvaVo
         }
         internal static bool IsParsableCommandLine(string name)
         {
-            return !string.IsNullOrWhiteSpace(name) && scriptInterpreterNames.Contains(name);
+            return !string.IsNullOrWhiteSpace(name) && parsableCommandLineNames.Contains(name);
         }
         internal static bool IsVoodooAiFileType(string filePath)
         {
@@ -346,7 +346,7 @@ namespace CalvaVo
             if (string.IsNullOrEmpty(ext))
                 return false;
 
-            return nameSet1.Contains(ext);
+            return portableExecutableExtensions.Contains(ext);
 
         }
 
@@ -409,7 +409,7 @@ namespace CalvaVo
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && nameSet1.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && portableExecutableExtensions.Contains(ext);
         }
         internal static bool IsSiriusFileType(string filePath)
         {
@@ -425,13 +425,13 @@ namespace CalvaVo
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && nameSet2.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && signatureOnlyExtensions.Contains(ext);
         }
         internal static bool IsDynamicHashTypeExtension(string filePath)
         {
             if (string.IsNullOrWhiteSpace(filePath)) return false;
             var ext = Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && nameSet3.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && dynamicHashExtensions.Contains(ext);
         }
         internal static void HandleBlockedFileTypes(ProcessContainer VC)
         {
@@ -479,14 +479,14 @@ namespace CalvaVo
                 }
 
                 // Fast pre-check before extracting candidate paths
-                if (!riskyExtensionRegex.IsMatch(commandLine) && !riskyExtensionFileRegex.IsMatch(commandLine))
+                if (!quotedRiskyPathRegex.IsMatch(commandLine) && !unquotedRiskyPathRegex.IsMatch(commandLine))
                 {
                     VC.BlockedFileType = string.Empty;
                     return string.Empty;
                 }
 
                 // Extract likely paths from the arguments.
-                var candidates = GetQuotedPath(commandLine);
+                var candidates = GetCandidatePaths(commandLine);
                 if (candidates.Count == 0)
                 {
                     VC.BlockedFileType = string.Empty;

@@ -32,7 +32,7 @@ namespace CalvaVo
             {
                 HashSet<string> paths = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
-                MatchCollection quotedMatches = riskyExtensionRegex.Matches(commandLine);
+                MatchCollection quotedMatches = quotedRiskyPathRegex.Matches(commandLine);
                 for (int i = 0; i < Math.Min(quotedMatches.Count, 50); i++)
                 {
                     if (!quotedMatches[i].Groups[1].Success)
@@ -42,7 +42,7 @@ namespace CalvaVo
                         paths.Add(value);
                 }
 
-                MatchCollection unquotedMatches = riskyExtensionFileRegex.Matches(commandLine);
+                MatchCollection unquotedMatches = unquotedRiskyPathRegex.Matches(commandLine);
                 for (int i = 0; i < Math.Min(unquotedMatches.Count, 50); i++)
                 {
                     if (!unquotedMatches[i].Groups[1].Success)
@@ -60,7 +60,7 @@ namespace CalvaVo
                 {
                     string segment = segments[s].Trim();
 
-                    MatchCollection segmentQuoted = riskyExtensionRegex.Matches(segment);
+                    MatchCollection segmentQuoted = quotedRiskyPathRegex.Matches(segment);
                     for (int i = 0; i < Math.Min(segmentQuoted.Count, 20); i++)
                     {
                         if (!segmentQuoted[i].Groups[1].Success)
@@ -70,7 +70,7 @@ namespace CalvaVo
                             paths.Add(value);
                     }
 
-                    MatchCollection segmentUnquoted = riskyExtensionFileRegex.Matches(segment);
+                    MatchCollection segmentUnquoted = unquotedRiskyPathRegex.Matches(segment);
                     for (int i = 0; i < Math.Min(segmentUnquoted.Count, 20); i++)
                     {
                         if (!segmentUnquoted[i].Groups[1].Success)
@@ -102,7 +102,7 @@ namespace CalvaVo
                     if (lastBad >= 0 && lastBad < cmd.Length - 1)
                     {
                         string afterBad = StripDevicePrefix(cmd.Substring(lastBad + 1).Trim());
-                        if (!string.IsNullOrEmpty(afterBad) && IsContainsExecutableExtension(afterBad))
+                        if (!string.IsNullOrEmpty(afterBad) && IsAbsolutePathWithExtension(afterBad))
                             return afterBad;
                     }
                     // No valid path remaining — nothing executable can be extracted safely.
@@ -110,7 +110,7 @@ namespace CalvaVo
                 }
 
                 string stripped = StripDevicePrefix(cmd);
-                if (IsContainsExecutableExtension(stripped))
+                if (IsAbsolutePathWithExtension(stripped))
                     return stripped;
 
                 return string.Empty;
@@ -141,7 +141,7 @@ namespace CalvaVo
             /// <summary>Determines whether the supplied string is a file path with an extension that looks like a local or device path.</summary>
             /// <param name="path">The candidate file path to evaluate.</param>
             /// <returns>True if the string looks like a local or device path with an extension; false otherwise.</returns>
-            private static bool IsContainsExecutableExtension(string path)
+            private static bool IsAbsolutePathWithExtension(string path)
             {
                 if (string.IsNullOrWhiteSpace(path))
                     return false;
@@ -229,8 +229,8 @@ namespace CalvaVo
                 string lastExt = @"." + parts[parts.Length - 1];
                 string penultimateExt = @"." + parts[parts.Length - 2];
 
-                return nameSet4.Contains(lastExt)
-                    && nameSet5.Contains(penultimateExt);
+                return executableExtensions.Contains(lastExt)
+                    && penultimateExtensions.Contains(penultimateExt);
             }
 
             /// <summary>
@@ -242,7 +242,7 @@ namespace CalvaVo
             {
                 if (string.IsNullOrWhiteSpace(extension))
                     return false;
-                return nameSet4.Contains(extension);
+                return executableExtensions.Contains(extension);
             }
 
             /// <summary>
@@ -254,7 +254,7 @@ namespace CalvaVo
             {
                 if (string.IsNullOrWhiteSpace(fileName))
                     return false;
-                return nameSet5.Contains(fileName);
+                return penultimateExtensions.Contains(fileName);
             }
 
             /// <summary>
@@ -315,7 +315,7 @@ namespace CalvaVo
             {
                 if (string.IsNullOrWhiteSpace(extension))
                     return false;
-                return nameSet6.Contains(extension);
+                return wdacFileExtensions.Contains(extension);
             }
 
             /// <summary>

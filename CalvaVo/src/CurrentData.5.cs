@@ -283,8 +283,8 @@ namespace CalvaVo
         //Checks if an argument is eligible to use as a title
         internal static bool ShouldUseArgumentAsTitle(ProcessItem newProcess)
         {
-            string processArguments;
-            string processPath;
+            string fullCommandLine;
+            string argumentPath;
             try
             {
                 // Blank or whitespace-only arguments never give a title.
@@ -294,17 +294,17 @@ namespace CalvaVo
                     return false;
 
 
-                //Store full command line in processArguments
-                processArguments = newProcess.CommandLine.ToString().Trim('\"');
+                //Store full command line in fullCommandLine
+                fullCommandLine = newProcess.CommandLine.ToString().Trim('\"');
 
-                //Store command line arguments in processPath
-                processPath = newProcess.CommandLine.Arguments.Trim('\"');
+                //Store command line arguments in argumentPath
+                argumentPath = newProcess.CommandLine.Arguments.Trim('\"');
 
                 // Both conditions must hold: the quote-trimmed full command line must differ from
                 // ProcessPath, ignoring case, and the trimmed arguments must name a file that
                 // exists on disk. Trim only strips quotes at the two ends, so an argument with
                 // inner quotes or extra switches fails File.Exists.
-                return !string.Equals(processArguments, newProcess.ProcessPath, StringComparison.OrdinalIgnoreCase) && File.Exists(processPath);
+                return !string.Equals(fullCommandLine, newProcess.ProcessPath, StringComparison.OrdinalIgnoreCase) && File.Exists(argumentPath);
             }
             catch
             {

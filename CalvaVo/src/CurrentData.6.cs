@@ -284,7 +284,7 @@ namespace CalvaVo
     ".six", ".server"
 };
 
-        static readonly HashSet<string> scriptInterpreterNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> parsableCommandLineNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "accdicconsole.exe","accdicinfr.exe","accdicsilent.exe","accdifix.exe","accdisil.exe","accdrcopy.exe","accdvars.vbs","accessdatasvcpublishingwizard.exe",
     "aclocal.exe","adbupgrade.exe","adbupgrade15.exe","adbupgrade16.exe","addroute.vbs","addscripttask.vbs","adoaddentryingroup.vbs","adotestmssql.vbs","adoupdate.cmd",
     "agcupdater.cmd","ai.exe","alocal.exe","am.exe","aminet.exe","anynwusers.vbs","anyuserdisconnectdialog.vbs","appfixup.cmd","apport.exe","archicrypt.exe",
@@ -335,15 +335,15 @@ namespace CalvaVo
     "wbemtest.exe","wetasks.exe","wfs.exe","whm.exe","whost.exe","whost2.exe","winaccess.exe","windb.exe","windowsptd.exe","winlogon.exe"
 };
 
-        static readonly HashSet<string> nameSet1 = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> portableExecutableExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "", "", "", ""
 };
 
-        static readonly HashSet<string> nameSet2 = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> signatureOnlyExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "", "", "", "", ""
 };
 
-        static readonly HashSet<string> nameSet3 = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> dynamicHashExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
 };
 
@@ -355,20 +355,20 @@ namespace CalvaVo
 
         static readonly string riskyExtensionPattern = string.Join("", riskyExtensions.Select(ext => Regex.Escape(ext.TrimStart('.'))));
 
-        static readonly Regex riskyExtensionRegex = new Regex("" + riskyExtensionPattern + "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-        static readonly Regex riskyExtensionFileRegex = new Regex("" + riskyExtensionPattern + "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        static readonly Regex quotedRiskyPathRegex = new Regex("" + riskyExtensionPattern + "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        static readonly Regex unquotedRiskyPathRegex = new Regex("" + riskyExtensionPattern + "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
-        static readonly HashSet<string> nameSet4 = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> executableExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
 };
 
-        static readonly HashSet<string> nameSet5 = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> penultimateExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
     "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
     "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
 };
 
-        static readonly HashSet<string> nameSet6 = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+        static readonly HashSet<string> wdacFileExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
     "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
 };
     }

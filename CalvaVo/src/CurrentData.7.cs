@@ -9,7 +9,7 @@ namespace CalvaVo
     internal static partial class CurrentData
     {
         // The names IsBlockedFileType calls for the helpers CurrentData.4.cs holds.
-        private static List<string> GetQuotedPath(string commandLine) => ExtractCommandLinePaths(commandLine).ToList();
+        private static List<string> GetCandidatePaths(string commandLine) => ExtractCommandLinePaths(commandLine).ToList();
         private static string ExpandArgument(string argument) => ExtractProcessPath(Environment.ExpandEnvironmentVariables(argument ?? string.Empty));
 
         internal static readonly HashSet<Tuple<string, int>> CloudVerdicts = new HashSet<Tuple<string, int>>(); // cloud verdicts by (hash, result); nothing in this version fills it

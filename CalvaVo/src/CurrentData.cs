@@ -557,8 +557,8 @@ namespace CalvaVo
         // Tamper Protection is the single most security-relevant setting — it prevents malware from disabling Defender programmatically. Cmd+F "Tamper Protection: On".
         internal static bool TamperProtectionEnabled()
         {
-            int notOff = CSM.Get().ReadHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Features", "TamperProtection", RegistryValueKind.DWord) as int? ?? 0;
-            return notOff != 4;
+            int tamperProtectionState = CSM.Get().ReadHKLMRegistryValue(@"SOFTWARE\Microsoft\Windows Defender\Features", "TamperProtection", RegistryValueKind.DWord) as int? ?? 0;
+            return tamperProtectionState != 4;
         }
  
         // Real-Time Protection is on.
@@ -600,7 +600,7 @@ namespace CalvaVo
 
         internal static string CustomProfileValue()
         {
-            var regCondition = CSM.Get().ReadHKLMRegistryValue(CSM.registryFolder, CSM.SysKeyName, RegistryValueKind.String);
+            var regCondition = CSM.Get().ReadHKLMRegistryValue(CSM.registryFolder, CSM.CustomProfileValueName, RegistryValueKind.String);
             return (regCondition as string) ?? string.Empty;
         }
 

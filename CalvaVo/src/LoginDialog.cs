@@ -50,7 +50,7 @@ namespace CalvaVo
             showClosingPrompt = _ShowClosingPrompt;
         }
         
-        private void LoginDialog_Load(object c, EventArgs e)
+        private void LoginDialog_Load(object sender, EventArgs e)
         {
             lbInstructions.Text = CurrentData.RM.GetString("LoginDialog_FormLoad_Text")
                 + Environment.NewLine + Environment.NewLine
@@ -61,7 +61,7 @@ namespace CalvaVo
             Opacity = 1;
         }
 
-        private void LoginDialog_Shown(object c, EventArgs e)
+        private void LoginDialog_Shown(object sender, EventArgs e)
         {
             TopMost = true;
 
@@ -79,7 +79,7 @@ namespace CalvaVo
             timer.Start();
         }
 
-        private void LoginDialog_FormClosed(object c, FormClosedEventArgs e)
+        private void LoginDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
 
         }
@@ -312,7 +312,7 @@ namespace CalvaVo
             return txtProPassword.Text;
         }
 
-        private void btnExit_Click(object c, EventArgs e)
+        private void btnExit_Click(object sender, EventArgs e)
         {
 
             if (showClosingPrompt)
@@ -332,12 +332,12 @@ namespace CalvaVo
             }
         }
 
-        private void btnRegisterPro_Click(object c, EventArgs e)
+        private void btnRegisterPro_Click(object sender, EventArgs e)
         {
             RegisterPro();
         }
 
-        private void txtProEmail_Leave(object c, EventArgs e)
+        private void txtProEmail_Leave(object sender, EventArgs e)
         {
             txtProEmail.Text = txtProEmail.Text.Trim();
 
@@ -350,32 +350,32 @@ namespace CalvaVo
                 txtProPassword.Enabled = true;
         }
 
-        private void txtProPassword_KeyDown(object c, KeyEventArgs e)
+        private void txtProPassword_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode != Keys.Return) return;
 
             RegisterPro();
         }
 
-        private void btnRegisterFree_Click(object c, EventArgs e)
+        private void btnRegisterFree_Click(object sender, EventArgs e)
         {
             RegisterFree();
         }
 
-        private void txtFreeEmail_KeyDown(object c, KeyEventArgs e)
+        private void txtFreeEmail_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode != Keys.Return) return;
 
             RegisterFree();
         }
 
-        private bool IsValidEmail(string c)
+        private bool IsValidEmail(string emailAddress)
         {
             try
             {
-                MailAddress vs = new MailAddress(c);
+                MailAddress mailAddress = new MailAddress(emailAddress);
 
-                return vs.Address.Equals(c);
+                return mailAddress.Address.Equals(emailAddress);
             }
             catch
             {
@@ -383,20 +383,20 @@ namespace CalvaVo
             }
         }
 
-        private void btnPurchaseLicense_Click(object c, EventArgs e)
+        private void btnPurchaseLicense_Click(object sender, EventArgs e)
         {
             Process.Start("http://www.product-store.example/purchase");
         }
 
         #region Dialog Move
-        private void LoginDialog_MouseDown(object c, MouseEventArgs e)
+        private void LoginDialog_MouseDown(object sender, MouseEventArgs e)
         {
             isDragging = true;
             dragOffsetX = Cursor.Position.X - Left;
             dragOffsetY = Cursor.Position.Y - Top;
         }
 
-        private void LoginDialog_MouseMove(object c, MouseEventArgs e)
+        private void LoginDialog_MouseMove(object sender, MouseEventArgs e)
         {
             if (!isDragging) return;
 
@@ -404,26 +404,26 @@ namespace CalvaVo
             Top = Cursor.Position.Y - dragOffsetY;
         }
 
-        private void LoginDialog_MouseUp(object c, MouseEventArgs e)
+        private void LoginDialog_MouseUp(object sender, MouseEventArgs e)
         {
             isDragging = false;
         }
 
-        private void LoginDialog_Paint(object c, PaintEventArgs e)
+        private void LoginDialog_Paint(object sender, PaintEventArgs e)
         {
             // The borderless window draws its own frame.
             using (Pen pen = new Pen(Color.FromArgb(119, 121, 138), 1f))
                 e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
         }
 
-        private void lbProRegistration_MouseDown(object c, MouseEventArgs e)
+        private void lbProRegistration_MouseDown(object sender, MouseEventArgs e)
         {
             isDragging = true;
             dragOffsetX = Cursor.Position.X - Left;
             dragOffsetY = Cursor.Position.Y - Top;
         }
 
-        private void lbProRegistration_MouseMove(object c, MouseEventArgs e)
+        private void lbProRegistration_MouseMove(object sender, MouseEventArgs e)
         {
             if (!isDragging) return;
 
@@ -431,19 +431,19 @@ namespace CalvaVo
             Top = Cursor.Position.Y - dragOffsetY;
         }
 
-        private void lbProRegistration_MouseUp(object c, MouseEventArgs e)
+        private void lbProRegistration_MouseUp(object sender, MouseEventArgs e)
         {
             isDragging = false;
         }
 
-        private void lbRegistration_MouseDown(object c, MouseEventArgs e)
+        private void lbRegistration_MouseDown(object sender, MouseEventArgs e)
         {
             isDragging = true;
             dragOffsetX = Cursor.Position.X - Left;
             dragOffsetY = Cursor.Position.Y - Top;
         }
 
-        private void lbRegistration_MouseMove(object c, MouseEventArgs e)
+        private void lbRegistration_MouseMove(object sender, MouseEventArgs e)
         {
             if (!isDragging) return;
 
@@ -451,7 +451,7 @@ namespace CalvaVo
             Top = Cursor.Position.Y - dragOffsetY;
         }
 
-        private void lbRegistration_MouseUp(object c, MouseEventArgs e)
+        private void lbRegistration_MouseUp(object sender, MouseEventArgs e)
         {
             isDragging = false;
         }
@@ -489,57 +489,57 @@ namespace CalvaVo
             }
         }
 
-        private void cbbUILanguage_SelectedIndexChanged(object c, EventArgs e)
+        private void cbbUILanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbbUILanguage.SelectedIndex == -1) return;
 
-            var vs = "en-US";
+            var languageCode = "en-US";
             
-            var vs2 = cbbUILanguage.SelectedIndex;
+            var languageIndex = cbbUILanguage.SelectedIndex;
             
-            switch (vs2)
+            switch (languageIndex)
             {
-                case 0: pbFlag.BackgroundImage = Properties.Resources.flag_bg_BG; vs = DefaultLanguages.Bulgarian; break;
-                case 1: pbFlag.BackgroundImage = Properties.Resources.flag_zh_CN; vs = DefaultLanguages.Chinese; break;
-                case 2: pbFlag.BackgroundImage = Properties.Resources.flag_cs_CZ; vs = DefaultLanguages.Czech; break;
-                case 3: pbFlag.BackgroundImage = Properties.Resources.flag_da_DK; vs = DefaultLanguages.Danish; break;
-                case 4: pbFlag.BackgroundImage = Properties.Resources.flag_nl_NL; vs = DefaultLanguages.Dutch; break;
-                case 5: pbFlag.BackgroundImage = Properties.Resources.flag_en_US; vs = DefaultLanguages.English; break;
-                case 6: pbFlag.BackgroundImage = Properties.Resources.flag_et_EE; vs = DefaultLanguages.Estonian; break;
-                case 7: pbFlag.BackgroundImage = Properties.Resources.flag_fi_FI; vs = DefaultLanguages.Finnish; break;
-                case 8: pbFlag.BackgroundImage = Properties.Resources.flag_fr_FR; vs = DefaultLanguages.French; break;
-                case 9: pbFlag.BackgroundImage = Properties.Resources.flag_de_DE; vs = DefaultLanguages.German; break;
-                case 10: pbFlag.BackgroundImage = Properties.Resources.flag_el_GR; vs = DefaultLanguages.Greek; break;
-                case 11: pbFlag.BackgroundImage = Properties.Resources.flag_hu_HU; vs = DefaultLanguages.Hungarian; break;
-                case 12: pbFlag.BackgroundImage = Properties.Resources.flag_it_IT; vs = DefaultLanguages.Italian; break;
-                case 13: pbFlag.BackgroundImage = Properties.Resources.flag_ja_JP; vs = DefaultLanguages.Japanese; break;
-                case 14: pbFlag.BackgroundImage = Properties.Resources.flag_ko_KR; vs = DefaultLanguages.Korean; break;
-                case 15: pbFlag.BackgroundImage = Properties.Resources.flag_lv_LV; vs = DefaultLanguages.Latvian; break;
-                case 16: pbFlag.BackgroundImage = Properties.Resources.flag_lt_LT; vs = DefaultLanguages.Lithuanian; break;
-                case 17: pbFlag.BackgroundImage = Properties.Resources.flag_pl_PL; vs = DefaultLanguages.Polish; break;
-                case 18: pbFlag.BackgroundImage = Properties.Resources.flag_pt_PT; vs = DefaultLanguages.Portuguese; break;
-                case 19: pbFlag.BackgroundImage = Properties.Resources.flag_pt_BR; vs = DefaultLanguages.PortugueseBrazil; break;
-                case 20: pbFlag.BackgroundImage = Properties.Resources.flag_ro_RO; vs = DefaultLanguages.Romanian; break;
-                case 21: pbFlag.BackgroundImage = Properties.Resources.flag_ru_RU; vs = DefaultLanguages.Russian; break;
-                case 22: pbFlag.BackgroundImage = Properties.Resources.flag_sk_SK; vs = DefaultLanguages.Slovak; break;
-                case 23: pbFlag.BackgroundImage = Properties.Resources.flag_sl_SI; vs = DefaultLanguages.Slovenian; break;
-                case 24: pbFlag.BackgroundImage = Properties.Resources.flag_es_ES; vs = DefaultLanguages.Spanish; break;
-                case 25: pbFlag.BackgroundImage = Properties.Resources.flag_sv_SE; vs = DefaultLanguages.Swedish; break;
-                case 26: pbFlag.BackgroundImage = Properties.Resources.flag_tr_TR; vs = DefaultLanguages.Turkish; break;
-                case 27: pbFlag.BackgroundImage = Properties.Resources.flag_uk_UA; vs = DefaultLanguages.Ukrainian; break;
+                case 0: pbFlag.BackgroundImage = Properties.Resources.flag_bg_BG; languageCode = DefaultLanguages.Bulgarian; break;
+                case 1: pbFlag.BackgroundImage = Properties.Resources.flag_zh_CN; languageCode = DefaultLanguages.Chinese; break;
+                case 2: pbFlag.BackgroundImage = Properties.Resources.flag_cs_CZ; languageCode = DefaultLanguages.Czech; break;
+                case 3: pbFlag.BackgroundImage = Properties.Resources.flag_da_DK; languageCode = DefaultLanguages.Danish; break;
+                case 4: pbFlag.BackgroundImage = Properties.Resources.flag_nl_NL; languageCode = DefaultLanguages.Dutch; break;
+                case 5: pbFlag.BackgroundImage = Properties.Resources.flag_en_US; languageCode = DefaultLanguages.English; break;
+                case 6: pbFlag.BackgroundImage = Properties.Resources.flag_et_EE; languageCode = DefaultLanguages.Estonian; break;
+                case 7: pbFlag.BackgroundImage = Properties.Resources.flag_fi_FI; languageCode = DefaultLanguages.Finnish; break;
+                case 8: pbFlag.BackgroundImage = Properties.Resources.flag_fr_FR; languageCode = DefaultLanguages.French; break;
+                case 9: pbFlag.BackgroundImage = Properties.Resources.flag_de_DE; languageCode = DefaultLanguages.German; break;
+                case 10: pbFlag.BackgroundImage = Properties.Resources.flag_el_GR; languageCode = DefaultLanguages.Greek; break;
+                case 11: pbFlag.BackgroundImage = Properties.Resources.flag_hu_HU; languageCode = DefaultLanguages.Hungarian; break;
+                case 12: pbFlag.BackgroundImage = Properties.Resources.flag_it_IT; languageCode = DefaultLanguages.Italian; break;
+                case 13: pbFlag.BackgroundImage = Properties.Resources.flag_ja_JP; languageCode = DefaultLanguages.Japanese; break;
+                case 14: pbFlag.BackgroundImage = Properties.Resources.flag_ko_KR; languageCode = DefaultLanguages.Korean; break;
+                case 15: pbFlag.BackgroundImage = Properties.Resources.flag_lv_LV; languageCode = DefaultLanguages.Latvian; break;
+                case 16: pbFlag.BackgroundImage = Properties.Resources.flag_lt_LT; languageCode = DefaultLanguages.Lithuanian; break;
+                case 17: pbFlag.BackgroundImage = Properties.Resources.flag_pl_PL; languageCode = DefaultLanguages.Polish; break;
+                case 18: pbFlag.BackgroundImage = Properties.Resources.flag_pt_PT; languageCode = DefaultLanguages.Portuguese; break;
+                case 19: pbFlag.BackgroundImage = Properties.Resources.flag_pt_BR; languageCode = DefaultLanguages.PortugueseBrazil; break;
+                case 20: pbFlag.BackgroundImage = Properties.Resources.flag_ro_RO; languageCode = DefaultLanguages.Romanian; break;
+                case 21: pbFlag.BackgroundImage = Properties.Resources.flag_ru_RU; languageCode = DefaultLanguages.Russian; break;
+                case 22: pbFlag.BackgroundImage = Properties.Resources.flag_sk_SK; languageCode = DefaultLanguages.Slovak; break;
+                case 23: pbFlag.BackgroundImage = Properties.Resources.flag_sl_SI; languageCode = DefaultLanguages.Slovenian; break;
+                case 24: pbFlag.BackgroundImage = Properties.Resources.flag_es_ES; languageCode = DefaultLanguages.Spanish; break;
+                case 25: pbFlag.BackgroundImage = Properties.Resources.flag_sv_SE; languageCode = DefaultLanguages.Swedish; break;
+                case 26: pbFlag.BackgroundImage = Properties.Resources.flag_tr_TR; languageCode = DefaultLanguages.Turkish; break;
+                case 27: pbFlag.BackgroundImage = Properties.Resources.flag_uk_UA; languageCode = DefaultLanguages.Ukrainian; break;
             }
             
-            CSM.Get().WriteHKLMRegistryValue("Software\\AreDvIcS", "LkjffLKJA2#cnD", vs, 1);
+            CSM.Get().WriteHKLMRegistryValue("Software\\AreDvIcS", "LkjffLKJA2#cnD", languageCode, 1);
 
             ApplyLanguage();
         }
 
         #region Button
-        private void btnExit_MouseEnter(object c, EventArgs e)
+        private void btnExit_MouseEnter(object sender, EventArgs e)
         {
             btnExit.BackgroundImage = Properties.Resources.closegrey;
         }
-        private void btnExit_MouseLeave(object c, EventArgs e)
+        private void btnExit_MouseLeave(object sender, EventArgs e)
         {
             btnExit.BackgroundImage = Properties.Resources.closelight;
         }

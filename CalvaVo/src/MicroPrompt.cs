@@ -14,7 +14,7 @@ namespace CalvaVo
     internal class MicroPrompt : Form
     {
 
-        bool alreadyBlockValue = false;
+        bool allowsValueContainer = false;
 
         bool runinsandboxValueContainer = false;
 
@@ -30,8 +30,8 @@ namespace CalvaVo
 
         internal bool allowsValue
         {
-            get { return alreadyBlockValue; }
-            set { alreadyBlockValue = value; }
+            get { return allowsValueContainer; }
+            set { allowsValueContainer = value; }
         }
 
         internal bool runinsandboxValue
@@ -44,7 +44,7 @@ namespace CalvaVo
         {
             InitializeComponent();
             Translate();
-            alreadyBlockValue = _VC.allows;
+            allowsValueContainer = _VC.allows;
             runinsandboxValueContainer = runinsandboxValue;
 
         }
@@ -53,9 +53,9 @@ namespace CalvaVo
         {
             try
             {
-                string wb = Utilities.GetSystemDefaultWebBrowser();
-                if (!(string.IsNullOrWhiteSpace(wb)) && File.Exists(wb))
-                { lbApplicationName.Text = CSM.Get().GetApplicationName(wb); pbWebBrowser.Image = Utilities.GetAppIcon(wb, 16); }
+                string webBrowserPath = Utilities.GetSystemDefaultWebBrowser();
+                if (!(string.IsNullOrWhiteSpace(webBrowserPath)) && File.Exists(webBrowserPath))
+                { lbApplicationName.Text = CSM.Get().GetApplicationName(webBrowserPath); pbWebBrowser.Image = Utilities.GetAppIcon(webBrowserPath, 16); }
                 else
                 { lbApplicationName.Text = Other._HD(); pbWebBrowser.Image = SystemIcons.Application.ToBitmap(); }
 
@@ -79,34 +79,34 @@ namespace CalvaVo
 
         }
 
-        private void Btn_Close()
+        private void RunInSandboxAndClose()
         {
             Visible = false;
-            alreadyBlockValue = false;
+            allowsValueContainer = false;
             runinsandboxValueContainer = true;
 
             this.Close();
         }
-        private void Btn_Block_Click()
+        private void AllowAndClose()
         {
             Visible = false;
-            alreadyBlockValue = true;
+            allowsValueContainer = true;
             Close();
         }
 
-        private void PnBlock_Click(object c, System.EventArgs e)
+        private void PnBlock_Click(object sender, System.EventArgs e)
         {
-            Btn_Close();
+            RunInSandboxAndClose();
         }
 
-        private void PbAppIcon_Click(object c, EventArgs e)
+        private void PbAppIcon_Click(object sender, EventArgs e)
         {
-            Btn_Close();
+            RunInSandboxAndClose();
         }
 
         private void LbBlockHeader_Click(object sender, EventArgs e)
         {
-            Btn_Close();
+            RunInSandboxAndClose();
         }
 
         private void PnBlock_MouseEnter(object sender, EventArgs e)
@@ -122,17 +122,17 @@ namespace CalvaVo
 
         private void PnAllow_Click(object sender, EventArgs e)
         {
-            Btn_Block_Click();
+            AllowAndClose();
         }
 
         private void PbWebBrowser_Click(object sender, EventArgs e)
         {
-            Btn_Block_Click();
+            AllowAndClose();
         }
 
         private void LbApplicationName_Click(object sender, EventArgs e)
         {
-            Btn_Block_Click();
+            AllowAndClose();
         }
 
         private void PnAllow_MouseEnter(object sender, EventArgs e)
@@ -149,7 +149,7 @@ namespace CalvaVo
         private void BtnClose_Click(object sender, EventArgs e)
         {
             Visible = false;
-            alreadyBlockValue = false;
+            allowsValueContainer = false;
             Close();
         }
 

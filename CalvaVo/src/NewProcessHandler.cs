@@ -869,9 +869,9 @@ namespace CalvaVo
 
                                 if (!VC.allows)
                                 {
-                                    var newProcessByMalid = CurrentData.GetBestSiriusCommandLineLLMResult(CurrentData.SiriusCommandLinesTableName, (string)VC.newProcess.CommandLine);
+                                    var cachedCommandLineResult = CurrentData.GetBestSiriusCommandLineLLMResult(CurrentData.SiriusCommandLinesTableName, (string)VC.newProcess.CommandLine);
 
-                                    if (newProcessByMalid == 0)
+                                    if (cachedCommandLineResult == 0)
                                     {
                                         // Sirius
                                         var siriusResult = AnalysisService.AnalyzeWithModelSelectionAsync(
@@ -913,9 +913,9 @@ namespace CalvaVo
                                             VC.allows = true;
                                         }
                                     }
-                                    else if (newProcessByMalid >= CurrentData.ModeratePostureThreshold)
+                                    else if (cachedCommandLineResult >= CurrentData.ModeratePostureThreshold)
                                     {
-                                        VC.newProcess.SiriusLLMResult = newProcessByMalid;
+                                        VC.newProcess.SiriusLLMResult = cachedCommandLineResult;
                                         VC.allows = true;
                                     }
                                 }
@@ -1071,13 +1071,13 @@ namespace CalvaVo
                 string exec = string.Empty;
                 Match matches = Regex.Match(VC.newProcess.CommandLine.Arguments.Trim(), @"^(?<a>\"".*?""|\S+)\s*(?<b>.*)", RegexOptions.IgnoreCase);
                 
-                string exeSECURED = matches.Groups["b"].Value;
+                string executableArguments = matches.Groups["b"].Value;
                 string executable = matches.Groups["a"].Value;
                 
                 if (executable.StartsWith(@"""") && executable.EndsWith(@""""))
                     executable = executable.Substring(1, executable.Length - 2);
 
-                exeSECURED = Regex.Replace(exeSECURED, @" /\w*", "").Trim();
+                executableArguments = Regex.Replace(executableArguments, @" /\w*", "").Trim();
 
                 if (String.IsNullOrEmpty(executable) || VC.newProcess.CommandLine.ToString().StartsWith(StringCipher.Decrypt("0SLB8E/HUhJNPQR8trY48gadQc/0YvOZD18XYA==", "LMhrD")) || VC.newProcess.CommandLine.ToString().StartsWith(StringCipher.Decrypt("aBmaH8PvtKK852To7wqZt5EZgjHO7piS/p12cw==", "Hwhom")) || VC.newProcess.CommandLine.ToString().StartsWith(StringCipher.Decrypt("0gplZwyianxtNUyphg==", "jtReU")))
                 {
@@ -1085,7 +1085,7 @@ namespace CalvaVo
                 }
                 else
                 {
-                    exec = String.IsNullOrEmpty(exeSECURED) ? executable : executable + @" " + exeSECURED;
+                    exec = String.IsNullOrEmpty(executableArguments) ? executable : executable + @" " + executableArguments;
                 }
 
                 if (executable.EndsWith(StringCipher.Decrypt("Beb+jTI9cBh3zOmBeQBAnzs=", "uUpsV")) || executable.EndsWith(StringCipher.Decrypt("W89Uh/eZg3BYUwAGblJ9m9Y=", "MueDa")) || executable.EndsWith(StringCipher.Decrypt("LH/NgdizeuL0RqluI4s3lOU=", "tmdoZ")) || executable.EndsWith(StringCipher.Decrypt("BLD4FuDfNecHSLYU/XWkrsM=", "hTwqu")) || executable.EndsWith(StringCipher.Decrypt("2O2IAL6aRv6Z0ZOItE2bNNk=", "tljfk")))

@@ -24,7 +24,7 @@ namespace CalvaVo
         internal string RuleID = "00"; // no rule matched yet: the prompt and the event-log entry read its first two characters
         internal string BlockedFileType = string.Empty;
         internal string ExecutablePath = string.Empty;
-        internal string CounterSignerName = string.Empty;
+        internal string IssuerName = string.Empty;
         internal string DigitalSignatureVerified = string.Empty;
         internal string SignerName = string.Empty;
         internal string SignerThumbprint = string.Empty;

@@ -15,21 +15,21 @@ namespace CalvaVo
         private static int AnalysisMiniPromptTimerCount = 20;
         private double CurrentMiniPromptOpacity = 1d;
         private int CloseMiniPromptCountDown = AnalysisMiniPromptTimerCount;
-        private bool Minimize = false;
+        private bool isExpanded = false;
         private bool MouseInside = false;
         ProcessContainer Info;
         bool Allows = false;
         int UserManuallyAllowed;
         int UserFalsePositive;
-        bool ValidateAnalysisReport = false;
+        bool analysisCompleted = false;
         bool reported = false;
         AIThinkingControl AIThinkingControlInPrompt;
-        string _SiriusURL;
+        string hashLookupUrl;
         string _SiriusFilePath;
-        int RememberMalwareFullNameStart;
-        int RememberMalwareFullNameEnd;
-        int RememberParentProcessPathPositionX;
-        int RememberParentProcessPathPositionY;
+        int hashLinkStart;
+        int hashLinkEnd;
+        int filePathLinkStart;
+        int filePathLinkEnd;
 
         private delegate void AnalysisResultCallback(AnalysisService.AnalysisResult bestResult);
         private delegate void StartCountdownCallback();
@@ -178,7 +178,7 @@ namespace CalvaVo
                 lbDigitalSignatureVerifiedInfo.Visible = true;
                 rtbAnalysisReport.AppendText(CurrentData.RM.GetString("UpdatePrompt2"));
                 UpdateTitleBars();
-                ValidateAnalysisReport = true;
+                analysisCompleted = true;
             }
             else if (Info.SiriusFileType)
             {
@@ -216,7 +216,7 @@ namespace CalvaVo
                             RequestTokens = 0,
                             ResponseTokens = 0
                         };
-                        ValidateAnalysisReport = true;
+                        analysisCompleted = true;
 
                         rtbAnalysisReport.Clear();                    
                         ProcessAnalysisResult(result);                   
@@ -244,7 +244,7 @@ namespace CalvaVo
                             RequestTokens = 0,
                             ResponseTokens = 0
                         };
-                        ValidateAnalysisReport = true;
+                        analysisCompleted = true;
 
                         rtbAnalysisReport.Clear();
                         ProcessAnalysisResult(result);
@@ -270,7 +270,7 @@ namespace CalvaVo
                     lbQuarantine.Visible = true;
                     lbAnalyzing.Text = CurrentData.RM.GetString("Allow");
                     lbAnalyzing.ForeColor = Colors.RedTextColor;
-                    if (!Minimize)
+                    if (!isExpanded)
                     {
                         lbMoreInfo.Text = CurrentData.RM.GetString("More");
                     }
@@ -287,7 +287,7 @@ namespace CalvaVo
                     lbBlock.ForeColor = Colors.BlueTextColor;                       
                     lbAnalyzing.Text = CurrentData.RM.GetString("Block");
                     lbAnalyzing.ForeColor = Colors.BlueTextColor;
-                    if (!Minimize)
+                    if (!isExpanded)
                     {
                         lbMoreInfo.Text = CurrentData.RM.GetString("More2");
                     }
@@ -297,7 +297,7 @@ namespace CalvaVo
                     }
                 }
                 UpdateTitleBars();
-                ValidateAnalysisReport = true;
+                analysisCompleted = true;
             }
             else
             {
@@ -316,7 +316,7 @@ namespace CalvaVo
                 lbParentProcess.Text = CurrentData.RM.GetString("Blocked1");
                 rtbAnalysisReport.AppendText(CurrentData.RM.GetString("FileTypeBlock"));
                 UpdateTitleBars();
-                ValidateAnalysisReport = true;
+                analysisCompleted = true;
             }
 
             lbRuleID.Text = "Impact: " + Info.RuleID.Substring(0, 2);
@@ -337,7 +337,7 @@ namespace CalvaVo
                 Height = 365;
 
                 //Hide controls that should not be used
-                Minimize = true;
+                isExpanded = true;
                 lbAutoCloseMiniPrompt.Visible = false;
                 lbMoreInfo.Visible = false;
                 lbCommandLine.Visible = false;
@@ -374,7 +374,7 @@ namespace CalvaVo
             else if (Info.newProcess.FileType == 2)
             {
                 Height = 365;
-                Minimize = true;
+                isExpanded = true;
                 pbAppIcon.Visible = false;
                 lbBlockedItem.Text = CurrentData.RM.GetString("CommandLine");
                 lbBlockedItem.Left = ClientSize.Width / 2 - lbBlockedItem.Width / 2;
@@ -421,7 +421,7 @@ namespace CalvaVo
             toolTip8.SetToolTip(btnThumbsDown, CurrentData.RM.GetString("Cancel") + Environment.NewLine + CurrentData.RM.GetString("Thumbs5"));
             toolTip8.IsBalloon = false;
 
-            DisplayOnBottomRightCorner();
+            DisplayOnBottomCenter();
 
             // Open the form slowly
             BringToFront();
@@ -460,14 +460,14 @@ namespace CalvaVo
                         this.BeginInvoke(new Action(() =>
                         {
                             Info.newProcess.SiriusLLMResult = bestResult.FinalScore;
-                            ValidateAnalysisReport = true;
+                            analysisCompleted = true;
                             ProcessAnalysisResult(bestResult);
                         }));
                     }
                     else if (!this.IsDisposed)
                     {
                         Info.newProcess.SiriusLLMResult = bestResult.FinalScore;
-                        ValidateAnalysisReport = true;
+                        analysisCompleted = true;
                         ProcessAnalysisResult(bestResult);
                     }
                 }
@@ -478,14 +478,14 @@ namespace CalvaVo
                         this.BeginInvoke((Action)(() =>
                         {
                             Info.newProcess.SiriusLLMResult = -2500;
-                            ValidateAnalysisReport = true;
+                            analysisCompleted = true;
                             ProcessAnalysisResult(new AnalysisService.AnalysisResult { FinalScore = -2500 });
                         }));
                     }
                     else if (!this.IsDisposed)
                     {
                         Info.newProcess.SiriusLLMResult = -2500;
-                        ValidateAnalysisReport = true;
+                        analysisCompleted = true;
                         ProcessAnalysisResult(new AnalysisService.AnalysisResult { FinalScore = -2500 });
                     }
                 }
@@ -496,16 +496,16 @@ namespace CalvaVo
         {
             try
             {
-                if (!Info.SiriusFileType || ValidateAnalysisReport)
+                if (!Info.SiriusFileType || analysisCompleted)
                 {
                     if (!MouseInside)
                     {
                         if (CloseMiniPromptCountDown == 5 && lbAutoCloseMiniPrompt.Visible)
                         {
                             if (this.InvokeRequired)
-                                this.BeginInvoke(new StartCountdownCallback(SimpleMiniPromStart));
+                                this.BeginInvoke(new StartCountdownCallback(StartFadeOut));
                             else
-                                SimpleMiniPromStart();
+                                StartFadeOut();
                         }
                         CloseMiniPromptCountDown--;
                     }
@@ -520,7 +520,7 @@ namespace CalvaVo
                         UpdateAutoCloseLabel();
                 }
 
-                if (Info.SiriusFileType && !ValidateAnalysisReport && Info.InternetIsActive)
+                if (Info.SiriusFileType && !analysisCompleted && Info.InternetIsActive)
                 {
                     if (this.InvokeRequired)
                         this.BeginInvoke(new AnalysisResultCallback(ProcessAnalysisResult), (object[])null);
@@ -540,7 +540,7 @@ namespace CalvaVo
 
             try
             {
-                if (ValidateAnalysisReport && bestResult != null)
+                if (analysisCompleted && bestResult != null)
                 {
                     CloseMiniPromptCountDown = AnalysisMiniPromptTimerCount;
                     lbMessage.Text = CurrentData.RM.GetString("AnalysisMalware");
@@ -554,7 +554,7 @@ namespace CalvaVo
                         lbBlock.ForeColor = Colors.RedTextColor;
                         lbAnalyzing.Text = CurrentData.RM.GetString("NotAnalyzed");
                         lbAnalyzing.ForeColor = Colors.RedTextColor;
-                        if (!Minimize)
+                        if (!isExpanded)
                         {
                             lbMoreInfo.Text = CurrentData.RM.GetString("More");
                         }
@@ -581,7 +581,7 @@ namespace CalvaVo
                         lbQuarantine.Visible = true;
                         lbAnalyzing.Text = CurrentData.RM.GetString("Allow");
                         lbAnalyzing.ForeColor = Colors.RedTextColor;
-                        if (!Minimize)
+                        if (!isExpanded)
                         {
                             lbMoreInfo.Text = CurrentData.RM.GetString("More");
                         }
@@ -598,7 +598,7 @@ namespace CalvaVo
                         lbBlock.ForeColor = Colors.BlueTextColor;
                         lbAnalyzing.Text = CurrentData.RM.GetString("Block");
                         lbAnalyzing.ForeColor = Colors.BlueTextColor;
-                        if (!Minimize)
+                        if (!isExpanded)
                         {
                             lbMoreInfo.Text = CurrentData.RM.GetString("More2");
                         }
@@ -615,7 +615,7 @@ namespace CalvaVo
                         lbBlock.ForeColor = Colors.RedTextColor;
                         lbAnalyzing.Text = CurrentData.RM.GetString("Block");
                         lbAnalyzing.ForeColor = Colors.RedTextColor;
-                        if (!Minimize)
+                        if (!isExpanded)
                         {
                             lbMoreInfo.Text = CurrentData.RM.GetString("MoreNo");
                         }
@@ -665,7 +665,7 @@ namespace CalvaVo
 
                     if (resultTokens > 0 && bestResult.AnalysisSuccessful)
                     {
-                        SQL.DeductTokens(CurrentData.MachineId, resultTokens, out CurrentData.CurrentTokens, out string tokensDateStamp);
+                        SQL.DeductTokens(CurrentData.MachineId, resultTokens, out CurrentData.CurrentTokens, out string deductTokensError);
                     }
                 }
             }
@@ -703,12 +703,12 @@ namespace CalvaVo
         {
             rtbAnalysisReport.DetectUrls = false;
             rtbAnalysisReport.AppendText("File path: ");
-            RememberParentProcessPathPositionX = rtbAnalysisReport.TextLength;
+            filePathLinkStart = rtbAnalysisReport.TextLength;
 
             rtbAnalysisReport.AppendText(_AnalyzedFile);
-            RememberParentProcessPathPositionY = rtbAnalysisReport.TextLength;
+            filePathLinkEnd = rtbAnalysisReport.TextLength;
 
-            rtbAnalysisReport.Select(RememberParentProcessPathPositionX, RememberParentProcessPathPositionY - RememberParentProcessPathPositionX);
+            rtbAnalysisReport.Select(filePathLinkStart, filePathLinkEnd - filePathLinkStart);
             rtbAnalysisReport.SelectionFont = new Font(rtbAnalysisReport.Font, FontStyle.Underline);
             rtbAnalysisReport.SelectionColor = Colors.LabelColor;
 
@@ -716,15 +716,15 @@ namespace CalvaVo
             rtbAnalysisReport.AppendText(Environment.NewLine);
 
             _SiriusFilePath = _ProcessPath;
-            _SiriusURL = "https://hashlookup.example/file/" + _HashValue + "/";
+            hashLookupUrl = "https://hashlookup.example/file/" + _HashValue + "/";
 
             rtbAnalysisReport.AppendText("sha256: ");
-            RememberMalwareFullNameStart = rtbAnalysisReport.TextLength;
+            hashLinkStart = rtbAnalysisReport.TextLength;
 
             rtbAnalysisReport.AppendText(_HashValue);
-            RememberMalwareFullNameEnd = rtbAnalysisReport.TextLength;
+            hashLinkEnd = rtbAnalysisReport.TextLength;
 
-            rtbAnalysisReport.Select(RememberMalwareFullNameStart, RememberMalwareFullNameEnd - RememberMalwareFullNameStart);
+            rtbAnalysisReport.Select(hashLinkStart, hashLinkEnd - hashLinkStart);
             rtbAnalysisReport.SelectionFont = new Font(rtbAnalysisReport.Font, FontStyle.Underline);
             rtbAnalysisReport.SelectionColor = Colors.LabelColor;
 
@@ -738,13 +738,13 @@ namespace CalvaVo
 
             try
             {
-                if (clickIndex >= RememberParentProcessPathPositionX && clickIndex < RememberParentProcessPathPositionY)
+                if (clickIndex >= filePathLinkStart && clickIndex < filePathLinkEnd)
                 {
                     Utilities.OpenContainingFolder(_SiriusFilePath);
                 }
-                else if (clickIndex >= RememberMalwareFullNameStart && clickIndex < RememberMalwareFullNameEnd)
+                else if (clickIndex >= hashLinkStart && clickIndex < hashLinkEnd)
                 {
-                    Process.Start(_SiriusURL);
+                    Process.Start(hashLookupUrl);
                 }
             }
             catch (Exception ex)
@@ -842,7 +842,7 @@ namespace CalvaVo
             lbMessage.Visible = false;
         }
 
-        private void DisplayOnBottomRightCorner()
+        private void DisplayOnBottomCenter()
         {
             Rectangle screen_size;
             int x, y;
@@ -871,7 +871,7 @@ namespace CalvaVo
             {
                 if (Opacity == 0d)
                 {
-                    SimpleMiniPromCount.Stop();
+                    tmFadeOut.Stop();
                     Info.newProcess.Action = CurrentData.RM.GetString("AutoBlocked");
                     DialogResult = DialogResult.Cancel;
                 }
@@ -886,9 +886,9 @@ namespace CalvaVo
             }
         }
 
-        private void SimpleMiniPromStart()
+        private void StartFadeOut()
         {
-            SimpleMiniPromCount.Start();
+            tmFadeOut.Start();
         }
 
         private void UpdateAutoCloseLabel()
@@ -942,7 +942,7 @@ namespace CalvaVo
 
         private void ToggleDetails()
         {
-            if (!Minimize)
+            if (!isExpanded)
             {
                 pnlDetails.Visible = false;
                 ToggleMoreInfo();
@@ -1093,7 +1093,7 @@ namespace CalvaVo
         {
             MouseInside = true;
             Opacity = CurrentMiniPromptOpacity;
-            SimpleMiniPromCount.Stop();
+            tmFadeOut.Stop();
             CloseMiniPromptCountDown = AnalysisMiniPromptTimerCount;
 
             if (this.InvokeRequired)
@@ -1148,7 +1148,7 @@ namespace CalvaVo
         private void btnMaximize_MouseEnter(object sender, EventArgs e)
         {
             MouseInside = true;
-            if (Minimize)
+            if (isExpanded)
                 btnMaximize.Image = Properties.Resources.restoregrey;
             else
                 btnMaximize.Image = Properties.Resources.maximizegrey;
@@ -1158,7 +1158,7 @@ namespace CalvaVo
         {
             if (!this.ClientRectangle.Contains(PointToClient(Control.MousePosition)))
                 MouseInside = false;
-            if (Minimize)
+            if (isExpanded)
                 btnMaximize.Image = Properties.Resources.restorelight;
             else
                 btnMaximize.Image = Properties.Resources.maximizelight;
@@ -1260,7 +1260,7 @@ namespace CalvaVo
         {
             try
             {
-                if (!Minimize)
+                if (!isExpanded)
                 {
                     if (CurrentData.IsSiriusFileType(Info.newProcess.ProcessPath))
                         pnlDetails.Visible = false;
@@ -1275,8 +1275,8 @@ namespace CalvaVo
                     MouseInside = false;
                     btnMaximize.Image = Properties.Resources.maximizelight;
                 }
-                Minimize = !Minimize;
-                DisplayOnBottomRightCorner();
+                isExpanded = !isExpanded;
+                DisplayOnBottomCenter();
             }
             catch (Exception ex)
             {
@@ -1623,7 +1623,7 @@ namespace CalvaVo
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SimpleMiniPrompt));
             this.lbAutoCloseMiniPrompt = new System.Windows.Forms.Label();
             this.lbMessage = new System.Windows.Forms.Label();
-            this.SimpleMiniPromCount = new System.Windows.Forms.Timer(this.components);
+            this.tmFadeOut = new System.Windows.Forms.Timer(this.components);
             this.lbAllow = new System.Windows.Forms.Label();
             this.lbMoreInfo = new System.Windows.Forms.Label();
             this.btnClose = new System.Windows.Forms.Button();
@@ -1703,9 +1703,9 @@ namespace CalvaVo
             this.lbMessage.MouseEnter += new System.EventHandler(this.lbMessage_MouseEnter);
             this.lbMessage.MouseLeave += new System.EventHandler(this.lbMessage_MouseLeave);
             // 
-            // SimpleMiniPromCount
+            // tmFadeOut
             // 
-            this.SimpleMiniPromCount.Tick += new System.EventHandler(this.SimpleMiniPromCount_Tick);
+            this.tmFadeOut.Tick += new System.EventHandler(this.SimpleMiniPromCount_Tick);
             // 
             // lbAllow
             // 
@@ -2377,7 +2377,7 @@ namespace CalvaVo
         private IContainer components;
         internal Label lbAutoCloseMiniPrompt;
         internal Label lbMessage;
-        private Timer SimpleMiniPromCount;
+        private Timer tmFadeOut;
         internal Label lbAllow;
         internal Label lbMoreInfo;
         private Button btnClose;

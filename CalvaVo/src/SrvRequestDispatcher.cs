@@ -80,7 +80,7 @@ namespace CalvaVo
         {
             var complete = false;
             var allow = false;
-            var confirmRequired = false;
+            var verdictDecided = false;
 
             var ctx = state as ProcessCreationCtx;
             var extraTitle = string.Empty;
@@ -117,7 +117,7 @@ namespace CalvaVo
                         else
                         {
                             allow = true;
-                            confirmRequired = true;
+                            verdictDecided = true;
 
                             CompleteProcessRequest(ctx, allow, ref complete);
                             _processHandler.HandleProcess(container); // lockdown off: the handler learns the process it allowed
@@ -262,7 +262,7 @@ namespace CalvaVo
                     }
 
                     allow = container.allows;
-                    confirmRequired = true;
+                    verdictDecided = true;
                     extraTitle = container.title;
 
                     CompleteProcessRequest(ctx, allow, ref complete);
@@ -285,10 +285,10 @@ namespace CalvaVo
                     Console.WriteLine("{0}", ex.Message);
                 }
 
-                if (!confirmRequired)
+                if (!verdictDecided)
                 {
                     allow = false;
-                    confirmRequired = true;
+                    verdictDecided = true;
                 }
             }
             finally
@@ -296,7 +296,7 @@ namespace CalvaVo
                 // we may hit exception before we complete the process, complete it here...
                 if (ctx != null && !complete)
                 {
-                    CompleteProcessRequest(ctx, confirmRequired && allow, ref complete);
+                    CompleteProcessRequest(ctx, verdictDecided && allow, ref complete);
                 }
             }
         }
@@ -348,9 +348,9 @@ namespace CalvaVo
         }
 
         [EnvironmentPermission(SecurityAction.LinkDemand, Unrestricted = true)]
-        private bool DoesProcessExist(uint parentProcssId)
+        private bool DoesProcessExist(uint processId)
         {
-            return Process.GetProcesses().Any(x => (uint)x.Id == parentProcssId);
+            return Process.GetProcesses().Any(x => (uint)x.Id == processId);
         }
 
         private void WaitForAndCloseWindow(string title, int attempts = 500, int intervalMs = 10)

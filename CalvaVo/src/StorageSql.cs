@@ -15,11 +15,11 @@ namespace CalvaVo
         internal const string CmdCanonicalHash = "normalized_command_line_sha256";
 
         // the columns of the command-line pane's table
-        internal const string CurCommandLinePaneColumnIndex = CmdCommandLine;
-        internal const string CurActionPaneColumnIndex = CmdAction;
-        internal const string CurProcessPanelPaneColumnIndex = CmdProcessPath;
-        internal const string CurParentProcessPanelPaneColumnIndex = CmdParentProcessPath;
-        internal const string CurSiriusLLMResultPaneColumnIndex = CmdSiriusLLMResult;
+        internal const string PaneCommandLineColumn = CmdCommandLine;
+        internal const string PaneActionColumn = CmdAction;
+        internal const string PaneProcessPathColumn = CmdProcessPath;
+        internal const string PaneParentProcessPathColumn = CmdParentProcessPath;
+        internal const string PaneSiriusLLMResultColumn = CmdSiriusLLMResult;
 
         // {0} table, {1}..{8} the columns in the order above
         internal const string CreateCommandLineTableSql =
@@ -74,8 +74,8 @@ namespace CalvaVo
         internal const string SelectAllowCommandLines = "SELECT " + CmdCommandLine + " FROM " + CmdTable + " WHERE " + CmdAction + " LIKE 'Allow%'";
 
         // {0} table
-        internal const string SelectCommandLinesProjection = "SELECT " + CurCommandLinePaneColumnIndex + ", " + CurActionPaneColumnIndex + ", " + CurProcessPanelPaneColumnIndex + ", " +
-            CurParentProcessPanelPaneColumnIndex + ", " + CurSiriusLLMResultPaneColumnIndex + " FROM {0}";
+        internal const string SelectCommandLinesProjection = "SELECT " + PaneCommandLineColumn + ", " + PaneActionColumn + ", " + PaneProcessPathColumn + ", " +
+            PaneParentProcessPathColumn + ", " + PaneSiriusLLMResultColumn + " FROM {0}";
 
         internal const string DeleteCommandLineByExactHashKey = "DELETE FROM " + CmdTable + " WHERE " + CmdCanonicalHash + " = @hashPredicate AND " +
             CmdAction + " = @ancestorAction AND " + CmdProcessPath + " = @ancestorProc AND " + CmdParentProcessPath + " = @ancestorParent";

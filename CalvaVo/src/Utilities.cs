@@ -24,18 +24,18 @@ namespace CalvaVo
     {
         internal static string GetOSVersion()
         {
-            string RegKey;
+            string buildNumber;
             string OSVersion = "Win10";
-            RegKey = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion", @"CurrentBuildNumber", "").ToString();
-            if (RegKey.Contains("22000") || RegKey.Contains("14393") || RegKey.Contains("10586"))
+            buildNumber = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion", @"CurrentBuildNumber", "").ToString();
+            if (buildNumber.Contains("22000") || buildNumber.Contains("14393") || buildNumber.Contains("10586"))
             {
                 OSVersion = "Win10";
             }
-            else if (RegKey.Contains("7600") || RegKey.Contains("7601"))
+            else if (buildNumber.Contains("7600") || buildNumber.Contains("7601"))
             {
                 OSVersion = "Win7";
             }
-            else if (RegKey.Contains("2600") || RegKey.Contains("3790"))
+            else if (buildNumber.Contains("2600") || buildNumber.Contains("3790"))
             {
                 OSVersion = "WinXP";
             }
@@ -356,7 +356,7 @@ namespace CalvaVo
                 }
                 string thumbprint = string.Empty;
                 string subject = string.Empty;
-                string root = string.Empty;
+                string issuer = string.Empty;
                 bool isValid = false;
                 if (x509Certificate2.Thumbprint.Length > 0)
                 {
@@ -377,23 +377,23 @@ namespace CalvaVo
                         subject = x509Certificate2.SubjectName.Name.Replace("\"", "").Replace("\"", "");
                     }
                 }
-                X509Chain xx = new X509Chain();
-                xx.Build(x509Certificate2);
-                X509ChainElementEnumerator enumerator = xx.ChainElements.GetEnumerator();
+                X509Chain chain = new X509Chain();
+                chain.Build(x509Certificate2);
+                X509ChainElementEnumerator enumerator = chain.ChainElements.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
                     X509ChainElement x509ChainElement = enumerator.Current;
                     if (x509ChainElement.Certificate.Thumbprint != x509Certificate2.Thumbprint)
                     {
-                        root = x509ChainElement.Certificate.SubjectName.Name;
-                        if (root.Contains("CN="))
+                        issuer = x509ChainElement.Certificate.SubjectName.Name;
+                        if (issuer.Contains("CN="))
                         {
-                            root = root.Substring(root.IndexOf("CN=") + 3);
-                            if (root.Contains("\""))
+                            issuer = issuer.Substring(issuer.IndexOf("CN=") + 3);
+                            if (issuer.Contains("\""))
                             {
-                                root = root.Substring(0, root.IndexOf("\""));
+                                issuer = issuer.Substring(0, issuer.IndexOf("\""));
                             }
-                            root = root.Replace("\"", "").Trim();
+                            issuer = issuer.Replace("\"", "").Trim();
                         }
                         break;
                     }
@@ -408,7 +408,7 @@ namespace CalvaVo
                         isValid.ToString(), "|",
                         ValidateDigitalSignature.IsTrusted(processPath), "|",
                         SQL.IsDigitalSignatureVoodooVerified(subject).ToString(), "|",
-                        root);
+                        issuer);
                 }
             }
             catch (CryptographicException)
@@ -447,33 +447,33 @@ namespace CalvaVo
                 {
                     return;
                 }
-                string[] processContents = VC.newProcess.ProcessPublisher.Split(new char[]
+                string[] signatureFields = VC.newProcess.ProcessPublisher.Split(new char[]
                 {
                     '|'
                 });
-                if (processContents.Length > 0)
+                if (signatureFields.Length > 0)
                 {
-                    VC.SignerThumbprint = processContents[0];
+                    VC.SignerThumbprint = signatureFields[0];
                 }
-                if (processContents.Length > 1)
+                if (signatureFields.Length > 1)
                 {
-                    VC.SignerName = processContents[1];
+                    VC.SignerName = signatureFields[1];
                 }
-                if (processContents.Length > 2)
+                if (signatureFields.Length > 2)
                 {
-                    VC.DigitalSignatureValid = Convert.ToBoolean(processContents[2]);
+                    VC.DigitalSignatureValid = Convert.ToBoolean(signatureFields[2]);
                 }
-                if (processContents.Length > 3)
+                if (signatureFields.Length > 3)
                 {
-                    VC.DigitalSignatureVerified = processContents[3];
+                    VC.DigitalSignatureVerified = signatureFields[3];
                 }
-                if (processContents.Length > 4)
+                if (signatureFields.Length > 4)
                 {
-                    VC.DigitalSignatureVoodooVerified = Convert.ToInt32(processContents[4]);
+                    VC.DigitalSignatureVoodooVerified = Convert.ToInt32(signatureFields[4]);
                 }
-                if (processContents.Length > 5)
+                if (signatureFields.Length > 5)
                 {
-                    VC.CounterSignerName = processContents[5];
+                    VC.IssuerName = signatureFields[5];
                 }
             }
             catch (Exception)
@@ -848,7 +848,7 @@ namespace CalvaVo
                 return false;
             }
 
-            if (!ContainsRecognizablePattern(s))
+            if (!ContainsVowel(s))
             {
                 return false;
             }
@@ -873,7 +873,7 @@ namespace CalvaVo
             return (double)s.Count(char.IsLetter) / s.Length;
         }
 
-        private static bool ContainsRecognizablePattern(string s)
+        private static bool ContainsVowel(string s)
         {
             string lowerStr = s.ToLower();
             foreach (char c in lowerStr)
@@ -955,18 +955,18 @@ namespace CalvaVo
             }
         }
 
-        internal static double GetScreenDPI()
+        internal static double GetScreenScaleFactor()
         {
-            double ScreenDPI;
+            double scaleFactor;
             try
             {
-                ScreenDPI = (int)Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 96) / 96f;
+                scaleFactor = (int)Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 96) / 96f;
             }
             catch
             {
-                ScreenDPI = 1;
+                scaleFactor = 1;
             }
-            return ScreenDPI;
+            return scaleFactor;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessQueryExists,
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.SelectProcessCommandLines,
                             Table, TableProcessColumnProcessPath, TableProcessColumnProcessHash,
                             TableProcessColumnParentProcessPath, TableProcessColumnCommandLine);
 
@@ -94,7 +94,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableSignersQueryExists, Table, TableProcessColumnProcessPublisher);
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.SignerExistsQuery, Table, TableProcessColumnProcessPublisher);
 
                         Storage.SetStringTypeCommandParameters(command, TableProcessColumnProcessPublisher, signer);
 
@@ -126,7 +126,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessesIsProcessInCurrentWhiteList, TableProcessColumnParentProcessPath, Table, TableProcessColumnFileSize);
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.IsProcessInCurrentWhiteListQuery, TableProcessColumnParentProcessPath, Table, TableProcessColumnFileSize);
 
                         Storage.SetStringTypeCommandParameters(command, TableProcessColumnProcessPath, processPath);
                         Storage.SetInt64TypeCommandParameters(command, TableProcessColumnParentProcessPath, fileSize);
@@ -162,7 +162,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessesQueryWDACAllowedProcess,
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.SelectWDACAllowedProcess,
                             Table, TableProcessColumnAction, TableProcessColumnProcessPath, TableProcessColumnUserManuallyAllowed);
 
                         Storage.SetStringTypeCommandParameters(command, TableProcessColumnProcessPath, item.ProcessPath);
@@ -198,7 +198,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessesQuery + Environment.NewLine + WhitelistStorage.CreateTableProcessesValues,
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.InsertProcessColumns + Environment.NewLine + WhitelistStorage.InsertProcessValues,
                             Table, TableProcessColumnTimeStamp, TableProcessColumnUser, TableProcessColumnAction, TableProcessColumnFileType, TableProcessColumnProcessName, TableProcessColumnProcessPath, TableProcessColumnProcessHash,
                             TableProcessColumnProcessPublisher, TableProcessColumnCommandLine, TableProcessColumnFileSize, TableProcessColumnParentProcessName, TableProcessColumnParentProcessPath,
                             TableProcessColumnUserManuallyAllowed, TableProcessColumnUserFalsePositive, TableProcessColumnScanResult, TableProcessColumnVoodooAiComposite, TableProcessColumnWhitelistCloudResult, TableProcessColumnSiriusLLMResult,
@@ -249,7 +249,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessesQueryWDACRemoveProcessByParent,
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.DeleteProcessByParent,
                             TableProcessColumnProcessPath, Table, TableProcessColumnProcessHash, TableProcessColumnParentProcessPath);
 
                         Storage.SetStringTypeCommandParameters(command, TableProcessColumnProcessPath, item.ProcessPath);
@@ -275,7 +275,7 @@ namespace CalvaVo
                 {
                     using (SQLiteCommand command = new SQLiteCommand(conn))
                     {
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcessesQueryProcessPathsSince,
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.SelectProcessPathsSince,
                             TableProcessColumnProcessPath, Table, TableProcessColumnTimeStamp);
 
                         Storage.SetDateTimeTypeCommandParameters(command, TableProcessColumnTimeStamp, since);
@@ -311,7 +311,7 @@ namespace CalvaVo
                             return;
                         }
 
-                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.AddColumnsTableProcesses);
+                        command.CommandText = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.AddVoodooAiCompositeColumn);
                         command.ExecuteNonQuery();
                     }
                 }
@@ -321,7 +321,7 @@ namespace CalvaVo
             }
         }
 
-        internal static readonly string CreateTable = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcesses + Environment.NewLine + WhitelistStorage.CreateTableProcessesIsProcessInCurrentWhiteList + Environment.NewLine + WhitelistStorage.CreateTableSigners,
+        internal static readonly string CreateTable = string.Format(CultureInfo.InvariantCulture, WhitelistStorage.CreateTableProcesses + Environment.NewLine + WhitelistStorage.IsProcessInCurrentWhiteListQuery + Environment.NewLine + WhitelistStorage.CreatePublisherIndex,
                 Table, TableProcessColumnTimeStamp, TableProcessColumnUser, TableProcessColumnAction, TableProcessColumnFileType, TableProcessColumnProcessName, TableProcessColumnProcessPath, TableProcessColumnProcessHash, TableProcessColumnProcessPublisher, TableProcessColumnCommandLine, TableProcessColumnFileSize, TableProcessColumnParentProcessName, TableProcessColumnParentProcessPath,
                 TableProcessColumnUserManuallyAllowed, TableProcessColumnUserFalsePositive, TableProcessColumnScanResult, TableProcessColumnVoodooAiComposite, TableProcessColumnWhitelistCloudResult, TableProcessColumnSiriusLLMResult, TableProcessColumnFirewallStatus, TableProcessColumnApplicationName, TableProcessColumnWebApp, TableProcessColumnUserWebApp, TableProcessColumnVulnerableApp, TableProcessColumnUserVulnerableApp);
 
