@@ -8,7 +8,7 @@ namespace CalvaVo
 {
     internal static partial class CurrentData
     {
-        // The names IsBlockedFileType calls for the helpers CurrentData.4.cs holds.
+        // The names IsBlockedFileType calls for the helpers CurrentData.PathsAndWhitelist.cs holds.
         private static List<string> GetCandidatePaths(string commandLine) => ExtractCommandLinePaths(commandLine).ToList();
         private static string ExpandArgument(string argument) => ExtractProcessPath(Environment.ExpandEnvironmentVariables(argument ?? string.Empty));
 
