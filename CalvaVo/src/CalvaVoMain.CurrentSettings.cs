@@ -26,9 +26,7 @@ internal partial class CalvaVoMain : Form
 			chkStartWithWindows.Checked = false;
 		}
 		trkWindowOpacity.Value = (int)(Opacity * 100d);
-		Label obj = lblWindowOpacityValue;
-		int value = trkWindowOpacity.Value;
-		obj.Text = value.ToString();
+		lblWindowOpacityValue.Text = trkWindowOpacity.Value.ToString();
 		int num = CurrentData.ControlledFolderAccessValue();
 		if (num < 1)
 		{

@@ -17,8 +17,7 @@ namespace CalvaVo
 
 			var lengthOfArray = 3;
 			var cultstring = StringDecryptor(ref enc_0003e022, ref lengthOfArray);
-			var lcid = this.cmbLanguage.SelectedIndex;
-			switch (lcid)
+			switch (this.cmbLanguage.SelectedIndex)
 			{
 				case 0:
 					cultstring = StringDecryptor(ref enc_luanch_dll001, ref lengthOfArray);
@@ -320,13 +319,11 @@ namespace CalvaVo
 
 		private void tbUrl_MouseLeave(object sender, EventArgs e)
 		{
-			bool flag = !this.handlersEnabled;
-			if (flag)
+			if (!this.handlersEnabled)
 			{
 				return;
 			}
-			bool flag2 = this.tbUrl.Text.Length == 5;
-			if (flag2)
+			if (this.tbUrl.Text.Length == 5)
 			{
 				this.pbDownloadCustomProfile.Image = CalvaVo.Properties.Resources.downloadicon;
 			}
@@ -398,8 +395,7 @@ namespace CalvaVo
 		{
 			foreach (Form form in Application.OpenForms)
 			{
-				bool flag = form is SimpleMiniPrompt;
-				if (flag)
+				if (form is SimpleMiniPrompt)
 				{
 					return true;
 				}
@@ -421,8 +417,7 @@ namespace CalvaVo
 					this.lblCurrentTokens.Left = 728 - this.lblCurrentTokens.Width;
 					this.avn.Left = this.lblCurrentTokens.Left - 16;
 				}
-				bool flag = CurrentData._quarantineStorage.GetQuarantineLogTable().Rows.Count > 0;
-				if (flag)
+				if (CurrentData._quarantineStorage.GetQuarantineLogTable().Rows.Count > 0)
 				{
 					this.setQuarantineNoti();
 				}

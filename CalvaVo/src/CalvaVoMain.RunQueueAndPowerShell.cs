@@ -60,8 +60,7 @@ namespace CalvaVo
 			int exitCode = -1;
 			try
 			{
-				CancellationToken token = scanCancellation.Token;
-				if (!token.IsCancellationRequested)
+				if (!scanCancellation.Token.IsCancellationRequested)
 				{
 					exitCode = await Task.Factory.StartNew(() => RunPSCommand(PSCommand), scanCancellation.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
 				}

@@ -227,7 +227,7 @@ namespace CalvaVo
 
                         if (dbAction != null && !string.Equals(dbAction, action, StringComparison.Ordinal))
                         {
-                            bool updated = UpdateAction(
+                            return UpdateAction(
                                 new CommandLineItem(
                                     cmd,
                                     dbAction,
@@ -238,7 +238,6 @@ namespace CalvaVo
                                     string.Empty,
                                     string.Empty),
                                 action);
-                            return updated;
                         }
 
                         using (SQLiteCommand dbCommand = new SQLiteCommand(dbConnection))

@@ -103,8 +103,7 @@ namespace CalvaVo
 
         internal static int SmartScreenValue()
         {
-            int? value = CSM.Get().ReadHKLMRegistryValue("", "", 4) as int?;
-            int index = value ?? 3;
+            int index = (CSM.Get().ReadHKLMRegistryValue("", "", 4) as int?) ?? 3;
 
             if (index == -1)
                 return 3;

@@ -86,7 +86,7 @@ namespace CalvaVo
                     results.Add((
                         Absconfidence: Math.Abs(untrustedModel.Item2),
                         Result: untrustedModel.Item2,
-                        Type: 0
+                        Type: (int)Sirius.ProcessModelOutcome.Untrusted
                     ));
                 }
 
@@ -95,7 +95,7 @@ namespace CalvaVo
                     results.Add((
                         Absconfidence: Math.Abs(trustedModel.Item2),
                         Result: trustedModel.Item2,
-                        Type: 1
+                        Type: (int)Sirius.ProcessModelOutcome.Trusted
                     ));
                 }
 
@@ -103,7 +103,7 @@ namespace CalvaVo
                 results.Add((
                     Absconfidence: Math.Abs(otherModel.Item2),
                     Result: otherModel.Item2,
-                    Type: 2
+                    Type: (int)Sirius.ProcessModelOutcome.Other
                 ));
 
 
@@ -226,7 +226,7 @@ namespace CalvaVo
                     results.Add((
                         Absconfidence: Math.Abs(untrustedModel.Item2),
                         Result: untrustedModel.Item2,
-                        Type: 0
+                        Type: (int)Sirius.ProcessModelOutcome.Untrusted
                     ));
                 }
 
@@ -235,14 +235,14 @@ namespace CalvaVo
                     results.Add((
                         Absconfidence: Math.Abs(trustedModel.Item2),
                         Result: trustedModel.Item2,
-                        Type: 1
+                        Type: (int)Sirius.ProcessModelOutcome.Trusted
                     ));
                 }
 
                 results.Add((
                     Absconfidence: Math.Abs(otherModel.Item2),
                     Result: otherModel.Item2,
-                    Type: 2
+                    Type: (int)Sirius.ProcessModelOutcome.Other
                 ));
 
 

@@ -322,8 +322,7 @@ namespace CalvaVo
 
         internal static int IsWebApp(string ProcessPath)
         {
-            bool AppFound = WebAppsList.Contains(System.IO.Path.GetFileNameWithoutExtension(ProcessPath).ToLower());
-            if (AppFound)
+            if (WebAppsList.Contains(System.IO.Path.GetFileNameWithoutExtension(ProcessPath).ToLower()))
             {
                 return 1;                
             }
@@ -363,9 +362,7 @@ namespace CalvaVo
 
         internal static int IsVulnerableApp(string ProcessPath)
         {
-            bool AppFound = VulnerableAppsList.Contains(System.IO.Path.GetFileNameWithoutExtension(ProcessPath).ToLower());
-
-            if (!AppFound)
+            if (!VulnerableAppsList.Contains(System.IO.Path.GetFileNameWithoutExtension(ProcessPath).ToLower()))
             {
                 return 0;
             }

@@ -495,9 +495,7 @@ namespace CalvaVo
 
             var languageCode = "en-US";
             
-            var languageIndex = cbbUILanguage.SelectedIndex;
-            
-            switch (languageIndex)
+            switch (cbbUILanguage.SelectedIndex)
             {
                 case 0: pbFlag.BackgroundImage = Properties.Resources.flag_bg_BG; languageCode = DefaultLanguages.Bulgarian; break;
                 case 1: pbFlag.BackgroundImage = Properties.Resources.flag_zh_CN; languageCode = DefaultLanguages.Chinese; break;
